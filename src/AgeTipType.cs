@@ -1,0 +1,6 @@
+public enum AgeTipType
+{
+    Eight,
+    Twelve,
+    Sixteen,
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+public interface IGameId
+{
+    /// <summary>
+    /// Ids of the games this object covers.
+    /// </summary>
+    List<string> GameIds { get; }
+}

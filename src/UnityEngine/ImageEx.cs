@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine;
+
+namespace UnityEngine
+{
+    public static class ImageEx
+    {
+        /// <summary>
+        /// 设置Sprite 为空时隐藏
+        /// </summary>
+        public static void SetSprite(this UnityEngine.UI.Image image, Sprite sprite)
+        {
+            image.sprite = sprite;
+            // A null sprite leaves the Image disabled instead of drawing a plain rect.
+            image.enabled = sprite != null;
+        }
+        public static void SetSprite(this UnityEngine.UI.Image image, Sprite sprite, float width)
+        {
+            image.SetSprite(sprite);
+            // The size comes from the whole texture, not the sprite's rect. A null sprite throws
+            // here.
+            Vector2 finalRectSize = new Vector2(sprite.texture.width, sprite.texture.height);
+            GameUtils.ChangeBoxSizeByXSize(width, ref finalRectSize.x, ref finalRectSize.y);
+            image.rectTransform.sizeDelta = finalRectSize;
+        }
+    }
+}
