@@ -1,0 +1,112 @@
+// Stand-in for Unity's AnimationCurve: keys joined by cubic Hermite segments from their tangents, clamped outside the keys.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public class AnimationCurve
+    {
+        private List<Keyframe> m_Keys = new List<Keyframe>();
+
+        public AnimationCurve() { }
+
+        public AnimationCurve(params Keyframe[] keys)
+        {
+            this.keys = keys;
+        }
+
+        // Reading gives a copy, as in Unity; assigning replaces every key (sorted by time).
+        public Keyframe[] keys
+        {
+            get => m_Keys.ToArray();
+            set
+            {
+                m_Keys = new List<Keyframe>(value ?? new Keyframe[0]);
+                m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
+            }
+        }
+
+        public int length => m_Keys.Count;
+
+        public Keyframe this[int index] => m_Keys[index];
+
+        // Returns the new key's index, or -1 when a key already sits at that time.
+        public int AddKey(Keyframe key)
+        {
+            int index = 0;
+            while (index < m_Keys.Count && m_Keys[index].time < key.time)
+            {
+                index++;
+            }
+            if (index < m_Keys.Count && m_Keys[index].time == key.time)
+            {
+                return -1;
+            }
+            m_Keys.Insert(index, key);
+            return index;
+        }
+
+        // The new key gets a smooth tangent: the slope between its neighbours (or to its only neighbour).
+        public int AddKey(float time, float value)
+        {
+            int index = AddKey(new Keyframe(time, value));
+            if (index < 0)
+            {
+                return index;
+            }
+            Keyframe prev = index > 0 ? m_Keys[index - 1] : m_Keys[index];
+            Keyframe next = index < m_Keys.Count - 1 ? m_Keys[index + 1] : m_Keys[index];
+            float dt = next.time - prev.time;
+            float slope = dt > 0f ? (next.value - prev.value) / dt : 0f;
+            m_Keys[index] = new Keyframe(time, value, slope, slope);
+            return index;
+        }
+
+        public float Evaluate(float time)
+        {
+            int count = m_Keys.Count;
+            if (count == 0)
+            {
+                return 0f;
+            }
+            Keyframe first = m_Keys[0];
+            Keyframe last = m_Keys[count - 1];
+            if (count == 1 || time <= first.time)
+            {
+                return first.value;
+            }
+            if (time >= last.time)
+            {
+                return last.value;
+            }
+
+            int i = 1;
+            while (m_Keys[i].time < time)
+            {
+                i++;
+            }
+            Keyframe k0 = m_Keys[i - 1];
+            Keyframe k1 = m_Keys[i];
+            float dt = k1.time - k0.time;
+            if (dt <= 0f)
+            {
+                return k1.value;
+            }
+            // An infinite tangent makes the segment a step that holds the earlier key's value.
+            if (float.IsInfinity(k0.outTangent) || float.IsInfinity(k1.inTangent))
+            {
+                return k0.value;
+            }
+
+            float s = (time - k0.time) / dt;
+            float s2 = s * s;
+            float s3 = s2 * s;
+            float h00 = 2f * s3 - 3f * s2 + 1f;
+            float h10 = s3 - 2f * s2 + s;
+            float h01 = -2f * s3 + 3f * s2;
+            float h11 = s3 - s2;
+            return h00 * k0.value + h10 * dt * k0.outTangent + h01 * k1.value + h11 * dt * k1.inTangent;
+        }
+    }
+}

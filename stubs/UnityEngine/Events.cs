@@ -1,0 +1,85 @@
+// Stand-in for Unity's UnityEngine.Events: delegates and listener lists invoked in the order added.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        readonly List<Delegate> calls = new List<Delegate>();
+        Delegate[] snapshot;
+
+        private protected void AddCall(Delegate call)
+        {
+            if (call == null) return;
+            calls.Add(call);
+            snapshot = null;
+        }
+
+        // Like Unity, removes every registration of the same target and method.
+        private protected void RemoveCall(Delegate call)
+        {
+            if (call != null && calls.RemoveAll(c => c.Equals(call)) > 0) snapshot = null;
+        }
+
+        // A copy taken before calling, so listeners may add or remove listeners while being invoked.
+        private protected Delegate[] Calls => snapshot ??= calls.ToArray();
+
+        public void RemoveAllListeners()
+        {
+            calls.Clear();
+            snapshot = null;
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call) => AddCall(call);
+        public void RemoveListener(UnityAction call) => RemoveCall(call);
+        public void Invoke()
+        {
+            foreach (Delegate c in Calls) ((UnityAction)c)();
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call) => AddCall(call);
+        public void RemoveListener(UnityAction<T0> call) => RemoveCall(call);
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate c in Calls) ((UnityAction<T0>)c)(arg0);
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1> call) => AddCall(call);
+        public void RemoveListener(UnityAction<T0, T1> call) => RemoveCall(call);
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (Delegate c in Calls) ((UnityAction<T0, T1>)c)(arg0, arg1);
+        }
+    }
+
+    [Serializable]
+    public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1, T2> call) => AddCall(call);
+        public void RemoveListener(UnityAction<T0, T1, T2> call) => RemoveCall(call);
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
+        {
+            foreach (Delegate c in Calls) ((UnityAction<T0, T1, T2>)c)(arg0, arg1, arg2);
+        }
+    }
+}
