@@ -95,6 +95,7 @@ public class BagControl : BaseGameObject
         Visitor.GameEvent.AddListener<string, bool>("Event_PropChanged", OnPropChanged);
         Visitor.GameEvent.AddListener<string, Vector3, Prop.PropType>("Event_JustCollectProp", OnCollectPropHandle);
         Visitor.GameEvent.AddListener<string>("Event_UnlockGame", OnUnlockGameHandle);
+        Visitor.GameEvent.AddListener<PillGetEventData>("TryGetPill", OnTryGetPillHandle);
         pageNextBtn.onClick.AddListener(PageNext);
         pagePreviousBtn.onClick.AddListener(PagePrevious);
     }
@@ -108,6 +109,12 @@ public class BagControl : BaseGameObject
         Visitor.GameEvent.RemoveListener<string, bool>("Event_PropChanged", OnPropChanged);
         Visitor.GameEvent.RemoveListener<string, Vector3, Prop.PropType>("Event_JustCollectProp", OnCollectPropHandle);
         Visitor.GameEvent.RemoveListener<string>("Event_UnlockGame", OnUnlockGameHandle);
+        Visitor.GameEvent.RemoveListener<PillGetEventData>("TryGetPill", OnTryGetPillHandle);
+    }
+
+    void OnTryGetPillHandle(PillGetEventData data)
+    {
+        Visitor.GameSaveData.GetOnePill(data.pillId);
     }
 
     void OnUnlockGameHandle(string gameId)

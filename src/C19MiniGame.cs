@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PrineBex;
 using UnityEngine;
+using ObvaLor;
 
 /// <summary>
 /// Parent of several C19GamePart puzzles; only one part is focused at a time and drag input is

@@ -1,6 +1,6 @@
 using PrineBex;
 using System;
-using Visitor;
+using Clover;
 using UnityEngine;
 
 /// <summary>

@@ -195,7 +195,7 @@ public class C23MiniGame02 : BaseMiniGame
     {
         // Compares the raw typed text with answer and never evaluates it, so an equal value typed
         // differently fails.
-        if (_input.Equals(answer))
+        if (_input.ToString() == answer)
         {
             // Tween group 2 plays on success and group 1 on failure.
             enterEffect.tweenGroup = 2;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.Events;
-using Visitor;
+using Clover;
 
 /// <summary>
 /// A clickable item cycling through four states, each shown by one spine animation in anims; state
@@ -55,7 +55,7 @@ public class C2GameItem : BaseObject
         _controllers = new List<SpineEntity>();
         foreach (var skeletonAnimation in anims)
         {
-            var controller = new SpineEntity(skeletonAnimation);
+            var controller = new SpineEntity((ISkeletonAnimation)skeletonAnimation);
             // Every animation starts closed, so no state is visible until ChangeIndex is first
             // called.
             controller.PlayAnimation(closedAnim, true);

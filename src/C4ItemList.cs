@@ -93,7 +93,7 @@ public class C4ItemList : EgoInstanceList<C4GameItem>
     public void Move(C4GameItem item)
     {
         EgoPoint2 currentIndex = item.CurrentIndex;
-        EgoDirection direction =item.itemColor == C4GameItem.ItemColor.Green ? EgoDirection.Right : EgoDirection.Left;
+        EgoDirection direction =item.itemColor == C4GameItem.ItemColor.Green ? EgoDirection.right : EgoDirection.left;
         EgoPoint2 toIndex = GetPointByDirection(currentIndex, direction);
         if (CheckOutSide(toIndex))
         {

@@ -56,7 +56,7 @@ public class C7MiniGame : BaseMiniGame
         {
             var node = nodes[i];
             // Only the two starting nodes begin triggered.
-            node.state = i != agentSn1 && i != agentSn2 ? C7ItemState.Normal : C7ItemState.Trigger;
+            node.state = i != agentSn1 && i != agentSn2 ? C7ItemState.Default : C7ItemState.Trigger;
             node.Refresh();
         }
 

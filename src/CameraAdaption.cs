@@ -9,7 +9,7 @@ public class CameraAdaption : EgoComponent
     protected override void OnInitialize()
     {
         base.OnInitialize();
-        _camera = gameObject.GetComponent<UnityEngine.Camera>();
+        _camera = GetComponent<UnityEngine.Camera>();
         UpdateAdapt();
     }
 

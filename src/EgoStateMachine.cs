@@ -1,5 +1,5 @@
 using UnityEngine;
-using Visitor.Attributes;
+using Clover.Attributes;
 
 /// <summary>
 /// 状态机

@@ -12,6 +12,7 @@ public class IAPBridge
     public static void InitIAp(string goName, string publicKey = "")
     {
         Debug.Log($"[IAPBridge]InitIAp:{goName}=={publicKey}");
+        StoreStandIn.Init(goName, publicKey);
     }
     
     public static bool IAPEnabeld()
@@ -21,7 +22,7 @@ public class IAPBridge
 
     public static bool CheckNonConsumableProductPurchase(IEnumerable<string> productIds)
     {
-        return false;
+        return StoreStandIn.IsOwned(productIds);
     }
     
     /// <summary>
@@ -30,6 +31,7 @@ public class IAPBridge
     /// <param name="productIds"></param>
     public static void RequstProducts(List<string> productIds)
     {
+        StoreStandIn.RequestProducts(productIds);
     }
 
     /// <summary>
@@ -39,6 +41,7 @@ public class IAPBridge
     public static void SendBuyProduct(string productId, bool isConsumable)
     {
         Debug.Log($"[IAPBridge]SendBuyProduct:{productId} isConsumable:{isConsumable}");
+        StoreStandIn.Buy(productId, isConsumable);
     }
 
     /// <summary>
@@ -47,5 +50,6 @@ public class IAPBridge
     public static void RestoreProduct()
     {
         Debug.Log("[IAPBridge]Restore!");
+        StoreStandIn.Restore();
     }
 }

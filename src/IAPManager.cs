@@ -104,6 +104,7 @@ public class IAPManager : MonoBehaviour
         }
 
         _isInit = true;
+        _activeIap = Application.platform == RuntimePlatform.Android ? new IAPForGooglePlay() : new IAPForIOS();
 
         if (_activeIap != null)
         {

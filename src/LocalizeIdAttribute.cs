@@ -1,3 +1,4 @@
+using Dr.Editor;
 using UnityEngine;
 
 /// <summary>

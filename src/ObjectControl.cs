@@ -102,7 +102,7 @@ public class ObjectControl : BaseGameObject
         {
             return;
         }
-        if (!Visitor.View.IsCurrentView<GameView>())
+        if (!Visitor.View.IsCurrentView<ExampleGameView>())
         {
             return;
         }

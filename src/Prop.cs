@@ -1,3 +1,48 @@
+using UnityEngine;
+
+///<summary>
+/// 场景中可收集的道具
+/// </summary>
+public class Prop : BaseObject
+{
+    public enum PropType
+    {
+        uiProp, // UI上的道具，坐标即UI坐标.
+        sceneProp, // 场景中的道具，坐标需要转换到UI.
+    }
+
+    public string propId;
+    public PropType propType;
+    public GameObject view;
+
+    protected override void OnAwake()
+    {
+        base.OnAwake();
+
+        // Props already collected (or used up) are hidden as soon as they wake.
+        if (Visitor.GameSaveData.HadProp(propId))
+        {
+            RemoveSelf();
+        }
+    }
+
+    /// <summary>
+    /// 收集道具：存入背包，并让道具飞入背包.
+    /// </summary>
+    public void PickProp()
+    {
+        Visitor.GameSaveData.AddProp(propId);
+        Visitor.GameEvent.DispatchEvent("Event_JustCollectProp", propId, transform.position, propType);
+
+        RemoveSelf();
+    }
+
+    private void RemoveSelf()
+    {
+        view.SetActive(false);
+    }
+}
+
 public class PropCfg : CSVConfig<PropVO, PropCfg>, IConfigView
 {
     public PropCfg() : base("Config/Prop")

@@ -1,7 +1,7 @@
 using System;
 using Spine.Unity;
 using UnityEngine;
-using Visitor.Attributes;
+using Clover.Attributes;
 
 [Serializable]
 public class SkAnimData

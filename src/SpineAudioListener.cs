@@ -1,4 +1,3 @@
-using Visitor.Audio;
 using Spine.Unity;
 using UnityEngine;
 
@@ -90,10 +89,10 @@ public class SpineAudioListener : BaseObject
 
             string resPath = "Audios/" + target;
 
-            AudioClip clip = RawGetter.GetClipByResPath(resPath);
+            AudioClip clip = Visitor.Audio.RawGetter.GetClipByResPath(resPath);
             if (clip != null)
             {
-                Sound.Play(clip, e.audioVolume, false);
+                Visitor.Audio.Sound.Play(clip, e.audioVolume, false);
             }
         }
     }

@@ -1,5 +1,6 @@
 using PrineBex;
 using System.Collections.Generic;
+using ObvaLor;
 
 /// <summary>
 /// Base for nested save data sections; each T is a singleton, and every lifecycle call runs on this

@@ -64,8 +64,8 @@ public class TweenTest : MonoBehaviour
 
         // The X and Y scale tweens run alongside the move, to 2 over 1 second, each with its own
         // ease.
-        var scaleTweenX = spaceship.transform.TweenScaleX(1f, 2);
-        var scaleTweenY = spaceship.transform.TweenScaleY(1f, 2);
+        var scaleTweenX = spaceship.transform.TweenScaleX(1f, spaceship.transform.localScale.x, 2);
+        var scaleTweenY = spaceship.transform.TweenScaleY(1f, spaceship.transform.localScale.y, 2);
         scaleTweenX.easeMethod = EaseMethod.easeOutBack;
         scaleTweenY.easeMethod = EaseMethod.easeInOutBack;
     }

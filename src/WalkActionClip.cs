@@ -30,9 +30,9 @@ public class WalkActionClip : ActionClip
 
         WalkExtraProperty extraProperty = new WalkExtraProperty();
         extraProperty.stopWalkingWhenFinish = stopWalkingWhenFinish;
-        // CURRENT means keep the facing as is, so forceFace is only passed on when it names a real
+        // none means keep the facing as is, so forceFace is only passed on when it names a real
         // direction.
-        if (forceFace != EgoDirection.CURRENT)
+        if (forceFace != EgoDirection.none)
         {
             extraProperty.forceFace = forceFace;
         }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Dr.Util.CSV;
 using Newtonsoft.Json;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dr.Util.CSV;
 
 namespace Dr
 {

@@ -42,7 +42,6 @@ namespace ObvaLor
                 if (response.code != RequestManager.SuccessCode)//失败回调
                 {
                     var failResponse = ParserResponse<FailResponse>(request.ResponseData);
-                    failResponse.message = request.ResponseData;
                     LogUtils.Log("[Json]" + url + "Request Fail: " + request.ResponseData);
                     failHandle?.Invoke(failResponse);
                 }

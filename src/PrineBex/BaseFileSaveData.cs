@@ -6,6 +6,7 @@ using System.Text;
 using welrira.Encryption;
 using Newtonsoft.Json;
 using UnityEngine;
+using ObvaLor;
 
 namespace PrineBex
 {

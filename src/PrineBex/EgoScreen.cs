@@ -1,5 +1,4 @@
 using System;
-using PrineBex.StateMachine;
 using UnityEngine;
 
 namespace PrineBex

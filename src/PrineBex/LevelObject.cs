@@ -39,7 +39,15 @@ namespace PrineBex
         /// </summary>
         public static bool ReloadLevel()
         {
-            return false;
+            // The level saved on entering it is loaded again; with none saved the caller shows its
+            // first view instead.
+            string level = Visitor.GameSaveData.CurrentLevel;
+            if (string.IsNullOrEmpty(level))
+            {
+                return false;
+            }
+            Visitor.Level.LoadScene(level);
+            return true;
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace PrineBex
         protected override void OnLaunch()
         {
             // 切换到首个界面
-            Visitor.View.ChangeView(InGameFirstView.Instance);
+            Visitor.View.ChangeView(ExampleLoadingView.Instance);
             // 再进行登录，获取存档数据
             Visitor.LoginFlow.Init(true);
             AntiAddictionSystem.Instance.InitSystem("");

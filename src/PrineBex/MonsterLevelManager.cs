@@ -146,7 +146,7 @@ namespace PrineBex
             Visitor.CameraFade.FadeIn(0.5f);
             // 保证关闭当前场景
             Visitor.Loader.LoadScene("Empty", LoadSceneMode.Single);
-            Visitor.View.ChangeView(MenuView.Instance);
+            Visitor.View.ChangeView(ExampleUIMenuView.Instance);
         }
 
         private void StartLoading()
@@ -157,7 +157,7 @@ namespace PrineBex
         private void OnLoadComplete()
         {
             Visitor.CameraFade.FadeIn(0.5f);
-            Visitor.View.ChangeView(GameView.Instance);
+            Visitor.View.ChangeView(ExampleGameView.Instance);
             LevelEntered();
         }
 

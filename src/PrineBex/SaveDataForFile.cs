@@ -156,7 +156,7 @@ namespace PrineBex
 		{
 			// A null slot maps to the slot-less file name, so only the default file is deleted and
 			// slot files stay.
-			DeleteSlot(null);
+			DeleteSlot(null, null, null);
 		}
 
 		protected override void OnDeleteSlotHandle(string slotName)
@@ -290,7 +290,7 @@ namespace PrineBex
 			}
 			else
 			{
-				SaveFail(slotName, strError);
+				SaveFail(strError, slotName);
                 LogInfo("存档保存失败："+strError);
 			}
 		}

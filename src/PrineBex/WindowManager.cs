@@ -91,7 +91,8 @@ namespace PrineBex
 
         public bool IsOpened(EgoWindow ui)
         {
-            return IsOpened(ui.GetType());
+            // 挂 EgoUIWindow 的窗口逻辑类型都是 EgoWindow，所以先按实例比较
+            return _showWindowList.Exists(view => view.UI == ui) || IsOpened(ui.GetType());
         }
 
         /// <summary>
@@ -130,7 +131,7 @@ namespace PrineBex
         public bool IsTopWindow(EgoWindow ui)
         {
             if (TopWindow == null) return false;
-            return TopWindow.IsScreen(ui.GetType());
+            return TopWindow == ui || TopWindow.IsScreen(ui.GetType());
         }
 
         public bool IsTopWindow<T>()
@@ -240,7 +241,7 @@ namespace PrineBex
         {
             _darkModal.SetAlpha(0);
             _darkModal.SetActive(true);
-            _darkModal.SetAlpha(alpha, _darkModal.tweenDuration);
+            _darkModal.SetAlpha(alpha, _darkModal.tweenDuration, null);
         }
 
         private void HideDarkModal()

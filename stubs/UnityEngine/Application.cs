@@ -57,7 +57,8 @@ namespace UnityEngine
         public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
         public static string temporaryCachePath => Path.GetTempPath();
 
-        public static RuntimePlatform platform =>
+        /// <summary>What this machine is; a test may set another platform to run the code paths of that player.</summary>
+        public static RuntimePlatform platform { get; set; } =
             RuntimeInformation.IsOSPlatform(OSPlatform.Windows) ? RuntimePlatform.WindowsPlayer :
             RuntimeInformation.IsOSPlatform(OSPlatform.OSX) ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 

@@ -44,6 +44,28 @@ namespace UnityEngine
             catch (MissingMethodException) { return RuntimeHelpers.GetUninitializedObject(type); }
         }
 
+        /// <summary>Fills the serialized fields of a game type that are still null as Unity's serialization does: "" for strings, empty arrays and lists, new instances of [Serializable] classes.</summary>
+        internal static void InitSerialized(object target, int depth = 0)
+        {
+            if (depth > 7) return;
+            foreach (var f in Fields(target.GetType()))
+            {
+                if (f.DeclaringType.Assembly == s_Engine || f.GetValue(target) != null) continue;
+                var t = f.FieldType;
+                object value = null;
+                if (t == typeof(string)) value = "";
+                else if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) value = CreateInstance(t);
+                else if (t.IsClass && !t.IsAbstract && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                         && f.GetCustomAttribute<SerializeReference>() == null && t.GetConstructor(Type.EmptyTypes) != null)
+                {
+                    value = CreateInstance(t);
+                    InitSerialized(value, depth + 1);
+                }
+                if (value != null) f.SetValue(target, value);
+            }
+        }
+
         internal static object Copy(object value, Dictionary<Object, Object> map, int depth)
         {
             switch (value)
@@ -111,7 +133,10 @@ namespace UnityEngine
             root.name = source.name + "(Clone)";
             foreach (var pair in map.ToArray())
             {
-                if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map, 0);
+                if (!(pair.Key is Component)) continue;
+                (pair.Key as ISerializationCallbackReceiver)?.OnBeforeSerialize();
+                CopyFields(pair.Key, pair.Value, map, 0);
+                (pair.Value as ISerializationCallbackReceiver)?.OnAfterDeserialize();
             }
             Transform rt = root.transform;
             if (parent != null)

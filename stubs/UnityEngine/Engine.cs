@@ -78,6 +78,7 @@ namespace UnityEngine
             Initialize();
             Time.Advance(FrameTime);
             RunStarts();
+            Systems.BeginFrame();
             while (Time.ConsumeFixedStep()) ForEachBehaviour(b => Messages.Call(b, "FixedUpdate"));
             ForEachBehaviour(b => { if (b.m_Started) Messages.Call(b, "Update"); });
             RunInvokes();
@@ -195,7 +196,7 @@ namespace UnityEngine
             }
         }
 
-        static void Deactivate(Component c)
+        static void Deactivate(Component c, bool disabling = false)
         {
             if (c is MonoBehaviour mb)
             {
@@ -203,7 +204,7 @@ namespace UnityEngine
                 mb.m_Enabling = false;
                 Guard(mb, () => Messages.Call(mb, "OnDisable"));
             }
-            else if (c is Behaviour b && b.enabled)
+            else if (c is Behaviour b && (b.enabled || disabling))
             {
                 Messages.Call(b, "OnDisable");
             }
@@ -212,7 +213,7 @@ namespace UnityEngine
         internal static void EnabledChanged(Behaviour b)
         {
             if (b.m_Destroyed || b.gameObject == null || !b.gameObject.activeInHierarchy) return;
-            if (b.enabled) Activate(b); else Deactivate(b);
+            if (b.enabled) Activate(b); else Deactivate(b, true);
         }
 
         internal static void ActiveChanged(GameObject go, bool active)

@@ -13,8 +13,8 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        readonly List<Delegate> calls = new List<Delegate>();
-        Delegate[] snapshot;
+        [NonSerialized] readonly List<Delegate> calls = new List<Delegate>();
+        [NonSerialized] Delegate[] snapshot;
 
         private protected void AddCall(Delegate call)
         {

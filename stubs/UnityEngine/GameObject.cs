@@ -88,7 +88,13 @@ namespace UnityEngine
                 if (type == typeof(RectTransform) && !(m_Transform is RectTransform)) ReplaceTransform(new RectTransform());
                 return m_Transform;
             }
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (var t in new[] { required.m_Type0, required.m_Type1, required.m_Type2 })
+                    if (t != null && GetComponent(t) == null) AddComponent(t);
+            }
             var c = (Component)Activator.CreateInstance(type, true);
+            Cloner.InitSerialized(c);
             Attach(c);
             Engine.ComponentAdded(c);
             return c;

@@ -85,10 +85,11 @@ namespace UnityEngine
                 Type assetType = type;
                 if (json["$type"] != null) assetType = Prefabs.FindType((string)json["$type"]);
                 if (!type.IsAssignableFrom(assetType) || assetType.IsAbstract) return null;
-                var so = ScriptableObject.CreateInstance(assetType);
+                var so = ScriptableObject.CreateRaw(assetType);
                 so.name = Path.GetFileName(path);
                 json.Remove("$type");
                 Prefabs.Fill(so, json, null);
+                ScriptableObject.Awaken(so);
                 return so;
             }
             if (type == typeof(TextAsset) || type == typeof(Object))
@@ -123,13 +124,14 @@ namespace UnityEngine
         internal static Type FindType(string name)
         {
             if (s_Types.TryGetValue(name, out var found)) return found;
-            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type[] types;
-                try { types = asm.GetTypes(); } catch { continue; }
-                found = types.FirstOrDefault(t => t.FullName == name) ?? types.FirstOrDefault(t => t.Name == name);
-                if (found != null) break;
-            }
+            // Only the engine and the code written against it are searched; of types of one name, the engine's come first.
+            string engine = typeof(Object).Assembly.GetName().Name;
+            var types = AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => !a.IsDynamic && (a == typeof(Object).Assembly || a.GetReferencedAssemblies().Any(r => r.Name == engine)))
+                .SelectMany(a => { try { return a.GetTypes(); } catch { return Type.EmptyTypes; } })
+                .ToArray();
+            found = types.FirstOrDefault(t => t.FullName == name)
+                    ?? types.Where(t => t.Name == name).OrderBy(t => t.Namespace != null && t.Namespace.StartsWith("UnityEngine") ? 0 : 1).FirstOrDefault();
             if (found == null) throw new InvalidOperationException($"Unknown type in a resource: {name}");
             return s_Types[name] = found;
         }
@@ -139,6 +141,7 @@ namespace UnityEngine
             var made = new List<(Object target, JObject fields)>();
             var root = Create(json, defaultName, null, made);
             foreach (var (target, fields) in made) Fill(target, fields, root);
+            foreach (var (target, _) in made) (target as ISerializationCallbackReceiver)?.OnAfterDeserialize();
             return root;
         }
 
@@ -193,7 +196,7 @@ namespace UnityEngine
             {
                 var t = ((string)obj["ref"]).Length == 0 ? root.transform : root.transform.Find((string)obj["ref"]);
                 if (t == null) throw new InvalidOperationException($"Prefab {root.name} has no child {(string)obj["ref"]}");
-                if (type == typeof(GameObject)) return t.gameObject;
+                if (type == typeof(GameObject) || type == typeof(Object) && obj["component"] == null) return t.gameObject;
                 if (obj["component"] != null) return t.gameObject.GetComponent(FindType((string)obj["component"]));
                 return t.gameObject.GetComponent(type);
             }
@@ -217,7 +220,11 @@ namespace UnityEngine
             }
             if (token is JObject nested && !type.IsValueType && type != typeof(string) && !typeof(System.Collections.IDictionary).IsAssignableFrom(type) && !typeof(Object).IsAssignableFrom(type))
             {
-                var instance = Cloner.CreateInstance(type);
+                var concrete = nested["$type"] != null ? FindType((string)nested["$type"]) : type;
+                nested = (JObject)nested.DeepClone();
+                nested.Remove("$type");
+                var instance = Cloner.CreateInstance(concrete);
+                Cloner.InitSerialized(instance);
                 Fill(instance, nested, root);
                 return instance;
             }

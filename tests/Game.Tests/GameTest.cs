@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Each test starts a fresh run of the engine with a data folder of its own.</summary>
+    /// <summary>Each test starts a fresh run of the engine with a data folder of its own, as a new start of the player.</summary>
     public abstract class GameTest : IDisposable
     {
         protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
@@ -16,9 +17,22 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, DataPath);
             Engine.Reset();
+            ResetStatics(typeof(Visitor));
         }
 
         protected static void Frames(int count) => Engine.Run(count);
+
+        /// <summary>Clears the static fields of the given types, as a new start of the player would find them.</summary>
+        protected static void ResetStatics(params Type[] types)
+        {
+            foreach (var type in types)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (!field.IsLiteral && !field.IsInitOnly) field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+                }
+            }
+        }
 
         public virtual void Dispose()
         {

@@ -76,7 +76,7 @@ namespace ObvaLor.UserLogin
 
         private static void StartAnti(string userId)
         {
-            
+            AntiAddictionSystem.Instance.StartSystem(userId);
         }
         
 		//打开实名制相关提示窗口

@@ -1,0 +1,16 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// 值下拉框基类：子类提供下拉选项
+/// </summary>
+public abstract class EgoValueDropdownAttribute : PropertyAttribute
+{
+    /// <summary>
+    /// 下拉选项，默认没有
+    /// </summary>
+    protected virtual IEnumerable OverrideSetValueDropdown()
+    {
+        return new object[0];
+    }
+}

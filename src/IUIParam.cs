@@ -1,0 +1,6 @@
+/// <summary>
+/// 打开界面时传入的参数
+/// </summary>
+public interface IUIParam
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 剧情要点
+/// </summary>
+public enum StoryId
+{
+    none,
+}

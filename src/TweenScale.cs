@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// 缩放补间（localScale）
+/// </summary>
+public class TweenScale : EgoTweener
+{
+    public Vector3 from = Vector3.one;
+    public Vector3 to = Vector3.one;
+
+    protected override void OnUpdate(float factor)
+    {
+        transform.localScale = from + (to - from) * factor;
+    }
+}

@@ -1,0 +1,51 @@
+// Stand-in for Odin Inspector's attributes and value dropdowns: the attributes only keep their arguments, the dropdown lists are plain lists.
+using System;
+using System.Collections.Generic;
+
+namespace Sirenix.OdinInspector
+{
+    public enum TitleAlignments { Left, Centered, Right }
+
+    public enum ButtonSizes { Small, Medium, Large, Gigantic }
+
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+    public sealed class ReadOnlyAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+    public sealed class ShowInInspectorAttribute : Attribute { }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true, Inherited = true)]
+    public sealed class ShowIfAttribute : Attribute
+    {
+        public string Condition;
+        public ShowIfAttribute(string condition) { Condition = condition; }
+    }
+
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true, Inherited = true)]
+    public sealed class TitleGroupAttribute : Attribute
+    {
+        public string Title;
+        public TitleAlignments Alignment = TitleAlignments.Left;
+        public TitleGroupAttribute(string title) { Title = title; }
+    }
+
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = false, Inherited = true)]
+    public sealed class ButtonAttribute : Attribute
+    {
+        public string Name;
+        public ButtonSizes Size;
+        public ButtonAttribute(string name, ButtonSizes size) { Name = name; Size = size; }
+    }
+
+    public struct ValueDropdownItem<T>
+    {
+        public string Text;
+        public T Value;
+        public ValueDropdownItem(string text, T value) { Text = text; Value = value; }
+    }
+
+    public class ValueDropdownList<T> : List<ValueDropdownItem<T>>
+    {
+        public void Add(string text, T value) => Add(new ValueDropdownItem<T>(text, value));
+    }
+}
