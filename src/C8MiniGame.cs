@@ -19,6 +19,7 @@ public class C8MiniGame : BaseMiniGame
 
     protected override void OnEnable()
     {
+        base.OnEnable();
         C8ItemNode.SelectNodeEvent += OnNodeSelected;
         C8ItemNode.UnSelectNodeEvent += OnNodeUnSelected;
         C8ItemNode.SelectEffectFinishedEvent += TrySawpSelectedNode;
@@ -41,6 +42,7 @@ public class C8MiniGame : BaseMiniGame
         C8ItemNode.SelectEffectFinishedEvent -= TrySawpSelectedNode;
         C8ItemNode.UnSelectNodeEvent -= OnNodeUnSelected;
         C8ItemNode.SelectNodeEvent -= OnNodeSelected;
+        base.OnDisable();
     }
 
     private bool OnNodeSelected(C8ItemNode node)

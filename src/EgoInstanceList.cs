@@ -121,6 +121,11 @@ public class EgoInstanceList<T> : BaseObject where T : Component
         return GetGameObject(index.IntX, index.IntY);
     }
 
+    public T GetGameObject(Vector2 index)
+    {
+        return GetGameObject((EgoPoint2)index);
+    }
+
     /// <summary>
     /// 二维坐标转一维序号，按行从左到右
     /// </summary>

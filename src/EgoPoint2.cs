@@ -30,9 +30,52 @@ public struct EgoPoint2
         return new EgoPoint2(a.x - b.x, a.y - b.y);
     }
 
+    public static EgoPoint2 operator +(EgoPoint2 a, Vector2 b)
+    {
+        return new EgoPoint2(a.x + b.x, a.y + b.y);
+    }
+
+    public static EgoPoint2 operator -(EgoPoint2 a, Vector2 b)
+    {
+        return new EgoPoint2(a.x - b.x, a.y - b.y);
+    }
+
     public static explicit operator EgoPoint2(Vector2 v)
     {
         return new EgoPoint2(v.x, v.y);
+    }
+
+    public static explicit operator Vector2(EgoPoint2 p)
+    {
+        return new Vector2(p.x, p.y);
+    }
+
+    public static bool operator ==(EgoPoint2 a, EgoPoint2 b)
+    {
+        return a.x == b.x && a.y == b.y;
+    }
+
+    public static bool operator !=(EgoPoint2 a, EgoPoint2 b)
+    {
+        return !(a == b);
+    }
+
+    public override bool Equals(object obj)
+    {
+        return obj is EgoPoint2 other && this == other;
+    }
+
+    public override int GetHashCode()
+    {
+        return x.GetHashCode() ^ (y.GetHashCode() << 2);
+    }
+
+    /// <summary>
+    /// 是否在同一个格子（比较 IntX / IntY）
+    /// </summary>
+    public bool IntEquals(EgoPoint2 other)
+    {
+        return IntX == other.IntX && IntY == other.IntY;
     }
 
     public override string ToString()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,7 +18,21 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, DataPath);
             Engine.Reset();
-            ResetStatics(typeof(Visitor));
+            NewRun();
+        }
+
+        /// <summary>Gives the game's static state back its first values, as a new start of the player does.</summary>
+        protected static void NewRun()
+        {
+            foreach (var type in typeof(Visitor).Assembly.GetTypes())
+            {
+                if (type.ContainsGenericParameters) continue;
+                ResetStatics(type);
+                for (var b = type.BaseType; b != null; b = b.BaseType)
+                    if (b.IsGenericType && !b.ContainsGenericParameters) ResetStatics(b);
+            }
+            foreach (var type in typeof(Visitor).Assembly.GetTypes())
+                if (!type.ContainsGenericParameters && type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
         }
 
         protected static void Frames(int count) => Engine.Run(count);
