@@ -8,11 +8,8 @@ public class C14Item : BaseObject
     public C14ItemType itemType;
     public TweenPosition moveTweenPosition;
 
-    public EgoPoint2 CurrentIndex { get; private set; }
-
     public void MoveTo(EgoPoint2 pathIndex, Vector3 position, bool useEffect)
     {
-        CurrentIndex = pathIndex;
         if (useEffect)
         {
             moveTweenPosition.from = transform.localPosition;

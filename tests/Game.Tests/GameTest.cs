@@ -21,18 +21,29 @@ namespace Game.Tests
             NewRun();
         }
 
+        static System.Collections.Generic.Dictionary<FieldInfo, object> s_FirstValues;
+
         /// <summary>Gives the game's static state back its first values, as a new start of the player does.</summary>
         protected static void NewRun()
         {
-            foreach (var type in typeof(Visitor).Assembly.GetTypes())
+            if (s_FirstValues == null)
             {
-                if (type.ContainsGenericParameters) continue;
-                ResetStatics(type);
-                for (var b = type.BaseType; b != null; b = b.BaseType)
-                    if (b.IsGenericType && !b.ContainsGenericParameters) ResetStatics(b);
+                s_FirstValues = new System.Collections.Generic.Dictionary<FieldInfo, object>();
+                foreach (var type in typeof(Visitor).Assembly.GetTypes())
+                {
+                    if (type.ContainsGenericParameters) continue;
+                    Snapshot(type);
+                    for (var b = type.BaseType; b != null; b = b.BaseType)
+                        if (b.IsGenericType && !b.ContainsGenericParameters) Snapshot(b);
+                }
             }
-            foreach (var type in typeof(Visitor).Assembly.GetTypes())
-                if (!type.ContainsGenericParameters && type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
+            foreach (var pair in s_FirstValues) pair.Key.SetValue(null, pair.Value);
+        }
+
+        static void Snapshot(Type type)
+        {
+            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!field.IsLiteral && !field.IsInitOnly && !s_FirstValues.ContainsKey(field)) s_FirstValues[field] = field.GetValue(null);
         }
 
         protected static void Frames(int count) => Engine.Run(count);

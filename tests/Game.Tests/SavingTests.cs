@@ -1,0 +1,198 @@
+using System.IO;
+using System.Linq;
+using PrineBex;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class SavingTests : GameTest
+    {
+        string SaveFolder => Path.Combine(DataPath, "savedatas");
+
+        /// <summary>The services FrameWork.OnInitialized sets up, then the login and the sub-data registration of MonsterFrameWork.SucceedLogin.</summary>
+        Transform StartAndLogin()
+        {
+            var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(CanvasScaler));
+            var layer = new GameObject("Layer", typeof(RectTransform)).transform;
+            layer.SetParent(canvas.transform, false);
+            Visitor.GameCenter = GameCenter.Create();
+            Visitor.Loader = new LoaderEngine();
+            Visitor.Logic = new LogicManager();
+            Visitor.View = new ViewManager(layer);
+            var darkModal = new DarkModal();
+            Visitor.Logic.CreateAsset(darkModal, Resources.Load<GameObject>("UI/DarkModal"), layer);
+            Visitor.Window = new WindowManager(layer, darkModal);
+            Visitor.Adaption = AdaptionModule.Create(new GameObject("Camera", typeof(Camera)).GetComponent<Camera>(), canvas.GetComponent<Canvas>());
+            Visitor.Audio = new AudioSystem();
+
+            Visitor.LoginFlow = new DefaultLoginFlow();
+            Visitor.LoginFlow.Init(true);
+            bool loggedIn = false;
+            Visitor.LoginFlow.StartLogin(() => loggedIn = true, null);
+            for (int i = 0; i < 10 && !loggedIn; i++) Frames(1);
+            Assert.True(loggedIn);
+            Visitor.SaveData.Default.RegisterSubData(Visitor.GameSaveData);
+            Visitor.SaveData.Default.RegisterSubData(Singleton<MiniGameInputSaveData>.Instance);
+            Visitor.Localization.Init(Visitor.UserData.LanguageId, LanguageId.None, LanguageId.English);
+            return layer;
+        }
+
+        [Fact]
+        public void GameDataIsAutoSavedAfterItsIntervalAndReadBackByTheNextStart()
+        {
+            StartAndLogin();
+            Visitor.GameSaveData.AddProp("Key");
+            Visitor.GameSaveData.UnlockGame("C2");
+            Singleton<MiniGameInputSaveData>.Instance.SetData("C19", "abc");
+            string file = Path.Combine(SaveFolder, "savedata.sav");
+
+            Frames(4 * 60);
+            Assert.DoesNotContain("Key", File.ReadAllText(file));
+            Frames(2 * 60);
+            Assert.Contains("Key", File.ReadAllText(file));
+
+            Engine.Reset();
+            NewRun();
+            StartAndLogin();
+            Assert.True(Visitor.GameSaveData.HasProp("Key"));
+            Assert.True(Visitor.GameSaveData.GameIsUnLock("C2"));
+            Assert.Equal("abc", Singleton<MiniGameInputSaveData>.Instance.GetData("C19", ""));
+        }
+
+        [Fact]
+        public void SlotSavedFromTheSlotViewIsListedWithItsPictureLoadedBackAndDeleted()
+        {
+            StartAndLogin();
+            Visitor.View.ChangeView(ExampleSaveSlot.Instance);
+            Frames(5);
+            var view = ExampleSaveSlot.Instance.Asset.transform;
+            var row = view.Find("SlotModule/SlotParent").GetChild(0);
+            T Get<T>(Transform root, string path) where T : Component => root.Find(path).GetComponent<T>();
+            Assert.Equal("空空如也", Get<Text>(row, "DescText").text);
+            Assert.False(row.Find("Button-Load").gameObject.activeSelf);
+
+            Get<InputField>(view, "InputField").text = "hello";
+            Get<Button>(view, "SaveBtn").onClick.Invoke();
+            Get<Button>(row, "Button-Save").onClick.Invoke();
+            Frames(2);
+
+            Assert.StartsWith("Slot1_", Get<Text>(row, "DescText").text);
+            Assert.True(row.Find("Button-Load").gameObject.activeSelf);
+            Assert.NotNull(Get<RawImage>(row, "Icon").texture);
+            Assert.True(File.Exists(Path.Combine(SaveFolder, "savedata_Slot1.sav")));
+            Assert.True(File.Exists(Path.Combine(SaveFolder, "capture", "Slot1.png")));
+            Assert.Contains("Slot1", File.ReadAllText(Path.Combine(SaveFolder, "slotDescription.sav")));
+
+            Visitor.SaveData.SetData("Test", "changed");
+            Get<Button>(row, "Button-Load").onClick.Invoke();
+            Assert.Equal("测试数据：hello", Get<Text>(view, "DataText").text);
+
+            Get<Button>(row, "Button-Delete").onClick.Invoke();
+            Assert.Equal("空空如也", Get<Text>(row, "DescText").text);
+            Assert.False(File.Exists(Path.Combine(SaveFolder, "savedata_Slot1.sav")));
+        }
+
+        [Fact]
+        public void DesEncryptedSaveFileHoldsNoPlainValuesAndLoadsBack()
+        {
+            var save = new SaveDataForFile("", DataPath, "secret", new SaveSettingForFile { encryptType = EncryptType.DES });
+            save.LoadData(null, null);
+            save.SetString("Name", "PlainValue");
+            save.SetInt("Count", 42);
+            save.SaveDataNow();
+
+            string text = File.ReadAllText(Path.Combine(SaveFolder, "secret.sav"));
+            Assert.DoesNotContain("Name", text);
+            Assert.DoesNotContain("PlainValue", text);
+            Assert.DoesNotContain("Count", text);
+
+            var again = new SaveDataForFile("", DataPath, "secret", new SaveSettingForFile { encryptType = EncryptType.DES });
+            again.LoadData(null, null);
+            Assert.Equal("PlainValue", again.GetString("Name"));
+            Assert.Equal(42, again.GetInt("Count"));
+        }
+
+        [Fact]
+        public void MissingSaveLoadsAsEmptyAndAnUnreadableSaveIsBackedUpBeforeLoading()
+        {
+            var missing = new SaveDataForFile("", DataPath, "savedata", new SaveSettingForFile { autoBackup = true });
+            bool loaded = false;
+            missing.LoadData(slot => loaded = true, null);
+            Assert.True(loaded);
+            Assert.Equal("{}", missing.JsonData);
+
+            File.WriteAllText(Path.Combine(SaveFolder, "broken.sav"), "{not json");
+            var broken = new SaveDataForFile("", DataPath, "broken", new SaveSettingForFile { autoBackup = true });
+            // The first commit's load of an unreadable file throws after the backup is made; only the backup is checked.
+            Record.Exception(() => broken.LoadData(null, null));
+            var backup = Directory.GetFiles(Path.Combine(DataPath, "savedatas_backup"), "broken_*.sav").Single();
+            Assert.Equal("{not json", File.ReadAllText(backup));
+        }
+
+        [Fact]
+        public void SaveThatCannotBeWrittenReportsItsSlotAndTheReason()
+        {
+            Directory.CreateDirectory(DataPath);
+            File.WriteAllText(Path.Combine(DataPath, "blocked"), "");
+            var save = new SaveDataForFile("", Path.Combine(DataPath, "blocked"), "savedata");
+            save.LoadData(null, null);
+            string failedSlot = null, reason = null;
+            save.SaveSlot("Slot1", null, null, (slot, why) => { failedSlot = slot; reason = why; });
+            Assert.Equal("Slot1", failedSlot);
+            Assert.False(string.IsNullOrEmpty(reason));
+        }
+
+        [Fact]
+        public void VolumeAndLanguageSetInTheSettingWindowAreStoredInTheGlobalSaveAndApplied()
+        {
+            StartAndLogin();
+            SettingWindow.Show(new SettingWindow.Param { uiType = SettingWindow.UIType.Setting });
+            Frames(5);
+            var module = SettingWindow.Instance.Asset.GetComponentInChildren<SettingModule>();
+            Assert.True(module.gameObject.activeInHierarchy);
+            Assert.Equal(0.6f, module.musicSlider.value);
+
+            module.musicSlider.value = 0.25f;
+            module.audioSlider.value = 0.35f;
+            module.isOpenMiniGameTips.isOn = true;
+            module.languageDropdown.value = 0;
+
+            Assert.Equal(0.25f, Visitor.Audio.Music.VolumeFactor);
+            Assert.Equal(0.35f, Visitor.Audio.Sound.VolumeFactor);
+            Assert.Equal(LanguageId.English, Visitor.Localization.CurrentLanguage);
+            Visitor.SaveData.Global.SaveDataNow();
+            string settings = File.ReadAllText(Path.Combine(SaveFolder, "settings.sav"));
+            Assert.Contains("\"MusicVolume\":\"0.25\"", settings);
+            Assert.Contains("\"SoundVolume\":\"0.35\"", settings);
+            Assert.Contains("\"Current_Language\":\"10\"", settings);
+            Assert.Contains("\"Current_UseTips\"", settings);
+        }
+
+        [Fact]
+        public void DisplayModuleAppliesTheChosenResolutionAndScreenMode()
+        {
+            var layer = StartAndLogin();
+            var module = Object.Instantiate(Resources.Load<GameObject>("UI/DisplayModule"), layer).GetComponent<DisplayModule>();
+            module.gameObject.SetActive(true);
+            Frames(2);
+
+            module.screenModeSwitch.turnRight.onClick.Invoke();
+            Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
+            module.resolutionSwitch.turnLeft.onClick.Invoke();
+            Assert.Equal((1366, 768), (Screen.width, Screen.height));
+            Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
+            module.vsyncToggle.isOn = !module.vsyncToggle.isOn;
+            Assert.Equal(module.vsyncToggle.isOn ? 1 : 0, QualitySettings.vSyncCount);
+        }
+
+        public override void Dispose()
+        {
+            Screen.SetResolution(1920, 1080, FullScreenMode.FullScreenWindow);
+            QualitySettings.vSyncCount = 1;
+            base.Dispose();
+        }
+    }
+}

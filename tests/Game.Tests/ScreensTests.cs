@@ -1,0 +1,249 @@
+using System.Collections.Generic;
+using PrineBex;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class ScreensTests : GameTest
+    {
+        readonly Transform windowLayer;
+
+        /// <summary>The screen services as FrameWork.OnInitialized sets them up under the boot scene's canvas layers.</summary>
+        public ScreensTests()
+        {
+            var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
+            Object.DontDestroyOnLoad(canvas);
+            Transform viewLayer = Layer(canvas, "View");
+            windowLayer = Layer(canvas, "Window");
+            Transform topLayer = Layer(canvas, "Top");
+            Visitor.GameCenter = GameCenter.Create();
+            Visitor.Loader = new LoaderEngine();
+            Visitor.Logic = new LogicManager();
+            Visitor.View = new ViewManager(viewLayer);
+            var darkModal = new DarkModal();
+            Visitor.Logic.CreateAsset(darkModal, Resources.Load<GameObject>("UI/DarkModal"), windowLayer);
+            Visitor.Window = new WindowManager(windowLayer, darkModal);
+            Visitor.Level = new MonsterLevelManager();
+            Visitor.Back = new ExampleBackManager();
+            Visitor.CameraFade = Visitor.Logic.Instance<CameraFade>();
+            Visitor.Logic.CreateAsset(Visitor.CameraFade, Resources.Load<GameObject>("UI/CameraFade"), topLayer);
+        }
+
+        static Transform Layer(GameObject canvas, string name)
+        {
+            var layer = new GameObject(name, typeof(RectTransform));
+            layer.transform.SetParent(canvas.transform, false);
+            return layer.transform;
+        }
+
+        static void Click(Button button)
+        {
+            ExecuteEvents.Execute(button.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+        }
+
+        static void Key(KeyCode key)
+        {
+            Input.Press(key);
+            Frames(1);
+            Input.Release(key);
+            Frames(1);
+        }
+
+        [Fact]
+        public void MenuButtonChangesViewClosingTheOldBeforeShowingTheNew()
+        {
+            Visitor.View.ChangeView(ExampleUIMenuView.Instance);
+            Frames(3);
+            EgoView menu = Visitor.View.CurrentView;
+            var log = new List<string>();
+            foreach (var evt in new[] { EventIds.SHOW, EventIds.SHOWED, EventIds.CLOSE, EventIds.CLOSED })
+            {
+                Visitor.View.AddListener<View>(evt, v => log.Add(evt + " " + v.UI.ScreenName));
+            }
+
+            Click(menu.GetComponent<Button>("AudioBtn"));
+            Frames(3);
+
+            Assert.Equal(new[] { "CLOSE ExampleUIMenuView", "CLOSED ExampleUIMenuView", "SHOW ExampleAudioView", "SHOWED ExampleAudioView" }, log);
+            Assert.True(Visitor.View.IsCurrentView<ExampleAudioView>());
+            Assert.False(menu.Asset.activeSelf);
+            Assert.True(Visitor.View.CurrentView.Asset.activeSelf);
+        }
+
+        [Fact]
+        public void DarkModalSitsUnderTheTopModalWindowAndHidesWhenNoneIsLeft()
+        {
+            var test = ExampleTestWindow.Instance;
+            Visitor.Window.Open(test, null, new ExampleTestWindow.TestParam("hi"));
+            var calls = new List<string>();
+            AlertWindow.Show("Alert", () => calls.Add("confirm"), () => calls.Add("cancel"), () => calls.Add("close"));
+            Frames(60);
+            EgoWindow alert = AlertWindow.Instance;
+            Transform modal = windowLayer.Find("DarkModal(Clone)");
+
+            Assert.Same(alert, Visitor.Window.TopWindow);
+            Assert.Equal(alert.transform.GetSiblingIndex() - 1, modal.GetSiblingIndex());
+            Assert.True(modal.gameObject.activeSelf);
+
+            Click(alert.GetComponent<Button>("ConfirmBtn"));
+            Frames(60);
+            Assert.Equal(new[] { "confirm", "close" }, calls);
+            Assert.Same(test, Visitor.Window.TopWindow);
+            Assert.Equal("接受到传参：hi", test.GetComponent<Text>("ParamText").text);
+            Assert.Equal(test.transform.GetSiblingIndex() - 1, modal.GetSiblingIndex());
+
+            Click(test.GetComponent<Button>("Button-close"));
+            Frames(60);
+            Assert.Null(Visitor.Window.TopWindow);
+            Assert.False(modal.gameObject.activeSelf);
+            Assert.True(test.IsDistroyed);
+            Assert.False(alert.IsDistroyed);
+        }
+
+        [Fact]
+        public void LowMemoryDropsOnlyClosedCachedViews()
+        {
+            Visitor.View.ChangeView(ExampleUIMenuView.Instance);
+            Frames(3);
+            EgoView menu = Visitor.View.CurrentView;
+            Visitor.View.ChangeView(ExampleAudioView.Instance);
+            Frames(3);
+
+            Application.RaiseLowMemory();
+            Assert.True(menu.IsDistroyed);
+            Assert.False(Visitor.View.CurrentView.IsDistroyed);
+        }
+
+        [Fact]
+        public void DemoFinishFadesOutThenClosesAndFadesInOnTheMenu()
+        {
+            Visitor.Audio = new AudioSystem();
+            Visitor.View.ChangeView(ExampleGameView.Instance);
+            Visitor.Window.Open(DemoFinishWindow.Instance);
+            Frames(3);
+            GameObject fade = Visitor.CameraFade.Asset;
+
+            DemoFinishWindow.Instance.GetComponent<DemoFinishWindow>().GotoMenuView();
+            Frames(15);
+            Assert.True(fade.activeSelf);
+            Assert.True(Visitor.Window.IsOpened(DemoFinishWindow.Instance));
+
+            Frames(30);
+            Assert.False(Visitor.Window.IsOpened(DemoFinishWindow.Instance));
+            Assert.True(Visitor.View.IsCurrentView<ExampleUIMenuView>());
+            Frames(40);
+            Assert.False(fade.activeSelf);
+        }
+
+        [Fact]
+        public void BackKeyClosesTheTopWindowElseReachesTheView()
+        {
+            Visitor.View.ChangeView(ExampleAudioView.Instance);
+            var test = ExampleTestWindow.Instance;
+            Visitor.Window.Open(test);
+            AlertWindow.Show("Alert");
+            Frames(60);
+
+            Key(KeyCode.Escape);
+            Frames(60);
+            Assert.Same(test, Visitor.Window.TopWindow);
+
+            Key(KeyCode.Escape);
+            Assert.Null(Visitor.Window.TopWindow);
+            Assert.True(Visitor.View.IsCurrentView<ExampleAudioView>());
+
+            Key(KeyCode.Escape);
+            Frames(3);
+            Assert.True(Visitor.View.IsCurrentView<ExampleUIMenuView>());
+        }
+
+        [Fact]
+        public void PauseButtonOpensThePauseWindowAndClosingItRestoresTheSpeed()
+        {
+            Visitor.View.ChangeView(ExampleGameView.Instance);
+            new GameObject("ObjectControl").AddComponent<ObjectControl>();
+            Frames(3);
+            Visitor.GameCenter.GameSpeed = 2;
+
+            ObjectControl.instance.DoGameButton(ButtonType.pause);
+            Frames(3);
+            Assert.True(Visitor.Window.IsTopWindow(PauseWindow.Instance));
+            Assert.Equal(0, Time.timeScale);
+
+            ObjectControl.instance.DoGameButton(ButtonType.pause);
+            Frames(3);
+            Assert.False(Visitor.Window.IsOpened(PauseWindow.Instance));
+            Assert.Equal(2, Time.timeScale);
+        }
+
+        static SimpleNavItem NavItem(string name)
+        {
+            var go = new GameObject(name);
+            var item = go.AddComponent<SimpleNavItem>();
+            item.hoverItem = new GameObject(name + "Hover");
+            item.hoverItem.transform.SetParent(go.transform);
+            return item;
+        }
+
+        [Fact]
+        public void ArrowKeysMoveTheHoverToTheItemInThatDirection()
+        {
+            var a = NavItem("A");
+            var b = NavItem("B");
+            var c = NavItem("C");
+            a.right = b;
+            b.left = a;
+            b.down = c;
+            c.up = b;
+            var nav = new GameObject("Nav").AddComponent<ExampleEgoNav>();
+            nav.firstItem = a;
+            Frames(2);
+            Assert.True(a.IsHover);
+
+            Key(KeyCode.RightArrow);
+            Assert.Same(b, Visitor.Navigation.CurrentHoverItem);
+            Assert.True(b.hoverItem.activeSelf);
+
+            Key(KeyCode.DownArrow);
+            Key(KeyCode.LeftArrow);
+            Assert.Same(c, Visitor.Navigation.CurrentHoverItem);
+            Assert.False(b.IsHover);
+        }
+
+        static RedPointItem RedPoint(string path)
+        {
+            var go = new GameObject(path);
+            go.SetActive(false);
+            var item = go.AddComponent<RedPointItem>();
+            item.redPointPath = path;
+            item.redPoint = new GameObject(path + "Dot");
+            go.SetActive(true);
+            return item;
+        }
+
+        [Fact]
+        public void ChildRedPointLightsItsParentUntilTheLastChildIsCleared()
+        {
+            var parent = RedPoint("RedPoint1");
+            var first = RedPoint("RedPoint1/Item1");
+            var second = RedPoint("RedPoint1/Item2");
+            var other = RedPoint("RedPoint2");
+            Assert.False(parent.redPoint.activeSelf);
+
+            RedPointModule.Instance.SetRedPointActive("RedPoint1/Item1", true);
+            RedPointModule.Instance.SetRedPointActive("RedPoint1/Item2", true);
+            Assert.True(parent.redPoint.activeSelf);
+            Assert.True(first.redPoint.activeSelf);
+            Assert.False(other.redPoint.activeSelf);
+
+            RedPointModule.Instance.SetRedPointActive("RedPoint1/Item1", false);
+            Assert.True(parent.redPoint.activeSelf);
+            RedPointModule.Instance.SetRedPointActive("RedPoint1/Item2", false);
+            Assert.False(parent.redPoint.activeSelf);
+            Assert.False(second.redPoint.activeSelf);
+        }
+    }
+}
