@@ -1,8 +1,4 @@
-/// <summary>
-/// 缓动方式（曲线的计算见 EaseMethodEx.Evaluate）
-/// </summary>
-public enum EaseMethod
-{
+public enum EaseMethod {
     easeInQuad,
     easeOutQuad,
     easeInOutQuad,

@@ -55,7 +55,8 @@ namespace Servers
             catch (Exception e)
             {
                 Console.Error.WriteLine(e);
-                Reply(context, 500, new { code = 500, message = e.GetBaseException().Message });
+                try { Reply(context, 500, new { code = 500, message = e.GetBaseException().Message }); }
+                catch (Exception) { }
             }
         }
 

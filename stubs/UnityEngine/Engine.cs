@@ -109,6 +109,7 @@ namespace UnityEngine
             s_Destroy.Clear();
             FrameUpdate = null;
             QuitRequested = false;
+            s_Initialized = false;
             Time.Reset();
             SceneManagement.SceneManager.Reset();
         }
