@@ -8,8 +8,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_Bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
         public string text => Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF');
         public byte[] bytes => m_Bytes;
@@ -122,7 +120,6 @@ namespace UnityEngine
     {
         public float length = 1f;
         public bool UnloadAudioData() => true;
-        public bool LoadAudioData() => true;
     }
 
     public class Font : Placeholder

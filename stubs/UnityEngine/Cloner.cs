@@ -117,7 +117,7 @@ namespace UnityEngine
             }
         }
 
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, Action<Transform> place = null)
+        internal static Object Clone(Object original, Transform parent, bool worldSpace)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -154,7 +154,6 @@ namespace UnityEngine
             {
                 root.m_Scene = SceneManagement.SceneManager.GetActiveScene();
             }
-            place?.Invoke(rt);
             Engine.Awaken(root);
             if (root.activeInHierarchy) Engine.ActiveChanged(root, true);
             return map[original];

@@ -20,14 +20,12 @@ namespace UnityEngine
         public Component GetComponent(string type) => gameObject.GetComponent(type);
         public bool TryGetComponent<T>(out T component) => gameObject.TryGetComponent(out component);
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public void GetComponents<T>(List<T> results) => gameObject.GetComponents(results);
         public Component[] GetComponents(Type type) => gameObject.GetComponents(type);
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInChildren<T>(bool includeInactive) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive) => gameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public T[] GetComponentsInParent<T>(bool includeInactive = false) => gameObject.GetComponentsInParent<T>(includeInactive);
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
             => gameObject.SendMessage(methodName, value, options);
@@ -35,8 +33,6 @@ namespace UnityEngine
         public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
             => gameObject.SendMessageUpwards(methodName, value, options);
         public void SendMessageUpwards(string methodName, SendMessageOptions options) => gameObject.SendMessageUpwards(methodName, options);
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-            => gameObject.BroadcastMessage(methodName, parameter, options);
     }
 
     public class Behaviour : Component
@@ -65,10 +61,6 @@ namespace UnityEngine
         [NonSerialized] internal readonly List<Coroutine> m_Coroutines = new List<Coroutine>();
         [NonSerialized] internal readonly List<Engine.InvokeEntry> m_Invokes = new List<Engine.InvokeEntry>();
 
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) => Debug.Log(message);
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) return null;
@@ -83,12 +75,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var result = Messages.Call(this, methodName, value) as IEnumerator;
-            return StartCoroutine(result);
-        }
-
         public void StopCoroutine(Coroutine routine) => routine?.Stop();
 
         public void StopCoroutine(IEnumerator routine)
@@ -96,27 +82,15 @@ namespace UnityEngine
             foreach (var co in m_Coroutines.ToArray()) if (co.Routine == routine) co.Stop();
         }
 
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var co in m_Coroutines.ToArray()) if (co.MethodName == methodName) co.Stop();
-        }
-
         public void StopAllCoroutines()
         {
             foreach (var co in m_Coroutines.ToArray()) co.Stop();
         }
 
-        public void Invoke(string methodName, float time) => m_Invokes.Add(new Engine.InvokeEntry(methodName, Time.time + time, -1f));
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-            => m_Invokes.Add(new Engine.InvokeEntry(methodName, Time.time + time, repeatRate));
+        public void Invoke(string methodName, float time) => m_Invokes.Add(new Engine.InvokeEntry(methodName, Time.time + time));
 
         public void CancelInvoke() => m_Invokes.Clear();
 
         public void CancelInvoke(string methodName) => m_Invokes.RemoveAll(i => i.Method == methodName);
-
-        public bool IsInvoking() => m_Invokes.Count > 0;
-
-        public bool IsInvoking(string methodName) => m_Invokes.Exists(i => i.Method == methodName);
     }
 }

@@ -18,14 +18,12 @@ namespace UnityEngine
         int m_StartFrame;
 
         internal IEnumerator Routine { get; }
-        internal string MethodName { get; }
         internal bool IsDone { get; private set; }
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             m_Owner = owner;
             Routine = routine;
-            MethodName = routine.GetType().Name.TrimStart('<').Split('>')[0];
             m_Stack.Push(routine);
         }
 
@@ -108,8 +106,6 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -157,15 +153,12 @@ namespace UnityEngine
         public bool isDone => m_IsDone;
         public float progress => m_IsDone ? 1f : m_Progress;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
 
         internal void Complete()
         {
             if (m_IsDone) return;
             m_IsDone = true;
             m_Progress = 1f;
-            completed?.Invoke(this);
         }
     }
 }

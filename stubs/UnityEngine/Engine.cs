@@ -13,9 +13,8 @@ namespace UnityEngine
         internal sealed class InvokeEntry
         {
             public readonly string Method;
-            public float Due;
-            public readonly float Repeat;
-            public InvokeEntry(string method, float due, float repeat) { Method = method; Due = due; Repeat = repeat; }
+            public readonly float Due;
+            public InvokeEntry(string method, float due) { Method = method; Due = due; }
         }
 
         static readonly List<GameObject> s_Objects = new List<GameObject>();
@@ -32,13 +31,13 @@ namespace UnityEngine
         internal static void Register(GameObject go) => s_Objects.Add(go);
 
         internal static IEnumerable<GameObject> RootObjects()
-            => s_Objects.Where(g => !g.m_Destroyed && !g.m_IsAsset && g.transform.parent == null).ToArray();
+            => s_Objects.Where(g => !g.m_Destroyed && g.transform.parent == null).ToArray();
 
         internal static IEnumerable<Object> SceneObjects(Type type, bool includeInactive)
         {
             foreach (var go in s_Objects.ToArray())
             {
-                if (go.m_Destroyed || go.IsAssetOrDead) continue;
+                if (go.IsAssetOrDead) continue;
                 if (!includeInactive && !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) yield return go;
                 foreach (var c in go.LiveComponents.ToArray())
@@ -50,25 +49,29 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs the [RuntimeInitializeOnLoadMethod] methods of the loaded assemblies once, as the player does at start.</summary>
-        public static void Initialize()
+        /// <summary>The types of the engine and of the loaded code written against it.</summary>
+        internal static IEnumerable<Type> CodeTypes()
+        {
+            var engine = typeof(Engine).Assembly;
+            string name = engine.GetName().Name;
+            return AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => !a.IsDynamic && (a == engine || a.GetReferencedAssemblies().Any(r => r.Name == name)))
+                .SelectMany(a =>
+                {
+                    try { return a.GetTypes(); }
+                    catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+                });
+        }
+
+        /// <summary>Runs the [RuntimeInitializeOnLoadMethod] methods once, as the player does at start.</summary>
+        static void Initialize()
         {
             if (s_Initialized) return;
             s_Initialized = true;
-            string engine = typeof(Engine).Assembly.GetName().Name;
-            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.Name == engine)))
+            foreach (var m in CodeTypes().SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)))
             {
-                Type[] types;
-                try { types = asm.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (var t in types)
-                {
-                    foreach (var m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    {
-                        if (m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null && m.GetParameters().Length == 0)
-                            m.Invoke(null, null);
-                    }
-                }
+                if (m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null && m.GetParameters().Length == 0)
+                    m.Invoke(null, null);
             }
         }
 
@@ -126,11 +129,8 @@ namespace UnityEngine
         {
             try { action(); }
             catch (TargetInvocationException e) when (e.InnerException != null) { Debug.LogException(e.InnerException, context); }
-            catch (Exception e) when (!(e is ExitException)) { Debug.LogException(e, context); }
+            catch (Exception e) { Debug.LogException(e, context); }
         }
-
-        /// <summary>Thrown to leave the loop from inside game code (used by nothing but the host).</summary>
-        public sealed class ExitException : Exception { }
 
         static void RunStarts()
         {
@@ -154,7 +154,7 @@ namespace UnityEngine
                 foreach (var entry in b.m_Invokes.ToArray())
                 {
                     if (entry.Due > Time.time + 1e-5f || !b.m_Invokes.Contains(entry)) continue;
-                    if (entry.Repeat > 0f) entry.Due += entry.Repeat; else b.m_Invokes.Remove(entry);
+                    b.m_Invokes.Remove(entry);
                     if (b.gameObject.activeInHierarchy) Guard(b, () => Messages.Call(b, entry.Method));
                 }
             }

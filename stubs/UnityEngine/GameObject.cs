@@ -120,12 +120,6 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() => LiveComponents.OfType<T>().ToArray();
 
-        public void GetComponents<T>(List<T> results)
-        {
-            results.Clear();
-            results.AddRange(LiveComponents.OfType<T>());
-        }
-
         public Component[] GetComponents(Type type) => LiveComponents.Where(type.IsInstanceOfType).ToArray();
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
@@ -178,22 +172,6 @@ namespace UnityEngine
 
         public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
 
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = Broadcast(this, methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError($"BroadcastMessage {methodName} has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-
-        static bool Broadcast(GameObject go, string methodName, object value)
-        {
-            if (!go.activeInHierarchy) return false;
-            bool received = Messages.Send(go, methodName, value);
-            foreach (Transform child in go.transform) received |= Broadcast(child.gameObject, methodName, value);
-            return received;
-        }
-
         public static GameObject Find(string name)
         {
             foreach (var root in Engine.RootObjects())
@@ -225,10 +203,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-            => Engine.SceneObjects(typeof(Transform), false).Cast<Transform>().Select(t => t.gameObject).Where(g => g.tag == tag).ToArray();
     }
 }

@@ -47,27 +47,12 @@ namespace UnityEngine
             return request;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir)) return Array.Empty<T>();
-            return Directory.GetFiles(dir)
-                .Select(f => Path.GetFileName(f))
-                .Select(f => f.EndsWith(".prefab.json") ? f.Substring(0, f.Length - 12) : f.EndsWith(".asset.json") ? f.Substring(0, f.Length - 11) : Path.GetFileNameWithoutExtension(f))
-                .Distinct()
-                .Select(n => Load<T>(path.TrimEnd('/') + "/" + n))
-                .Where(a => a != null)
-                .ToArray();
-        }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             var op = new AsyncOperation();
             op.Complete();
             return op;
         }
-
-        public static void UnloadAsset(Object asset) { }
 
         static Object Read(string path, Type type)
         {
@@ -125,11 +110,7 @@ namespace UnityEngine
         {
             if (s_Types.TryGetValue(name, out var found)) return found;
             // Only the engine and the code written against it are searched; of types of one name, the engine's come first.
-            string engine = typeof(Object).Assembly.GetName().Name;
-            var types = AppDomain.CurrentDomain.GetAssemblies()
-                .Where(a => !a.IsDynamic && (a == typeof(Object).Assembly || a.GetReferencedAssemblies().Any(r => r.Name == engine)))
-                .SelectMany(a => { try { return a.GetTypes(); } catch { return Type.EmptyTypes; } })
-                .ToArray();
+            var types = Engine.CodeTypes().ToArray();
             found = types.FirstOrDefault(t => t.FullName == name)
                     ?? types.Where(t => t.Name == name).OrderBy(t => t.Namespace != null && t.Namespace.StartsWith("UnityEngine") ? 0 : 1).FirstOrDefault();
             if (found == null) throw new InvalidOperationException($"Unknown type in a resource: {name}");

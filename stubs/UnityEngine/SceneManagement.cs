@@ -10,22 +10,18 @@ namespace UnityEngine.SceneManagement
     public struct Scene : IEquatable<Scene>
     {
         static int s_Next = 1;
-        internal static readonly Scene DontDestroyOnLoad = new Scene("DontDestroyOnLoad", -1);
+        internal static readonly Scene DontDestroyOnLoad = new Scene("DontDestroyOnLoad");
 
         readonly int m_Handle;
         public string name { get; }
-        public int buildIndex { get; }
 
-        internal Scene(string name, int buildIndex)
+        internal Scene(string name)
         {
             m_Handle = s_Next++;
             this.name = name;
-            this.buildIndex = buildIndex;
         }
 
-        public bool isLoaded => m_Handle != 0 && SceneManager.s_Loaded.Contains(this);
         public bool IsValid() => m_Handle != 0;
-        public int handle => m_Handle;
 
         public GameObject[] GetRootGameObjects()
         {
@@ -42,42 +38,23 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        internal static readonly List<Scene> s_Loaded = new List<Scene>();
+        static readonly List<Scene> s_Loaded = new List<Scene>();
         static readonly List<(AsyncOperation op, Action finish, int frame)> s_Pending = new List<(AsyncOperation, Action, int)>();
         static Scene s_Active;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
-
-        public static int sceneCount => s_Loaded.Count;
 
         public static Scene GetActiveScene()
         {
             if (!s_Active.IsValid())
             {
-                s_Active = new Scene("Boot", 0);
+                s_Active = new Scene("Boot");
                 s_Loaded.Add(s_Active);
             }
             return s_Active;
         }
 
-        public static Scene GetSceneAt(int index) => s_Loaded[index];
-
-        public static Scene GetSceneByName(string name) => s_Loaded.FirstOrDefault(s => s.name == name);
-
-        public static bool SetActiveScene(Scene scene)
-        {
-            if (!s_Loaded.Contains(scene)) return false;
-            var old = GetActiveScene();
-            s_Active = scene;
-            activeSceneChanged?.Invoke(old, scene);
-            return true;
-        }
-
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Load(sceneName, mode);
-
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Load("Scene" + sceneBuildIndex, mode);
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
@@ -86,31 +63,18 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
-            => LoadSceneAsync("Scene" + sceneBuildIndex, mode);
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            var op = new AsyncOperation();
-            var scene = GetSceneByName(sceneName);
-            s_Pending.Add((op, () => Unload(scene), Time.frameCount));
-            return op;
-        }
-
         static void Load(string sceneName, LoadSceneMode mode)
         {
-            var scene = new Scene(sceneName, s_Loaded.Count);
+            var scene = new Scene(sceneName);
             if (mode == LoadSceneMode.Single)
             {
                 foreach (var old in s_Loaded.ToArray()) Unload(old);
             }
             s_Loaded.Add(scene);
-            var previous = s_Active;
             if (mode == LoadSceneMode.Single || !s_Active.IsValid())
             {
                 s_Active = scene;
                 Time.LevelLoadTime = Time.time;
-                activeSceneChanged?.Invoke(previous, scene);
             }
             sceneLoaded?.Invoke(scene, mode);
         }
@@ -119,7 +83,6 @@ namespace UnityEngine.SceneManagement
         {
             if (!s_Loaded.Remove(scene)) return;
             foreach (var go in scene.GetRootGameObjects()) Engine.DestroyNow(go);
-            sceneUnloaded?.Invoke(scene);
         }
 
         /// <summary>Completes an operation on the next frame, as an asynchronous load does.</summary>
@@ -148,8 +111,6 @@ namespace UnityEngine.SceneManagement
             s_Pending.Clear();
             s_Active = default;
             sceneLoaded = null;
-            sceneUnloaded = null;
-            activeSceneChanged = null;
         }
     }
 }
