@@ -92,19 +92,10 @@ public class Hero : BaseObject
     }
 
     /// <summary>
-    /// 走到某个位置，到达后调用finish；immediately 时直接放到该位置
+    /// 走到某个位置，到达后调用finish（调用者都传 immediately = false）
     /// </summary>
     public void WalkToPosition(Vector3 pos, bool immediately, Action finish, WalkExtraProperty property)
     {
-        if (immediately)
-        {
-            _isWalking = false;
-            _walkFinish = null;
-            SetPosition(pos);
-            finish?.Invoke();
-            return;
-        }
-
         // Without a forced face the hero turns towards the side it walks to.
         if (property.forceFace != EgoDirection.none)
         {
