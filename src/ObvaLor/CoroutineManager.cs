@@ -1,41 +1,22 @@
 using System.Collections;
+using PrineBex;
 using UnityEngine;
 
 namespace ObvaLor
 {
     /// <summary>
-    /// 给非MonoBehaviour的类开协程，协程挂在一个常驻物体上
+    /// 给非MonoBehaviour的类开协程，交给框架的常驻协程驱动 DriverManager
     /// </summary>
     public static class CoroutineManager
     {
-        private class CoroutineRunner : MonoBehaviour
-        {
-        }
-
-        private static CoroutineRunner _runner;
-
-        private static CoroutineRunner Runner
-        {
-            get
-            {
-                if (_runner == null)
-                {
-                    GameObject go = new GameObject("ObvaLorCoroutineManager");
-                    Object.DontDestroyOnLoad(go);
-                    _runner = go.AddComponent<CoroutineRunner>();
-                }
-                return _runner;
-            }
-        }
-
         public static Coroutine StartOneCoroutine(IEnumerator routine)
         {
-            return Runner.StartCoroutine(routine);
+            return DriverManager.Instance.StartOneCoroutine(routine);
         }
 
         public static void StopOneCoroutine(Coroutine coroutine)
         {
-            Runner.StopCoroutine(coroutine);
+            DriverManager.Instance.StopOneCoroutine(coroutine);
         }
     }
 }

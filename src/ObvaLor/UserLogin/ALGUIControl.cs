@@ -62,7 +62,6 @@ namespace ObvaLor.UserLogin
             ScreenCacheCfg cfg = _screenCfgs[screenName];
             ALWindow window = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(cfg.resourceName), _windowLayer).GetComponent<ALWindow>();
             window.ScreenName = screenName;
-            window.transform.SetAsLastSibling();
             _showWindows.Add(window);
             window.Internal_Show(args);
             UpdateDarkModal();

@@ -28,17 +28,8 @@ namespace PrineBex.AntiAddiction
 
         protected override void OnShowIng(params object[] args)
         {
-            var setting = AntiSetting.Instance.GeneralSetting;
             _onConfirm = (Action) args[1];
-            if ((KindTipsType) args[0] == KindTipsType.underAgeWarning)
-            {
-                messageText.text = string.Format(setting.registerSuccessText_UnderAge, setting.timeLimitText);
-            }
-            else
-            {
-                string payText = AntiSetting.Instance.ProjectSetting.hasPayContent ? setting.payText : setting.noPayText;
-                messageText.text = string.Format(setting.warningText, setting.timeLimitText, payText);
-            }
+            messageText.text = AddictionWarningWindow.GetMessage((KindTipsType) args[0] == KindTipsType.underAgeWarning ? WarningType.underAgeWarning : WarningType.warning);
         }
 
         public void ClickConfirmBtn()

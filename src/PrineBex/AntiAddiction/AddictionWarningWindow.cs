@@ -39,34 +39,34 @@ namespace PrineBex.AntiAddiction
         protected override void OnShowIng(params object[] args)
         {
             Type = (WarningType) args[0];
+            messageText.text = GetMessage(Type);
+        }
+
+        /// <summary>
+        /// 提示文本，温馨提示窗口也用(warning、underAgeWarning)
+        /// </summary>
+        internal static string GetMessage(WarningType type)
+        {
             var setting = AntiSetting.Instance.GeneralSetting;
-            switch (Type)
+            switch (type)
             {
                 case WarningType.warning:
                     string payText = AntiSetting.Instance.ProjectSetting.hasPayContent ? setting.payText : setting.noPayText;
-                    messageText.text = string.Format(setting.warningText, setting.timeLimitText, payText);
-                    break;
+                    return string.Format(setting.warningText, setting.timeLimitText, payText);
                 case WarningType.timeEnd:
-                    messageText.text = setting.timeEndText;
-                    break;
+                    return setting.timeEndText;
                 case WarningType.limitTime:
-                    messageText.text = setting.limitHourText;
-                    break;
+                    return setting.limitHourText;
                 case WarningType.underAgeWarning:
-                    messageText.text = string.Format(setting.registerSuccessText_UnderAge, setting.timeLimitText);
-                    break;
+                    return string.Format(setting.registerSuccessText_UnderAge, setting.timeLimitText);
                 case WarningType.noData:
-                    messageText.text = setting.noDataText;
-                    break;
+                    return setting.noDataText;
                 case WarningType.failAnitSettingData:
-                    messageText.text = "获取防沉迷设置失败，请检查网络后重试";
-                    break;
+                    return "获取防沉迷设置失败，请检查网络后重试";
                 case WarningType.failHolidayData:
-                    messageText.text = "获取节假日信息失败，请检查网络后重试";
-                    break;
+                    return "获取节假日信息失败，请检查网络后重试";
                 default:
-                    messageText.text = setting.payText;
-                    break;
+                    return setting.payText;
             }
         }
 

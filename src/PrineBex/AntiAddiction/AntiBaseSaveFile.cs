@@ -3,73 +3,31 @@ using UnityEngine;
 namespace PrineBex.AntiAddiction
 {
     /// <summary>
-    /// 防沉迷存档文件，可由项目替换为自己的存储
+    /// 防沉迷存档文件，默认存到 PlayerPrefs；项目可继承它换成自己的存储(AntiAddictionSystem.SetCustomSaveFile)
     /// </summary>
-    public abstract class AntiBaseSaveFile
+    public class AntiBaseSaveFile
     {
-        protected abstract void SetStringImplement(string key, string value);
-        protected abstract string GetStringImplement(string key, string defaultValue = "");
-        protected abstract void SetIntImplement(string key, int value);
-        protected abstract int GetIntImplement(string key, int defaultValue = 0);
-        protected abstract void SaveNowImplement();
-
-        public void SetString(string key, string value)
-        {
-            SetStringImplement(ExchangeKey(key), value);
-        }
-
-        public string GetString(string key, string defaultValue = "")
-        {
-            return GetStringImplement(ExchangeKey(key), defaultValue);
-        }
-
-        public void SetInt(string key, int value)
-        {
-            SetIntImplement(ExchangeKey(key), value);
-        }
-
-        public int GetInt(string key, int defaultValue = 0)
-        {
-            return GetIntImplement(ExchangeKey(key), defaultValue);
-        }
-
-        public void Save()
-        {
-            SaveNowImplement();
-        }
-
-        private string ExchangeKey(string key)
-        {
-            return "AntiAddiction_" + key;
-        }
-    }
-
-    /// <summary>
-    /// 默认存档：PlayerPrefs
-    /// </summary>
-    public class AntiSaveFileForPlayerPrefs : AntiBaseSaveFile
-    {
-        protected override void SetStringImplement(string key, string value)
+        public virtual void SetString(string key, string value)
         {
             PlayerPrefs.SetString(key, value);
         }
 
-        protected override string GetStringImplement(string key, string defaultValue = "")
+        public virtual string GetString(string key)
         {
-            return PlayerPrefs.GetString(key, defaultValue);
+            return PlayerPrefs.GetString(key);
         }
 
-        protected override void SetIntImplement(string key, int value)
+        public virtual void SetInt(string key, int value)
         {
             PlayerPrefs.SetInt(key, value);
         }
 
-        protected override int GetIntImplement(string key, int defaultValue = 0)
+        public virtual int GetInt(string key)
         {
-            return PlayerPrefs.GetInt(key, defaultValue);
+            return PlayerPrefs.GetInt(key);
         }
 
-        protected override void SaveNowImplement()
+        public virtual void Save()
         {
             PlayerPrefs.Save();
         }

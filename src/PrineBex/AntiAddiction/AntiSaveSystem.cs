@@ -1,50 +1,48 @@
 namespace PrineBex.AntiAddiction
 {
     /// <summary>
-    /// 防沉迷存档入口，未设置自定义存档时使用 PlayerPrefs
+    /// 防沉迷存档入口：键加上 AntiAddiction_ 前缀后交给存档文件，未设置自定义存档时使用 PlayerPrefs
     /// </summary>
-    public class AntiSaveSystem
+    public static class AntiSaveSystem
     {
-        private static AntiBaseSaveFile _saveFile;
+        private static AntiBaseSaveFile _saveFile = new AntiBaseSaveFile();
 
-        private static AntiBaseSaveFile SaveFile
-        {
-            get
-            {
-                if (_saveFile == null)
-                    _saveFile = new AntiSaveFileForPlayerPrefs();
-                return _saveFile;
-            }
-        }
-
+        /// <summary>
+        /// 传 null 时换回默认的 PlayerPrefs 存档
+        /// </summary>
         public static void SetCustomSaveFile(AntiBaseSaveFile saveFile)
         {
-            _saveFile = saveFile;
+            _saveFile = saveFile ?? new AntiBaseSaveFile();
         }
 
         public static void SetString(string key, string value)
         {
-            SaveFile.SetString(key, value);
+            _saveFile.SetString(ExchangeKey(key), value);
         }
 
-        public static string GetString(string key, string defaultValue = "")
+        public static string GetString(string key)
         {
-            return SaveFile.GetString(key, defaultValue);
+            return _saveFile.GetString(ExchangeKey(key));
         }
 
         public static void SetInt(string key, int value)
         {
-            SaveFile.SetInt(key, value);
+            _saveFile.SetInt(ExchangeKey(key), value);
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
+        public static int GetInt(string key)
         {
-            return SaveFile.GetInt(key, defaultValue);
+            return _saveFile.GetInt(ExchangeKey(key));
         }
 
         public static void Save()
         {
-            SaveFile.Save();
+            _saveFile.Save();
+        }
+
+        private static string ExchangeKey(string key)
+        {
+            return "AntiAddiction_" + key;
         }
     }
 }
