@@ -9,9 +9,7 @@ public class EgoRendererGroup : BaseObject
     {
         foreach (SpriteRenderer spriteRenderer in GetComponentsInChildren<SpriteRenderer>())
         {
-            Color color = spriteRenderer.color;
-            color.a = alpha;
-            spriteRenderer.color = color;
+            spriteRenderer.SetAlpha(alpha);
         }
     }
 

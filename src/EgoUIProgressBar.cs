@@ -9,18 +9,12 @@ public class EgoUIProgressBar : BaseObject
     public Image fill;
     [Range(0f, 1f)]
     public float value;
-    public float tweenDuration = 0.3f;
 
     /// <summary>
-    /// 设置进度，tween 为 true 时在 tweenDuration 内过渡过去
+    /// 设置进度并立即显示；唯一的调用方（TweenValue 的每一步）传入的 tween 总是 false
     /// </summary>
     public void Set(float value, bool tween)
     {
-        if (tween)
-        {
-            this.TweenValue(tweenDuration, this.value, value);
-            return;
-        }
         this.value = Mathf.Clamp01(value);
         fill.fillAmount = this.value;
     }

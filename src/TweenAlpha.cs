@@ -44,9 +44,7 @@ public class TweenAlpha : EgoTweener
         }
         else if (mSpriteRenderer != null)
         {
-            Color color = mSpriteRenderer.color;
-            color.a = alpha;
-            mSpriteRenderer.color = color;
+            mSpriteRenderer.SetAlpha(alpha);
         }
     }
 }

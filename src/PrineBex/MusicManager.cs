@@ -10,22 +10,18 @@ namespace PrineBex
     {
         private const string BgmTrackName = "_Bgm_";
 
-        private AudioSourcePool _audioPool;
+        /// <summary>
+        /// The track pool and the volume factor pushed to its tracks. Its Play and AutoGC are not
+        /// used: they free every track that is not playing, and music keeps paused tracks.
+        /// </summary>
+        private SoundManager _tracks;
 
         private int _poolCount;
-
-        private float _volumeFactor = 1;
 
         public MusicManager(Transform parent, int poolCount = 4)
         {
             _poolCount = poolCount;
-            _audioPool = new AudioSourcePool(parent);
-            _audioPool.OnObjectSpawn += OnObjectSpawn;
-        }
-
-        private void OnObjectSpawn(SoundTrack target, TemplatePool<SoundTrack> sender)
-        {
-            target.VolumeFactor = VolumeFactor;
+            _tracks = new SoundManager(parent, poolCount);
         }
 
         /// <summary>
@@ -34,7 +30,7 @@ namespace PrineBex
         /// </summary>
         internal void AutoGC()
         {
-            if (_audioPool.ReleaseWithLimitCount(_poolCount))
+            if (_tracks.AudioPool.ReleaseWithLimitCount(_poolCount))
             {
                 Resources.UnloadUnusedAssets();
             }
@@ -57,7 +53,7 @@ namespace PrineBex
                 return null;
             }
             var clip = Visitor.Audio.RawGetter.GetClipByAudioId(audioId);
-            SoundTrack track = _audioPool.Spawn(trackName);
+            SoundTrack track = _tracks.GetTrack(trackName);
             // A fade still running on this track would keep changing the new music's volume.
             track.AudioSource.DOKill();
             track.Play(clip, audioItemCfg.volumeFactor, loop, audioItemCfg.pitchFactor);
@@ -79,12 +75,12 @@ namespace PrineBex
         /// </summary>
         public SoundTrack FadeChangeBgm(string audioId, float duration, bool loop)
         {
-            if (_audioPool.ContainsKey(BgmTrackName))
+            if (_tracks.AudioPool.ContainsKey(BgmTrackName))
             {
-                SoundTrack oldTrack = _audioPool.Spawn(BgmTrackName);
-                _audioPool.CleanKeyObject(BgmTrackName);
+                SoundTrack oldTrack = _tracks.GetTrack(BgmTrackName);
+                _tracks.AudioPool.CleanKeyObject(BgmTrackName);
                 oldTrack.AudioSource.DOKill();
-                oldTrack.FadeOut(duration, () => _audioPool.Despawn(oldTrack));
+                oldTrack.FadeOut(duration, () => _tracks.ReleaseTrack(oldTrack));
             }
 
             SoundTrack track = Play(audioId, loop, BgmTrackName);
@@ -101,9 +97,9 @@ namespace PrineBex
         /// </summary>
         public void FadeBgmVolumeTo(float duration, float volume)
         {
-            if (_audioPool.ContainsKey(BgmTrackName))
+            if (_tracks.AudioPool.ContainsKey(BgmTrackName))
             {
-                SoundTrack track = _audioPool.Spawn(BgmTrackName);
+                SoundTrack track = _tracks.GetTrack(BgmTrackName);
                 track.AudioSource.DOKill();
                 track.FadeToWithFactor(duration, volume, null);
             }
@@ -119,40 +115,31 @@ namespace PrineBex
         /// </summary>
         public void StopBgm(string trackName)
         {
-            if (_audioPool.ContainsKey(trackName))
+            if (_tracks.AudioPool.ContainsKey(trackName))
             {
-                SoundTrack track = _audioPool.Spawn(trackName);
+                SoundTrack track = _tracks.GetTrack(trackName);
                 track.AudioSource.DOKill();
-                _audioPool.Despawn(track);
+                _tracks.ReleaseTrack(track);
             }
         }
 
         public void AutoRelease()
         {
-            _audioPool.Release();
+            _tracks.AutoRelease();
         }
 
         /// <summary>
-        /// Pushes the music volume to every active track; tracks spawned later get it in
-        /// OnObjectSpawn.
+        /// 音乐音量，作用于所有轨道（包括之后生成的）
         /// </summary>
         public float VolumeFactor
         {
             get
             {
-                return _volumeFactor;
+                return _tracks.VolumeFactor;
             }
             set
             {
-                _volumeFactor = value;
-
-                foreach (var track in _audioPool.ActiveObjects)
-                {
-                    if (track != null)
-                    {
-                        track.VolumeFactor = _volumeFactor;
-                    }
-                }
+                _tracks.VolumeFactor = value;
             }
         }
     }

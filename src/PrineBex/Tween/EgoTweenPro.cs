@@ -142,11 +142,6 @@ namespace PrineBex.Tween
             Vector3ArrayTweener tweener = Begin<Vector3ArrayTweener, Vector3>(go, duration, start, start, setter, type);
             tweener.plugOptions.Reset();
             tweener.points = points;
-            tweener.durations = new float[points.Length - 1];
-            for (int i = 0; i < tweener.durations.Length; i++)
-            {
-                tweener.durations[i] = 1f / tweener.durations.Length;
-            }
             return tweener;
         }
 

@@ -8,6 +8,14 @@ namespace PrineBex.Tween
 
         protected override Vector3 Evaluate(float factor)
         {
+            return Evaluate(startValue, endValue, factor, plugOptions);
+        }
+
+        /// <summary>
+        /// 按选项插值（Vector2Tweener 也用它，z 为 0）
+        /// </summary>
+        internal static Vector3 Evaluate(Vector3 startValue, Vector3 endValue, float factor, VectorOptions plugOptions)
+        {
             AxisConstraint axis = plugOptions.axisConstraint;
             Vector3 value = startValue;
             if (axis == AxisConstraint.None || (axis & AxisConstraint.X) != 0)
