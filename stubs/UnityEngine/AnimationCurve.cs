@@ -11,57 +11,16 @@ namespace UnityEngine
 
         public AnimationCurve() { }
 
+        // The keys are sorted by time.
         public AnimationCurve(params Keyframe[] keys)
         {
-            this.keys = keys;
-        }
-
-        // Reading gives a copy, as in Unity; assigning replaces every key (sorted by time).
-        public Keyframe[] keys
-        {
-            get => m_Keys.ToArray();
-            set
-            {
-                m_Keys = new List<Keyframe>(value ?? new Keyframe[0]);
-                m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
-            }
+            m_Keys = new List<Keyframe>(keys ?? new Keyframe[0]);
+            m_Keys.Sort((a, b) => a.time.CompareTo(b.time));
         }
 
         public int length => m_Keys.Count;
 
         public Keyframe this[int index] => m_Keys[index];
-
-        // Returns the new key's index, or -1 when a key already sits at that time.
-        public int AddKey(Keyframe key)
-        {
-            int index = 0;
-            while (index < m_Keys.Count && m_Keys[index].time < key.time)
-            {
-                index++;
-            }
-            if (index < m_Keys.Count && m_Keys[index].time == key.time)
-            {
-                return -1;
-            }
-            m_Keys.Insert(index, key);
-            return index;
-        }
-
-        // The new key gets a smooth tangent: the slope between its neighbours (or to its only neighbour).
-        public int AddKey(float time, float value)
-        {
-            int index = AddKey(new Keyframe(time, value));
-            if (index < 0)
-            {
-                return index;
-            }
-            Keyframe prev = index > 0 ? m_Keys[index - 1] : m_Keys[index];
-            Keyframe next = index < m_Keys.Count - 1 ? m_Keys[index + 1] : m_Keys[index];
-            float dt = next.time - prev.time;
-            float slope = dt > 0f ? (next.value - prev.value) / dt : 0f;
-            m_Keys[index] = new Keyframe(time, value, slope, slope);
-            return index;
-        }
 
         public float Evaluate(float time)
         {

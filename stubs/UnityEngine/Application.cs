@@ -8,8 +8,7 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-        LinuxPlayer = 13, LinuxEditor = 16, PS4 = 25, XboxOne = 27, Switch = 32, PS5 = 44
+        OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
     }
 
     public enum SystemLanguage
@@ -31,13 +30,9 @@ namespace UnityEngine
 
         public static event LowMemoryCallback lowMemory;
 
-        public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "PrineBex";
-        public static string version { get; set; } = "1.0";
-        public static string identifier { get; set; } = "com.prinebex.game";
+        public static string productName => "Game";
+        public static string companyName => "PrineBex";
         public static bool isPlaying => true;
-        public static bool isEditor => false;
-        public static bool isFocused { get; internal set; } = true;
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
 
@@ -52,10 +47,6 @@ namespace UnityEngine
                 return path;
             }
         }
-
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string temporaryCachePath => Path.GetTempPath();
 
         /// <summary>What this machine is; a test may set another platform to run the code paths of that player.</summary>
         public static RuntimePlatform platform { get; set; } =
@@ -76,9 +67,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Quit() => Quit(0);
-
-        public static void Quit(int exitCode)
+        public static void Quit()
         {
             Debug.Log("Application.Quit");
             Engine.QuitRequested = true;
@@ -102,10 +91,8 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1920;
         public static int height { get; private set; } = 1080;
-        public static float dpi => 96f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
         public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
-        public static bool fullScreen { get => fullScreenMode != FullScreenMode.Windowed; set => fullScreenMode = value ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; }
 
         public static void SetResolution(int w, int h, FullScreenMode mode)
         {
@@ -113,15 +100,11 @@ namespace UnityEngine
             height = h;
             fullScreenMode = mode;
         }
-
-        public static void SetResolution(int w, int h, bool full) => SetResolution(w, h, full ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed);
     }
 
     public static class SystemInfo
     {
         public static string deviceModel => Environment.MachineName;
-        public static string deviceUniqueIdentifier => Environment.MachineName;
-        public static string operatingSystem => RuntimeInformation.OSDescription;
     }
 
     public static class QualitySettings

@@ -3,23 +3,20 @@ using System;
 
 namespace UnityEngine
 {
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Warning = 2, Log = 3, Exception = 4 }
 
     public interface ILogger
     {
-        bool logEnabled { get; set; }
         void Log(LogType logType, object message);
         void Log(LogType logType, object message, Object context);
     }
 
     public sealed class Logger : ILogger
     {
-        public bool logEnabled { get; set; } = true;
         public void Log(LogType logType, object message) => Log(logType, message, null);
 
         public void Log(LogType logType, object message, Object context)
         {
-            if (!logEnabled) return;
             string line = $"[{logType}] {message}";
             if (logType == LogType.Log) Console.Out.WriteLine(line); else Console.Error.WriteLine(line);
             Debug.Raise(logType, message?.ToString());
@@ -38,12 +35,8 @@ namespace UnityEngine
         public static void Log(object message) => unityLogger.Log(LogType.Log, message);
         public static void Log(object message, Object context) => unityLogger.Log(LogType.Log, message, context);
         public static void LogWarning(object message) => unityLogger.Log(LogType.Warning, message);
-        public static void LogWarning(object message, Object context) => unityLogger.Log(LogType.Warning, message, context);
         public static void LogError(object message) => unityLogger.Log(LogType.Error, message);
         public static void LogError(object message, Object context) => unityLogger.Log(LogType.Error, message, context);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
-        public static void LogException(Exception exception) => LogException(exception, null);
         public static void LogException(Exception exception, Object context) => unityLogger.Log(LogType.Exception, exception, context);
     }
 }

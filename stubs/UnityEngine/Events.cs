@@ -6,9 +6,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     [Serializable]
     public abstract class UnityEventBase
@@ -31,12 +28,6 @@ namespace UnityEngine.Events
 
         // A copy taken before calling, so listeners may add or remove listeners while being invoked.
         private protected Delegate[] Calls => snapshot ??= calls.ToArray();
-
-        public void RemoveAllListeners()
-        {
-            calls.Clear();
-            snapshot = null;
-        }
     }
 
     [Serializable]
@@ -61,25 +52,7 @@ namespace UnityEngine.Events
         }
     }
 
+    // Only declared by the game (UnityChangePositionEvent); nothing listens to or raises one.
     [Serializable]
-    public abstract class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => RemoveCall(call);
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (Delegate c in Calls) ((UnityAction<T0, T1>)c)(arg0, arg1);
-        }
-    }
-
-    [Serializable]
-    public abstract class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0, T1, T2> call) => RemoveCall(call);
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
-        {
-            foreach (Delegate c in Calls) ((UnityAction<T0, T1, T2>)c)(arg0, arg1, arg2);
-        }
-    }
+    public abstract class UnityEvent<T0, T1> : UnityEventBase { }
 }

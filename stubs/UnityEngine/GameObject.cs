@@ -90,8 +90,7 @@ namespace UnityEngine
             }
             foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (var t in new[] { required.m_Type0, required.m_Type1, required.m_Type2 })
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
+                if (GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
             }
             var c = (Component)Activator.CreateInstance(type, true);
             Cloner.InitSerialized(c);

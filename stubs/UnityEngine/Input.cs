@@ -11,8 +11,8 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> s_PendingDown = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> s_PendingUp = new HashSet<KeyCode>();
+        static HashSet<KeyCode> s_PendingDown = new HashSet<KeyCode>();
+        static HashSet<KeyCode> s_PendingUp = new HashSet<KeyCode>();
         static HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         static HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
 
@@ -34,8 +34,8 @@ namespace UnityEngine
         // Called by the frame loop at the start of each frame: what happened since the last frame becomes this frame's state.
         internal static void NewFrame()
         {
-            s_Down = new HashSet<KeyCode>(s_PendingDown);
-            s_Up = new HashSet<KeyCode>(s_PendingUp);
+            (s_Down, s_PendingDown) = (s_PendingDown, s_Down);
+            (s_Up, s_PendingUp) = (s_PendingUp, s_Up);
             s_PendingDown.Clear();
             s_PendingUp.Clear();
         }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's 2D physics: box and circle colliders placed by their transforms, overlap and line queries with layer masks, and trigger/collision messages when colliders start, keep and stop overlapping (no forces or bodies).
+// Stand-in for Unity's 2D physics: box colliders placed by their transforms, overlap and line queries with layer masks, and trigger/collision messages when colliders start, keep and stop overlapping (no forces or bodies).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,20 +46,6 @@ namespace UnityEngine
         }
     }
 
-    public class CircleCollider2D : Collider2D
-    {
-        [SerializeField] internal float m_Radius = 0.5f;
-
-        public float radius { get => m_Radius; set => m_Radius = value; }
-
-        // As in Unity, the circle stays round: it is scaled by the larger of the x and y scales.
-        internal override Shape2D Shape()
-        {
-            Vector3 s = transform.lossyScale;
-            return Shape2D.Circle(transform.TransformPoint(m_Offset), Math.Abs(m_Radius) * Math.Max(Math.Abs(s.x), Math.Abs(s.y)));
-        }
-    }
-
     // What a collider receives in OnCollisionEnter2D/Stay2D/Exit2D: the other collider and its object.
     public class Collision2D
     {
@@ -84,7 +70,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        static readonly Contacts s_Contacts = new Contacts("2D", (self, other) => new Collision2D((Collider2D)other));
+        static readonly Contacts s_Contacts = new Contacts();
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
             => OverlapCircleAll(point, radius, layerMask).FirstOrDefault();
@@ -128,12 +114,12 @@ namespace UnityEngine
         internal static void SendContactMessages()
         {
             var colliders = Collider2D.s_Enabled.Where(c => c.isActiveAndEnabled).ToArray();
-            var shapes = colliders.ToDictionary(c => (Component)c, c => c.Shape());
-            s_Contacts.Update(colliders, (a, b) => shapes[a].Overlaps(shapes[b]), c => ((Collider2D)c).isTrigger);
+            var shapes = colliders.ToDictionary(c => c, c => c.Shape());
+            s_Contacts.Update(colliders, (a, b) => shapes[a].Overlaps(shapes[b]));
         }
     }
 
-    // A convex outline in the xy plane: a polygon (corners in order, either way round) or a circle.
+    // A convex outline in the xy plane: a polygon (corners in order, either way round), as every collider is, or a circle, as a query area may be.
     internal readonly struct Shape2D
     {
         readonly Vector2[] m_Points;
@@ -152,11 +138,11 @@ namespace UnityEngine
 
         bool IsCircle => m_Points == null;
 
-        internal Rect Box
+        // The polygon's bounding box.
+        Rect Box
         {
             get
             {
-                if (IsCircle) return new Rect(m_Center.x - m_Radius, m_Center.y - m_Radius, m_Radius * 2f, m_Radius * 2f);
                 Vector2 min = m_Points[0], max = m_Points[0];
                 foreach (var p in m_Points)
                 {
@@ -169,9 +155,9 @@ namespace UnityEngine
 
         static float Cross(Vector2 a, Vector2 b) => a.x * b.y - a.y * b.x;
 
+        // Whether the polygon holds p.
         internal bool Contains(Vector2 p)
         {
-            if (IsCircle) return (p - m_Center).sqrMagnitude <= m_Radius * m_Radius;
             Rect box = Box;
             if (p.x < box.xMin || p.x > box.xMax || p.y < box.yMin || p.y > box.yMax) return false;
             bool anyPositive = false, anyNegative = false;
@@ -185,14 +171,9 @@ namespace UnityEngine
             return !(anyPositive && anyNegative);
         }
 
+        // Whether this polygon and the other shape (a polygon or a circle) meet.
         internal bool Overlaps(Shape2D other)
         {
-            if (IsCircle && other.IsCircle)
-            {
-                float r = m_Radius + other.m_Radius;
-                return (m_Center - other.m_Center).sqrMagnitude <= r * r;
-            }
-            if (IsCircle) return other.Overlaps(this);
             if (other.IsCircle)
             {
                 if (Contains(other.m_Center)) return true;
@@ -238,21 +219,12 @@ namespace UnityEngine
             return Vector2.Distance(p, a + ab * t);
         }
 
-        // Where, as a fraction from 0 (from) to 1 (to), the line first touches the shape.
+        // Where, as a fraction from 0 (from) to 1 (to), the line first touches the polygon.
         internal bool Cast(Vector2 from, Vector2 to, out float fraction)
         {
             fraction = 0f;
             if (Contains(from)) return true;
             Vector2 d = to - from;
-            if (IsCircle)
-            {
-                Vector2 f = from - m_Center;
-                float a = Vector2.Dot(d, d), b = 2f * Vector2.Dot(f, d), c = Vector2.Dot(f, f) - m_Radius * m_Radius;
-                float disc = b * b - 4f * a * c;
-                if (a == 0f || disc < 0f) return false;
-                fraction = (-b - (float)Math.Sqrt(disc)) / (2f * a);
-                return fraction >= 0f && fraction <= 1f;
-            }
             float best = float.MaxValue;
             for (int i = 0; i < m_Points.Length; i++)
             {
@@ -272,31 +244,20 @@ namespace UnityEngine
     // Tracks which colliders overlap from frame to frame and sends the Enter, Stay and Exit messages to both objects of each pair.
     internal sealed class Contacts
     {
-        readonly string m_Suffix;
-        readonly Func<Component, Component, object> m_Collision;
-        Dictionary<(int, int), (Component a, Component b, bool trigger)> m_Pairs = new Dictionary<(int, int), (Component, Component, bool)>();
+        Dictionary<(int, int), (Collider2D a, Collider2D b, bool trigger)> m_Pairs = new Dictionary<(int, int), (Collider2D, Collider2D, bool)>();
 
-        // collision makes what a collider is told about the other in a non-trigger contact; without it such contacts are not reported.
-        internal Contacts(string suffix, Func<Component, Component, object> collision)
+        internal void Update(IList<Collider2D> colliders, Func<Collider2D, Collider2D, bool> overlap)
         {
-            m_Suffix = suffix;
-            m_Collision = collision;
-        }
-
-        internal void Update(IList<Component> colliders, Func<Component, Component, bool> overlap, Func<Component, bool> isTrigger)
-        {
-            var now = new Dictionary<(int, int), (Component a, Component b, bool trigger)>();
+            var now = new Dictionary<(int, int), (Collider2D a, Collider2D b, bool trigger)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
-                    Component a = colliders[i], b = colliders[j];
+                    Collider2D a = colliders[i], b = colliders[j];
                     if (a.gameObject == b.gameObject) continue;
-                    bool trigger = isTrigger(a) || isTrigger(b);
-                    if (!trigger && m_Collision == null) continue;
                     if (!overlap(a, b)) continue;
                     int ia = a.GetInstanceID(), ib = b.GetInstanceID();
-                    now[ia < ib ? (ia, ib) : (ib, ia)] = (a, b, trigger);
+                    now[ia < ib ? (ia, ib) : (ib, ia)] = (a, b, a.isTrigger || b.isTrigger);
                 }
             }
             var before = m_Pairs;
@@ -312,18 +273,18 @@ namespace UnityEngine
             }
         }
 
-        void Send((Component a, Component b, bool trigger) pair, string phase)
+        static void Send((Collider2D a, Collider2D b, bool trigger) pair, string phase)
         {
-            string message = (pair.trigger ? "OnTrigger" : "OnCollision") + phase + m_Suffix;
+            string message = (pair.trigger ? "OnTrigger" : "OnCollision") + phase + "2D";
             Tell(pair.a, pair.b, message, pair.trigger);
             Tell(pair.b, pair.a, message, pair.trigger);
         }
 
-        void Tell(Component self, Component other, string message, bool trigger)
+        static void Tell(Collider2D self, Collider2D other, string message, bool trigger)
         {
             GameObject go = self.gameObject;
             if (go == null || go.m_Destroyed) return;
-            Messages.Send(go, message, trigger ? other : m_Collision(self, other));
+            Messages.Send(go, message, trigger ? other : new Collision2D(other));
         }
     }
 }

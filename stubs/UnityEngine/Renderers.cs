@@ -30,11 +30,7 @@ namespace UnityEngine
         }
 
         // The first material as this renderer's own copy: made on first read, then kept in place of the shared one.
-        public Material material
-        {
-            get => Instance(0);
-            set => sharedMaterial = value;
-        }
+        public Material material => Instance(0);
 
         public Material[] materials
         {

@@ -71,11 +71,7 @@ namespace UnityEngine.SceneManagement
                 foreach (var old in s_Loaded.ToArray()) Unload(old);
             }
             s_Loaded.Add(scene);
-            if (mode == LoadSceneMode.Single || !s_Active.IsValid())
-            {
-                s_Active = scene;
-                Time.LevelLoadTime = Time.time;
-            }
+            if (mode == LoadSceneMode.Single || !s_Active.IsValid()) s_Active = scene;
             sceneLoaded?.Invoke(scene, mode);
         }
 

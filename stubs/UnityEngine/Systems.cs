@@ -1,4 +1,4 @@
-// Stand-in for the parts of Unity's player loop that run ahead of the scripts each frame: input, audio playback and physics contact messages.
+// Stand-in for the parts of Unity's player loop that run ahead of the scripts each frame: input, audio playback and 2D physics contact messages.
 namespace UnityEngine
 {
     internal static class Systems
@@ -9,7 +9,6 @@ namespace UnityEngine
             Input.NewFrame();
             AudioSource.AdvanceAll(Time.unscaledDeltaTime);
             Physics2D.SendContactMessages();
-            Collider.SendContactMessages();
         }
     }
 }

@@ -10,15 +10,9 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => unscaledTime;
-        public static float timeSinceLevelLoad => time - LevelLoadTime;
-        public static float fixedTime { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
         public static float timeScale { get; set; } = 1f;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static int frameCount { get; private set; }
-        public static float smoothDeltaTime => deltaTime;
-        internal static float LevelLoadTime { get; set; }
 
         internal static void Advance(float step)
         {
@@ -34,13 +28,12 @@ namespace UnityEngine
         {
             if (fixedDeltaTime <= 0f || s_FixedAccumulator + 1e-6f < fixedDeltaTime) return false;
             s_FixedAccumulator -= fixedDeltaTime;
-            fixedTime += fixedDeltaTime;
             return true;
         }
 
         internal static void Reset()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = fixedTime = s_FixedAccumulator = LevelLoadTime = 0f;
+            time = deltaTime = unscaledTime = unscaledDeltaTime = s_FixedAccumulator = 0f;
             frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;

@@ -9,13 +9,11 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         const float DragThreshold = 10f;
-        const float DoubleClickTime = 0.3f;
 
         static readonly List<EventSystem> s_Systems = new List<EventSystem>();
 
         [NonSerialized] PointerEventData m_Pointer;
         [NonSerialized] bool m_Pressed;
-        [NonSerialized] GameObject m_LastPress;
         [NonSerialized] readonly List<GameObject> m_Hovered = new List<GameObject>();
 
         // The first enabled event system, as in Unity.
@@ -33,7 +31,7 @@ namespace UnityEngine.EventSystems
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
-            var hits = new List<(Graphic graphic, Canvas canvas, int[] path)>();
+            var hits = new List<(GameObject gameObject, int sortingOrder, int[] path)>();
             foreach (var raycaster in FindObjectsOfType<GraphicRaycaster>())
             {
                 var canvas = raycaster.GetComponent<Canvas>();
@@ -41,22 +39,11 @@ namespace UnityEngine.EventSystems
                 foreach (var graphic in canvas.GetComponentsInChildren<Graphic>())
                 {
                     if (graphic.isActiveAndEnabled && graphic.raycastTarget && graphic.canvas == canvas && graphic.Raycast(eventData.position))
-                        hits.Add((graphic, canvas, HierarchyPath(graphic.transform)));
+                        hits.Add((graphic.gameObject, canvas.sortingOrder, HierarchyPath(graphic.transform)));
                 }
             }
-            var ordered = hits.OrderByDescending(h => h.canvas.sortingOrder).ThenByDescending(h => h.path, PathOrder.Instance).ToList();
-            for (int i = 0; i < ordered.Count; i++)
-            {
-                raycastResults.Add(new RaycastResult
-                {
-                    gameObject = ordered[i].graphic.gameObject,
-                    index = i,
-                    depth = ordered[i].path.Length,
-                    sortingOrder = ordered[i].canvas.sortingOrder,
-                    screenPosition = eventData.position,
-                    worldPosition = eventData.position
-                });
-            }
+            raycastResults.AddRange(hits.OrderByDescending(h => h.sortingOrder).ThenByDescending(h => h.path, PathOrder.Instance)
+                .Select(h => new RaycastResult { gameObject = h.gameObject }));
         }
 
         static int[] HierarchyPath(Transform t)
@@ -97,13 +84,11 @@ namespace UnityEngine.EventSystems
         {
             bool first = m_Pointer == null;
             var data = m_Pointer ??= new PointerEventData(this);
-            data.Reset();
             data.delta = first ? Vector2.zero : position - data.position;
             data.position = position;
             var hits = new List<RaycastResult>();
             RaycastAll(data, hits);
-            data.pointerCurrentRaycast = hits.Count > 0 ? hits[0] : default;
-            GameObject over = data.pointerCurrentRaycast.gameObject;
+            GameObject over = hits.Count > 0 ? hits[0].gameObject : null;
 
             if (pressed && !m_Pressed) Press(data, over);
             if (!pressed && m_Pressed) Release(data, over);
@@ -118,16 +103,10 @@ namespace UnityEngine.EventSystems
             data.delta = Vector2.zero;
             data.dragging = false;
             data.pressPosition = data.position;
-            data.pointerPressRaycast = data.pointerCurrentRaycast;
             HoverTo(data, over);
 
-            GameObject pressed = ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.pointerDownHandler)
-                                 ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
-            float now = Time.unscaledTime;
-            if (pressed != null && pressed == m_LastPress && now - data.clickTime < DoubleClickTime) data.clickCount++;
-            else data.clickCount = 1;
-            data.clickTime = now;
-            data.pointerPress = m_LastPress = pressed;
+            data.pointerPress = ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.pointerDownHandler)
+                                ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
             data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(over);
         }
 
