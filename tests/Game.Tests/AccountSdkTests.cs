@@ -1,11 +1,8 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using ObvaLor;
 using ObvaLor.UserLogin;
 using UnityEngine;
@@ -22,11 +19,7 @@ namespace Game.Tests
 
         public AccountSdkTests()
         {
-            var port = new TcpListener(IPAddress.Loopback, 0);
-            port.Start();
-            _server = new Servers.Server(((IPEndPoint)port.LocalEndpoint).Port);
-            port.Stop();
-            _server.Start();
+            _server = StartServer();
             ServiceConfig.Instance.Url = _server.Address;
             // The service prints each SMS code where the phone would receive it.
             Console.SetOut(_phone);
@@ -50,12 +43,6 @@ namespace Game.Tests
             return code.Groups[1].Value;
         }
 
-        static void Until(Func<bool> done)
-        {
-            for (int i = 0; i < 1000 && !done(); i++) { Engine.Step(); Thread.Sleep(5); }
-            Assert.True(done());
-        }
-
         /// <summary>Sends one request of the SDK and waits for its answer: the success response, or the failure.</summary>
         static (T ok, FailResponse fail) Call<T>(Action<Action<T>, Action<FailResponse>> request) where T : BaseResponse
         {
@@ -75,8 +62,6 @@ namespace Game.Tests
 
         static LoginSuccessResponse LogIn(string name, string password = "password1")
             => Call<LoginSuccessResponse>((s, f) => ObvaLor.Visitor.user.Login(name, password, s, f)).ok;
-
-        static T Window<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
 
         /// <summary>Starts the login system; its windows register themselves when the player starts.</summary>
         static void StartLoginSystem()

@@ -1,9 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using ObvaLor.UserLogin;
 using PrineBex.AntiAddiction;
@@ -22,11 +19,7 @@ namespace Game.Tests
 
         public AntiAddictionTests()
         {
-            var port = new TcpListener(IPAddress.Loopback, 0);
-            port.Start();
-            _server = new Servers.Server(((IPEndPoint)port.LocalEndpoint).Port);
-            port.Stop();
-            _server.Start();
+            _server = StartServer();
             Directory.CreateDirectory(DataPath);
             Servers.AntiAddictionService.SettingsFile = Path.Combine(DataPath, "anti-settings.json");
             Servers.AntiAddictionService.CalendarFile = Path.Combine(DataPath, "anti-holidays.json");
@@ -82,14 +75,6 @@ namespace Game.Tests
 
         static readonly DateTime Minor = DateTime.Today.AddYears(-12).AddMonths(-1);
         static readonly DateTime Adult = DateTime.Today.AddYears(-30);
-
-        static void Until(Func<bool> done)
-        {
-            for (int i = 0; i < 1000 && !done(); i++) { Engine.Step(); Thread.Sleep(5); }
-            Assert.True(done());
-        }
-
-        static T Window<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
 
         static void Confirm(AddictionWarningWindow warning)
         {
@@ -278,8 +263,7 @@ namespace Game.Tests
                 CultureInfo.CurrentUICulture = new CultureInfo("zh-CN");
                 LoadSettings();
 
-                var ageTip = new GameObject("AgeTip");
-                ageTip.SetActive(false);
+                var ageTip = Inactive("AgeTip");
                 var ageButton = ageTip.AddComponent<Button>();
                 ageTip.AddComponent<Image>();
                 var tip = ageTip.AddComponent<AgeTipButton>();

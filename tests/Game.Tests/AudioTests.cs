@@ -13,10 +13,7 @@ namespace Game.Tests
 
         public AudioTests()
         {
-            ResetStatics(typeof(DriverManager));
-            // As FrameWork.OnInitialized does.
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Audio = new AudioSystem();
+            Services();
         }
 
         [Fact]
@@ -82,10 +79,9 @@ namespace Game.Tests
             Assert.Equal(BgmFactor * 0.25f, bgm.AudioSource.volume, 3);
 
             // A new start of the player reads the saved volumes back and applies them.
-            Engine.Reset();
-            ResetStatics(typeof(Visitor), typeof(DriverManager), typeof(PlayerPrefs));
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Audio = new AudioSystem();
+            NewRun();
+            ResetStatics(typeof(PlayerPrefs));
+            Services();
             Assert.Equal(0.5f, Visitor.UserData.SoundVolume, 3);
             Assert.Equal(0.5f, Visitor.Audio.Sound.Play("GameView_OpenBag").AudioSource.volume, 3);
             Assert.Equal(BgmFactor * 0.25f, Visitor.Audio.Music.PlayBgm("Bgm_Menu").AudioSource.volume, 3);

@@ -16,29 +16,14 @@ namespace Game.Tests
 
         public BagAndDiaryTests()
         {
-            ResetStatics(typeof(Singleton<GameSaveData>), typeof(LocalizationManager), typeof(EgoNavigationControl), typeof(BagControl), typeof(ObjectControl));
-            // What FrameWork sets up at boot, on a canvas whose world units are screen pixels.
-            new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
-            new GameObject("EventSystem", typeof(EventSystem));
-            canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster)).transform;
-            canvas.position = new Vector3(960, 540, 0);
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Loader = new LoaderEngine();
-            Visitor.Logic = new LogicManager();
-            Visitor.View = new ViewManager(Layer("View"));
-            var windowLayer = Layer("Window");
-            var darkModal = new DarkModal();
-            Visitor.Logic.CreateAsset(darkModal, Resources.Load<GameObject>("UI/DarkModal"), windowLayer);
-            Visitor.Window = new WindowManager(windowLayer, darkModal);
-            Visitor.Audio = new AudioSystem();
+            // The boot scene's canvas, whose world units are screen pixels.
+            Services();
+            canvas = Visitor.Adaption.RootCanvas.transform;
             // What a successful login does with the save and the language.
-            Visitor.SaveData.Default.RegisterSubData(Visitor.GameSaveData);
-            Visitor.SaveData.Default.LoadData(null, null);
+            LoadSave();
             Visitor.Localization.Init(LanguageId.English, LanguageId.None, LanguageId.English);
             Frames(2);
         }
-
-        Transform Layer(string name) => UI(name, canvas).transform;
 
         static GameObject UI(string name, Transform parent, params System.Type[] components)
         {
@@ -113,8 +98,7 @@ namespace Game.Tests
 
         static Prop ScenePropOf(string propId)
         {
-            var go = new GameObject(propId);
-            go.SetActive(false);
+            var go = Inactive(propId);
             var prop = go.AddComponent<Prop>();
             prop.propId = propId;
             prop.propType = Prop.PropType.sceneProp;
@@ -186,8 +170,7 @@ namespace Game.Tests
         public void PickingAPillAddsItToTheSave()
         {
             BuildBag();
-            var go = new GameObject("Pill");
-            go.SetActive(false);
+            var go = Inactive("Pill");
             var pill = go.AddComponent<PillItem>();
             pill.pillId = "1";
             pill.iconRender = go.AddComponent<SpriteRenderer>();

@@ -12,12 +12,6 @@ namespace Game.Tests
     {
         readonly CultureInfo _uiCulture = CultureInfo.CurrentUICulture;
 
-        public ConfigAndLocalizationTests()
-        {
-            // Localization initialises once per run of the player.
-            ResetStatics(typeof(LocalizationManager), typeof(FontModule), typeof(FontSettings), typeof(RichTagSettings));
-        }
-
         public override void Dispose()
         {
             CultureInfo.CurrentUICulture = _uiCulture;
@@ -58,8 +52,7 @@ namespace Game.Tests
             Visitor.UserData.LanguageId = LanguageId.German; // saved; localization not started yet
             // As FrameWork.LoginSuccess does.
             Visitor.Localization.Init(Visitor.UserData.LanguageId, LanguageId.None, LanguageId.English);
-            var go = new GameObject("Label");
-            go.SetActive(false);
+            var go = Inactive("Label");
             var text = go.AddComponent<Text>();
             go.AddComponent<LocalizationLabel>().key = "ConfrimExitGame";
             go.SetActive(true);

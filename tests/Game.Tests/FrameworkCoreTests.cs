@@ -10,8 +10,7 @@ namespace Game.Tests
     {
         public FrameworkCoreTests()
         {
-            Visitor.Loader = new LoaderEngine();
-            Visitor.Logic = new LogicManager();
+            Services();
         }
 
         [Fact]

@@ -1,7 +1,10 @@
 using System;
 using System.IO;
-using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
+using PrineBex;
 using UnityEngine;
 using Xunit;
 
@@ -17,15 +20,15 @@ namespace Game.Tests
         protected GameTest()
         {
             Environment.SetEnvironmentVariable(Application.PersistentDataPathVariable, DataPath);
-            Engine.Reset();
             NewRun();
         }
 
         static System.Collections.Generic.Dictionary<FieldInfo, object> s_FirstValues;
 
-        /// <summary>Gives the game's static state back its first values, as a new start of the player does.</summary>
+        /// <summary>A new start of the player: the engine's objects and loop are cleared and the game's static state gets back its first values.</summary>
         protected static void NewRun()
         {
+            Engine.Reset();
             if (s_FirstValues == null)
             {
                 s_FirstValues = new System.Collections.Generic.Dictionary<FieldInfo, object>();
@@ -48,6 +51,77 @@ namespace Game.Tests
 
         protected static void Frames(int count) => Engine.Run(count);
 
+        /// <summary>
+        /// The boot scene and the services FrameWork.OnInitialized builds on it; the framework's own start
+        /// (the login it launches) is held back, as the test drives what it tests itself.
+        /// </summary>
+        protected static MonsterFrameWork Services()
+        {
+            var frameWork = Launcher.Boot.CreateScene();
+            frameWork.enabled = false;
+            return frameWork;
+        }
+
+        /// <summary>The default save loaded and the game's sections registered, as after MonsterFrameWork.SucceedLogin.</summary>
+        protected static void LoadSave()
+        {
+            Visitor.SaveData.Default.LoadData(null, null);
+            RegisterSaves();
+        }
+
+        /// <summary>The login FrameWork launches, through Visitor.LoginFlow, and the sections MonsterFrameWork.SucceedLogin registers.</summary>
+        protected static void LogIn()
+        {
+            Visitor.LoginFlow.Init(true);
+            bool loggedIn = false;
+            Visitor.LoginFlow.StartLogin(() => loggedIn = true, null);
+            for (int i = 0; i < 10 && !loggedIn; i++) Frames(1);
+            Assert.True(loggedIn);
+            RegisterSaves();
+        }
+
+        static void RegisterSaves()
+        {
+            Visitor.SaveData.Default.RegisterSubData(Visitor.GameSaveData);
+            Visitor.SaveData.Default.RegisterSubData(Singleton<MiniGameInputSaveData>.Instance);
+        }
+
+        /// <summary>The stand-in web services, started on a free port.</summary>
+        protected static Servers.Server StartServer()
+        {
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            var server = new Servers.Server(((IPEndPoint)port.LocalEndpoint).Port);
+            port.Stop();
+            return server.Start();
+        }
+
+        /// <summary>Runs frames, leaving the services time to answer, until done holds (a few seconds at most).</summary>
+        protected static void Until(Func<bool> done, int frames = 1000)
+        {
+            for (int i = 0; i < frames && !done(); i++) { Engine.Step(); Thread.Sleep(5); }
+            Assert.True(done());
+        }
+
+        /// <summary>An inactive scene root: its children are wired first, then it is opened with SetActive(true).</summary>
+        protected static GameObject Inactive(string name)
+        {
+            var go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
+        /// <summary>Skeleton data with the named animations, each lasting the given time.</summary>
+        protected static Spine.Unity.SkeletonDataAsset Skeleton(float duration, params string[] animations)
+        {
+            var asset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
+            foreach (var name in animations)
+                asset.animations.Add(new Spine.Unity.SkeletonDataAsset.AnimationInfo { name = name, duration = duration });
+            return asset;
+        }
+
+        protected static T Window<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
+
         /// <summary>Clears the static fields of the given types, as a new start of the player would find them.</summary>
         protected static void ResetStatics(params Type[] types)
         {
@@ -63,7 +137,9 @@ namespace Game.Tests
         public virtual void Dispose()
         {
             Engine.Reset();
-            if (Directory.Exists(DataPath)) Directory.Delete(DataPath, true);
+            // The Steam sign-in keeps each user's saves in a sibling folder.
+            foreach (var folder in new[] { DataPath, DataPath + "_Steam" })
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
         }
     }
 }

@@ -11,35 +11,14 @@ namespace Game.Tests
 {
     public class LevelsTests : GameTest
     {
-        /// <summary>The services FrameWork.OnInitialized builds that a level load uses.</summary>
+        /// <summary>The services FrameWork.OnInitialized builds, with a level's orthographic camera.</summary>
         public LevelsTests()
         {
-            var camera = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" };
-            camera.GetComponent<Camera>().orthographic = true;
+            Services();
+            var camera = Visitor.Adaption.RootCamera;
+            camera.orthographic = true;
             camera.transform.position = new Vector3(0, 0, -10);
-            var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
-            Object.DontDestroyOnLoad(camera);
-            Object.DontDestroyOnLoad(canvas);
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Loader = new LoaderEngine();
-            Visitor.Logic = new LogicManager();
-            Visitor.View = new ViewManager(Layer(canvas, "View"));
-            var dark = new DarkModal();
-            var window = Layer(canvas, "Window");
-            Visitor.Logic.CreateAsset(dark, Resources.Load<GameObject>("UI/DarkModal"), window);
-            Visitor.Window = new WindowManager(window, dark);
-            Visitor.Level = new MonsterLevelManager();
-            Visitor.Audio = new AudioSystem();
-            Visitor.CameraFade = Visitor.Logic.Instance<CameraFade>();
-            Visitor.Logic.CreateAsset(Visitor.CameraFade, Resources.Load<GameObject>("UI/CameraFade"), Layer(canvas, "Top"));
             Frames(2);
-        }
-
-        static Transform Layer(GameObject canvas, string name)
-        {
-            var layer = new GameObject(name, typeof(RectTransform));
-            layer.transform.SetParent(canvas.transform, false);
-            return layer.transform;
         }
 
         static bool MusicPlaying(string id) => Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.clip != null && a.clip.name == id);
@@ -112,8 +91,7 @@ namespace Game.Tests
         [Fact]
         public void StateMachineEntersItsFirstStateAndChangesStateOnItsTrigger()
         {
-            var machineGo = new GameObject("Machine");
-            machineGo.SetActive(false);
+            var machineGo = Inactive("Machine");
             var machine = machineGo.AddComponent<EgoStateMachine>();
             var states = new SimpleState[2];
             var actions = new TriggerAction[2];

@@ -12,24 +12,15 @@ namespace Game.Tests
 
         public MiniGamesPart1Tests()
         {
-            ResetStatics(typeof(Singleton<GameSaveData>), typeof(DriverManager));
+            // Not the boot scene: its adapted camera would stand in for the clock scene's own (C24).
             Visitor.GameCenter = GameCenter.Create();
             Visitor.Audio = new AudioSystem();
-            Visitor.SaveData.Default.LoadData(null, null);
-            Visitor.SaveData.Default.RegisterSubData(Visitor.GameSaveData);
+            LoadSave();
             Visitor.GameEvent.AddListener<string>("Event_UnlockGame", id => unlockEvents.Add(id));
         }
 
         static void Click(Component target) =>
             ExecuteEvents.Execute(target.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
-
-        /// <summary>An inactive scene root: its children are wired first, then it is opened with SetActive(true).</summary>
-        static GameObject Root(string name)
-        {
-            var go = new GameObject(name);
-            go.SetActive(false);
-            return go;
-        }
 
         static T Child<T>(GameObject parent, string name) where T : Component
         {
@@ -49,15 +40,6 @@ namespace Game.Tests
             return states;
         }
 
-        /// <summary>Skeleton data with the named animations, each lasting 0.1 s.</summary>
-        static Spine.Unity.SkeletonDataAsset SkeletonData(params string[] animations)
-        {
-            var asset = ScriptableObject.CreateInstance<Spine.Unity.SkeletonDataAsset>();
-            foreach (var name in animations)
-                asset.animations.Add(new Spine.Unity.SkeletonDataAsset.AnimationInfo { name = name, duration = 0.1f });
-            return asset;
-        }
-
         void AssertUnlocked(string gameId)
         {
             Assert.True(Visitor.GameSaveData.GameIsUnLock(gameId));
@@ -67,7 +49,7 @@ namespace Game.Tests
         [Fact]
         public void C9SumGridColoursCellsByTheirFormulasAndUnlocksWhenAllHold()
         {
-            var root = Root("C9");
+            var root = Inactive("C9");
             var game = root.AddComponent<C9MiniGame>();
             game.gameId = "C9";
             var cells = new C9ItemCell[3];
@@ -112,8 +94,8 @@ namespace Game.Tests
         [Fact]
         public void C2DialsOpenAtTheirStartAndUnlockOnceEveryDialShowsItsCode()
         {
-            var data = SkeletonData("showed", "showing", "closed", "closing");
-            var root = Root("C2");
+            var data = Skeleton(0.1f, "showed", "showing", "closed", "closing");
+            var root = Inactive("C2");
             var game = root.AddComponent<C2MiniGame>();
             game.gameId = "C2";
             game.items = new List<C2GameItem>();
@@ -159,8 +141,7 @@ namespace Game.Tests
         public void C4TokensStepOrJumpForwardAndUnlockWhenFrogsAndToadsHaveSwapped()
         {
             // The token prefab the scene would hold: an inactive template with its tweens stopped.
-            var prefab = new GameObject("Token");
-            prefab.SetActive(false);
+            var prefab = Inactive("Token");
             var token = prefab.AddComponent<C4GameItem>();
             token.iconRender = Child<SpriteRenderer>(prefab, "Icon");
             token.icons = new[] { Sprite.Create(null, default, default), Sprite.Create(null, default, default) };
@@ -173,7 +154,7 @@ namespace Game.Tests
             token.shakeItem.shakeItem = token.iconRender.transform;
             token.clickArea = Child<ClickArea>(prefab, "Click");
 
-            var root = Root("C4");
+            var root = Inactive("C4");
             var game = root.AddComponent<C4MiniGame>();
             game.gameId = "C4";
             game.itemList = Child<C4ItemList>(root, "List");
@@ -219,7 +200,7 @@ namespace Game.Tests
         [Fact]
         public void C23WheelsTurnOnClickAndUnlockAtTheirCorrectItems()
         {
-            var root = Root("C23_01");
+            var root = Inactive("C23_01");
             var game = root.AddComponent<C23MiniGame01>();
             game.gameId = "C23_01";
             game.nodes = new C23ItemNode01[2];
@@ -251,7 +232,7 @@ namespace Game.Tests
         [Fact]
         public void C23CalculatorRefusesIllFormedKeysAndUnlocksOnTheTypedAnswer()
         {
-            var root = Root("C23_02");
+            var root = Inactive("C23_02");
             var game = root.AddComponent<C23MiniGame02>();
             game.gameId = "C23_02";
             game.answer = "(1+2)×3";
@@ -306,7 +287,7 @@ namespace Game.Tests
             var camera = cameraGo.AddComponent<Camera>();
             camera.orthographic = true;
             cameraGo.transform.position = new Vector3(0, 0, -10);
-            var root = Root("C24");
+            var root = Inactive("C24");
             var game = root.AddComponent<C24MiniGame>();
             game.gameId = "C24";
             (game.correctHour, game.correctMinute) = (3, 30);
@@ -346,7 +327,7 @@ namespace Game.Tests
         [Fact]
         public void UnlockGatesForwardByTheSaveAndUnlockFollowingIdsOnceTheirConditionsHold()
         {
-            var root = Root("Gates");
+            var root = Inactive("Gates");
             var unlockC2 = Child<UnlockGameTrigger>(root, "UnlockC2");
             unlockC2.gameIds = new List<string> { "C2" };
             var byProp = Child<UnlockGameIfHadProp>(root, "KeyOpensC4");
@@ -386,15 +367,14 @@ namespace Game.Tests
         [Fact]
         public void MiniGameTipsShowTheLocalizedTipAfterOpeningAndCloseAfterTheirDuration()
         {
-            ResetStatics(typeof(LocalizationManager), typeof(FontModule));
             Visitor.Localization.Init(LanguageId.English);
             // With tips switched off in the settings the tip button hides itself.
-            var off = Root("TipsOff").AddComponent<MiniGameTips>();
+            var off = Inactive("TipsOff").AddComponent<MiniGameTips>();
             off.gameObject.SetActive(true);
             Assert.False(off.gameObject.activeSelf);
 
             Visitor.UserData.IsOpenMiniGameTips = true;
-            var root = Root("Tips");
+            var root = Inactive("Tips");
             var tips = root.AddComponent<MiniGameTips>();
             (tips.tipsId, tips.duration) = ("Achievement_C2_Lock", 0.5f);
             var content = tips.content = Child<MiniGameTipsContent>(root, "Content");
@@ -433,11 +413,11 @@ namespace Game.Tests
         [Fact]
         public void HintOpensOnItsControlAreaTakesFocusAndClosesAfterItsDelay()
         {
-            var root = Root("Hint");
+            var root = Inactive("Hint");
             var hint = root.AddComponent<HintTipItem>();
             hint.controlArea = Child<ControlArea>(root, "Area");
             var anim = Child<Spine.Unity.SkeletonAnimation>(root, "Anim");
-            anim.skeletonDataAsset = SkeletonData("idle", "open", "opened", "close");
+            anim.skeletonDataAsset = Skeleton(0.1f, "idle", "open", "opened", "close");
             hint.hintAnim = new SkAnimData { spineTarget = anim, anims = new[] { "idle", "open", "opened", "close" } };
             hint.closeDelay = 0.5f;
             root.SetActive(true);

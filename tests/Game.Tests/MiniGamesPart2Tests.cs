@@ -12,10 +12,8 @@ namespace Game.Tests
     {
         public MiniGamesPart2Tests()
         {
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Audio = new AudioSystem();
-            Visitor.SaveData.Default.LoadData(null, null);
-            Visitor.SaveData.Default.RegisterSubData(Visitor.GameSaveData);
+            Services();
+            LoadSave();
         }
 
         static GameObject Child(string name, Transform parent)
@@ -38,17 +36,10 @@ namespace Game.Tests
             return tween;
         }
 
-        static GameObject Closed(string name)
-        {
-            var go = new GameObject(name);
-            go.SetActive(false);
-            return go;
-        }
-
         [Fact]
         public void C7WalkersMeetOnlyWhenEveryOtherNodeIsTriggered()
         {
-            var root = Closed("C7");
+            var root = Inactive("C7");
             var game = root.AddComponent<C7MiniGame>();
             game.gameId = "C7";
             game.agentSn1 = 0;
@@ -105,7 +96,7 @@ namespace Game.Tests
         [Fact]
         public void C8SwappingTwoSelectedTilesSolvesTheNineSlots()
         {
-            var root = Closed("C8");
+            var root = Inactive("C8");
             var game = root.AddComponent<C8MiniGame>();
             game.gameId = "C8";
             // Slot i starts showing tile shown[i]; no slot starts right.
@@ -156,31 +147,24 @@ namespace Game.Tests
             Assert.True(game.IsUnlock);
         }
 
-        static SkeletonDataAsset Skeleton(params string[] animations)
-        {
-            var data = ScriptableObject.CreateInstance<SkeletonDataAsset>();
-            foreach (var name in animations) data.animations.Add(new SkeletonDataAsset.AnimationInfo { name = name, duration = 0.5f });
-            return data;
-        }
-
         [Fact]
         public void C18ClickingALitPreyTogglesItsPreyNeighboursUntilEveryHunterSeesItsCount()
         {
-            var prefabs = Closed("Prefabs");
+            var prefabs = Inactive("Prefabs");
             var preyPrefab = Child("Prey", prefabs.transform);
             var prey = preyPrefab.AddComponent<C18Prey>();
             prey.skAnim = Child("Skeleton", preyPrefab.transform).AddComponent<SkeletonAnimation>();
-            prey.skAnim.skeletonDataAsset = Skeleton("idle", "appear", "disappear", "die");
+            prey.skAnim.skeletonDataAsset = Skeleton(0.5f, "idle", "appear", "disappear", "die");
             (prey.idleAnimName, prey.appearAnimName, prey.disappearAnimName, prey.dieAnimName) = ("idle", "appear", "disappear", "die");
             prey.view = Child("View", preyPrefab.transform).transform;
             var hunterPrefab = Child("Hunter", prefabs.transform);
             var hunter = hunterPrefab.AddComponent<C18Hunter>();
-            hunter.skeletonData = Skeleton("idle", "enable", "disable", "die");
+            hunter.skeletonData = Skeleton(0.5f, "idle", "enable", "disable", "die");
             (hunter.idleName, hunter.enableName, hunter.disableName, hunter.dieAnimName) = ("idle", "enable", "disable", "die");
             hunter.skAnims = new SkeletonAnimation[4];
             for (int i = 0; i < 4; i++) hunter.skAnims[i] = Child("Side" + i, hunterPrefab.transform).AddComponent<SkeletonAnimation>();
 
-            var root = Closed("C18");
+            var root = Inactive("C18");
             var game = root.AddComponent<C18MiniGame>();
             game.gameId = "C18";
             game.list = Child("List", root.transform).AddComponent<C18ItemList>();
@@ -230,10 +214,10 @@ namespace Game.Tests
         [Fact]
         public void C22SameColourPiecesMergeUpToLevelThreeAndAMergedPieceIsFrozen()
         {
-            var root = Closed("C22");
+            var root = Inactive("C22");
             var game = root.AddComponent<C22MiniGame>();
             game.gameId = "C22";
-            var pathPrefab = Child("Path", Closed("Prefabs").transform);
+            var pathPrefab = Child("Path", Inactive("Prefabs").transform);
             pathPrefab.AddComponent<C22Path>();
             game.list = Child("List", root.transform).AddComponent<C22PathList>();
             (game.list.column, game.list.row, game.list.prefab) = (4, 1, pathPrefab);
@@ -268,7 +252,7 @@ namespace Game.Tests
         [Fact]
         public void C14PathGridFindsNeighboursByDirectionWithUpAsTheRowAbove()
         {
-            var pathPrefab = Child("Path", Closed("Prefabs").transform);
+            var pathPrefab = Child("Path", Inactive("Prefabs").transform);
             pathPrefab.AddComponent<C14Path>();
             var list = new GameObject("Paths").AddComponent<C14PathList>();
             (list.column, list.row, list.prefab) = (3, 3, pathPrefab);

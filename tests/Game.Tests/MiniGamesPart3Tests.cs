@@ -13,17 +13,13 @@ namespace Game.Tests
 
         public MiniGamesPart3Tests()
         {
-            ResetStatics(typeof(Singleton<GameSaveData>), typeof(Singleton<MiniGameInputSaveData>), typeof(C19Item), typeof(EgoPlayTween));
-            var cameraGo = new GameObject("Camera") { tag = "MainCamera" };
-            cameraGo.AddComponent<Camera>().orthographic = true;
-            cameraGo.transform.position = new Vector3(0, 0, -10);
+            Services();
+            var camera = Visitor.Adaption.RootCamera;
+            camera.orthographic = true;
+            camera.transform.position = new Vector3(0, 0, -10);
             // Templates live under an inactive holder, as prefab assets stay out of the scene.
-            prefabs = Make("Prefabs", null).transform;
-            prefabs.gameObject.SetActive(false);
-            // The save is loaded and the game's sections registered, as after login.
-            Visitor.SaveData.Default.LoadData(null, null);
-            Visitor.SaveData.Default.RegisterSubData(Visitor.GameSaveData);
-            Visitor.SaveData.Default.RegisterSubData(MiniGameInputSaveData.Instance);
+            prefabs = Inactive("Prefabs").transform;
+            LoadSave();
         }
 
         static GameObject Make(string name, Transform parent)
@@ -78,8 +74,7 @@ namespace Game.Tests
         // 3x2 board, (2,1) missing: A (red, 3) at (0,0) and (2,0), B (blue, 2) at (0,1) and (1,1).
         C19MiniGame BuildC19()
         {
-            var root = Make("C19", null);
-            root.SetActive(false);
+            var root = Inactive("C19");
             var game = root.AddComponent<C19MiniGame>();
             game.gameId = "C19";
             game.colorStates = new C19MiniGame.ColorState[0];
@@ -178,11 +173,7 @@ namespace Game.Tests
         // 3x3 grid with an obstacle at (1,0); one line on (2,1)-(2,2); the tramcar starts on (0,2)-(1,2) and exits at (2,2).
         KlotskiMiniGame BuildKlotski()
         {
-            ResetStatics(typeof(PrineBex.DriverManager));
-            Visitor.GameCenter = PrineBex.GameCenter.Create();
-            Visitor.Audio = new PrineBex.AudioSystem();
-            var root = Make("Klotski", null);
-            root.SetActive(false);
+            var root = Inactive("Klotski");
             var game = root.AddComponent<KlotskiMiniGame>();
             game.gameId = "Klotski";
             game.pillStartPos = new Vector2(1, 2);
@@ -246,8 +237,7 @@ namespace Game.Tests
         // 3x2 board: the head at (0,0), a disabled cell at (1,1), the rest empty.
         GameF0A BuildF0A()
         {
-            var root = Make("F0A", null);
-            root.SetActive(false);
+            var root = Inactive("F0A");
             var game = root.AddComponent<GameF0A>();
             var full = StateF0A.ItemType.full;
             var empty = StateF0A.ItemType.empty;

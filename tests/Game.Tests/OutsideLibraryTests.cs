@@ -42,8 +42,7 @@ namespace Game.Tests
         [Fact]
         public void PlayVideoTriggerPreparesThePlayerAndRaisesOnFinishAtItsLoopPoint()
         {
-            var go = new GameObject("Video");
-            go.SetActive(false);
+            var go = Inactive("Video");
             var player = go.AddComponent<VideoPlayer>();
             player.clip = new VideoClip { name = "Intro", length = 0.5 };
             var trigger = go.AddComponent<PlayVideoTrigger>();
@@ -67,8 +66,7 @@ namespace Game.Tests
         [Fact]
         public void PlayTimelineTriggerRunsItsHandlesThenRaisesOnFinishWhenTheDirectorStops()
         {
-            var go = new GameObject("Timeline");
-            go.SetActive(false);
+            var go = Inactive("Timeline");
             var trigger = go.AddComponent<PlayTimelineTrigger>();
             trigger.director = go.AddComponent<PlayableDirector>();
             trigger.onHandles = new UnityEvent();
@@ -99,9 +97,7 @@ namespace Game.Tests
             ((RectTransform)button.transform).sizeDelta = new Vector2(100, 100);
             var spine = new GameObject("Spine").AddComponent<SkeletonAnimation>();
             spine.transform.SetParent(root.transform, false);
-            spine.skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
-            foreach (var name in new[] { "idle", "hoverIn", "hoverOut" })
-                spine.skeletonDataAsset.animations.Add(new SkeletonDataAsset.AnimationInfo { name = name, duration = 0.1f });
+            spine.skeletonDataAsset = Skeleton(0.1f, "idle", "hoverIn", "hoverOut");
             var menu = root.AddComponent<GameMenuButton>();
             menu.button = button.GetComponent<Button>();
             menu.animData = new SkAnimData { spineTarget = spine, anims = new[] { "idle", "hoverIn", "hoverOut" } };

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using PrineBex;
 using Steamworks;
 using UnityEngine;
@@ -29,18 +26,11 @@ namespace Game.Tests
         /// <summary>The login FrameWork starts (LoginFlow.SmartLoginFlow, the Steam flow) for the given Steam user, from a fresh start of the player.</summary>
         void SteamLogin(string userId)
         {
-            Engine.Reset();
             NewRun();
             ResetStatics(typeof(SteamManager));
             Environment.SetEnvironmentVariable("STEAM_USER_ID", userId);
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.LoginFlow = LoginFlow.SmartLoginFlow;
-            Visitor.LoginFlow.Init(true);
-            bool loggedIn = false;
-            Visitor.LoginFlow.StartLogin(() => loggedIn = true, null);
-            for (int i = 0; i < 10 && !loggedIn; i++) Frames(1);
-            Assert.True(loggedIn);
-            Visitor.SaveData.Default.RegisterSubData(Visitor.GameSaveData);
+            Services();
+            LogIn();
         }
 
         [Fact]
@@ -66,12 +56,10 @@ namespace Game.Tests
         {
             SteamLogin(UserA);
             SteamUserStats.ResetAllStats(true);
-            Visitor.Audio = new AudioSystem();
             Visitor.Localization.Init(LanguageId.English, LanguageId.None, LanguageId.English);
 
             // The scene's board: a panel shown and hidden by a scale tween, with title, text and icon.
-            var boardGo = new GameObject("AchieveBoard");
-            boardGo.SetActive(false);
+            var boardGo = Inactive("AchieveBoard");
             var panel = new GameObject("Board");
             panel.transform.SetParent(boardGo.transform);
             var scale = panel.AddComponent<TweenScale>();
@@ -99,8 +87,7 @@ namespace Game.Tests
             // Two reporters on mini-game C2: the C2 achievement (one step) and the Scientist one (three steps).
             GameObject Reporter(string achievementId)
             {
-                var go = new GameObject("Report" + achievementId);
-                go.SetActive(false);
+                var go = Inactive("Report" + achievementId);
                 var report = go.AddComponent<ReportAchievementByGameIds>();
                 report.gameIds = new List<string> { "C2" };
                 report.unlockAchievementIds = new List<string> { achievementId };
@@ -156,11 +143,7 @@ namespace Game.Tests
         [Fact]
         public void NetworkProtectionDisablesTheGamesCanvasesWhenTheAuthorityRefuses()
         {
-            var port = new TcpListener(IPAddress.Loopback, 0);
-            port.Start();
-            int free = ((IPEndPoint)port.LocalEndpoint).Port;
-            port.Stop();
-            using var server = new Servers.Server(free).Start();
+            using var server = StartServer();
             var canvas = new GameObject("Canvas", typeof(Canvas));
             var setting = Visitor.Settings.copyrightSetting;
             setting.authorityPath = server.Address + "api/getTaskTimingIsValid";
@@ -169,9 +152,7 @@ namespace Game.Tests
 
             Visitor.Settings.Initialize();
             Assert.True(canvas.activeSelf);
-            for (int i = 0; i < 400 && canvas.activeSelf; i++) { Frames(1); Thread.Sleep(5); }
-
-            Assert.False(canvas.activeSelf);
+            Until(() => !canvas.activeSelf, 400);
         }
 
         [Fact]
@@ -200,7 +181,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("STEAM_USER_ID", null);
             ResetStatics(typeof(SteamManager));
             base.Dispose();
-            if (Directory.Exists(DataPath + "_Steam")) Directory.Delete(DataPath + "_Steam", true);
         }
     }
 }

@@ -12,32 +12,13 @@ namespace Game.Tests
     {
         string SaveFolder => Path.Combine(DataPath, "savedatas");
 
-        /// <summary>The services FrameWork.OnInitialized sets up, then the login and the sub-data registration of MonsterFrameWork.SucceedLogin.</summary>
-        Transform StartAndLogin()
+        /// <summary>The services FrameWork.OnInitialized sets up, then the login (the default flow, saving in the data folder) and the rest of MonsterFrameWork.SucceedLogin.</summary>
+        static void StartAndLogin()
         {
-            var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(CanvasScaler));
-            var layer = new GameObject("Layer", typeof(RectTransform)).transform;
-            layer.SetParent(canvas.transform, false);
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Loader = new LoaderEngine();
-            Visitor.Logic = new LogicManager();
-            Visitor.View = new ViewManager(layer);
-            var darkModal = new DarkModal();
-            Visitor.Logic.CreateAsset(darkModal, Resources.Load<GameObject>("UI/DarkModal"), layer);
-            Visitor.Window = new WindowManager(layer, darkModal);
-            Visitor.Adaption = AdaptionModule.Create(new GameObject("Camera", typeof(Camera)).GetComponent<Camera>(), canvas.GetComponent<Canvas>());
-            Visitor.Audio = new AudioSystem();
-
+            Services();
             Visitor.LoginFlow = new DefaultLoginFlow();
-            Visitor.LoginFlow.Init(true);
-            bool loggedIn = false;
-            Visitor.LoginFlow.StartLogin(() => loggedIn = true, null);
-            for (int i = 0; i < 10 && !loggedIn; i++) Frames(1);
-            Assert.True(loggedIn);
-            Visitor.SaveData.Default.RegisterSubData(Visitor.GameSaveData);
-            Visitor.SaveData.Default.RegisterSubData(Singleton<MiniGameInputSaveData>.Instance);
+            LogIn();
             Visitor.Localization.Init(Visitor.UserData.LanguageId, LanguageId.None, LanguageId.English);
-            return layer;
         }
 
         [Fact]
@@ -54,7 +35,6 @@ namespace Game.Tests
             Frames(2 * 60);
             Assert.Contains("Key", File.ReadAllText(file));
 
-            Engine.Reset();
             NewRun();
             StartAndLogin();
             Assert.True(Visitor.GameSaveData.HasProp("Key"));
@@ -174,8 +154,8 @@ namespace Game.Tests
         [Fact]
         public void DisplayModuleAppliesTheChosenResolutionAndScreenMode()
         {
-            var layer = StartAndLogin();
-            var module = Object.Instantiate(Resources.Load<GameObject>("UI/DisplayModule"), layer).GetComponent<DisplayModule>();
+            StartAndLogin();
+            var module = Object.Instantiate(Resources.Load<GameObject>("UI/DisplayModule"), Visitor.Adaption.RootCanvas.transform).GetComponent<DisplayModule>();
             module.gameObject.SetActive(true);
             Frames(2);
 

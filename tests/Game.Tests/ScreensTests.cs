@@ -14,29 +14,8 @@ namespace Game.Tests
         /// <summary>The screen services as FrameWork.OnInitialized sets them up under the boot scene's canvas layers.</summary>
         public ScreensTests()
         {
-            var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
-            Object.DontDestroyOnLoad(canvas);
-            Transform viewLayer = Layer(canvas, "View");
-            windowLayer = Layer(canvas, "Window");
-            Transform topLayer = Layer(canvas, "Top");
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Loader = new LoaderEngine();
-            Visitor.Logic = new LogicManager();
-            Visitor.View = new ViewManager(viewLayer);
-            var darkModal = new DarkModal();
-            Visitor.Logic.CreateAsset(darkModal, Resources.Load<GameObject>("UI/DarkModal"), windowLayer);
-            Visitor.Window = new WindowManager(windowLayer, darkModal);
-            Visitor.Level = new MonsterLevelManager();
-            Visitor.Back = new ExampleBackManager();
-            Visitor.CameraFade = Visitor.Logic.Instance<CameraFade>();
-            Visitor.Logic.CreateAsset(Visitor.CameraFade, Resources.Load<GameObject>("UI/CameraFade"), topLayer);
-        }
-
-        static Transform Layer(GameObject canvas, string name)
-        {
-            var layer = new GameObject(name, typeof(RectTransform));
-            layer.transform.SetParent(canvas.transform, false);
-            return layer.transform;
+            Services();
+            windowLayer = Visitor.Adaption.RootCanvas.transform.Find("Window");
         }
 
         static void Click(Button button)
@@ -120,7 +99,6 @@ namespace Game.Tests
         [Fact]
         public void DemoFinishFadesOutThenClosesAndFadesInOnTheMenu()
         {
-            Visitor.Audio = new AudioSystem();
             Visitor.View.ChangeView(ExampleGameView.Instance);
             Visitor.Window.Open(DemoFinishWindow.Instance);
             Frames(3);
@@ -215,8 +193,7 @@ namespace Game.Tests
 
         static RedPointItem RedPoint(string path)
         {
-            var go = new GameObject(path);
-            go.SetActive(false);
+            var go = Inactive(path);
             var item = go.AddComponent<RedPointItem>();
             item.redPointPath = path;
             item.redPoint = new GameObject(path + "Dot");

@@ -1,4 +1,3 @@
-using System.IO;
 using Launcher;
 using PrineBex;
 using UnityEngine;
@@ -27,7 +26,6 @@ namespace Game.Tests
             Visitor.SaveData.Global.SaveDataNow();
             Visitor.SaveData.Default.SaveDataNow();
 
-            Engine.Reset();
             NewRun();
             Boot.CreateScene();
             Frames(60);
@@ -35,12 +33,6 @@ namespace Game.Tests
             Assert.True(Visitor.View.IsCurrentView<LogoView>());
             Assert.Equal(0.3f, Visitor.UserData.MusicVolume);
             Assert.True(Visitor.GameSaveData.HasProp("Key"));
-        }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            if (Directory.Exists(DataPath + "_Steam")) Directory.Delete(DataPath + "_Steam", true);
         }
     }
 }

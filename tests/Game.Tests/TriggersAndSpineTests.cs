@@ -16,10 +16,8 @@ public class TriggersAndSpineTests : GameTest
     public void TriggerChainFiresItsTargetsInOrderWithItsDelaysAndTurnsOffAgain()
     {
         var log = new List<string>();
-        var root = new GameObject("Root");
-        root.SetActive(false);
-        var target = new GameObject("Target");
-        target.SetActive(false);
+        var root = Inactive("Root");
+        var target = Inactive("Target");
         var play = new GameObject("Play").AddComponent<PlayTriggers>();
         play.turnOnDelay = 0.5f;
         var active = new GameObject("Active").AddComponent<ActiveTrigger>();
@@ -92,7 +90,7 @@ public class TriggersAndSpineTests : GameTest
         var before = new GameObject("B").AddComponent<BusyTrigger>();
         var after = new GameObject("A").AddComponent<BusyTrigger>();
         gate.beforeTrigger = before; gate.afterTrigger = after;
-        Store(); Visitor.GameSaveData.UnlockGame("C1");
+        LoadSave(); Visitor.GameSaveData.UnlockGame("C1");
         gate.TurnOn();
         Check(before.IsBusy && !after.IsBusy, "locked -> before");
         gate.TurnOff();
@@ -105,7 +103,7 @@ public class TriggersAndSpineTests : GameTest
     [Fact]
     public void SpineAnimationPlaysQueuesTheNextAndCallsBackOnComplete()
     {
-        var go = new GameObject("Sk"); go.SetActive(false);
+        var go = Inactive("Sk");
         var sk = go.AddComponent<SkeletonAnimation>();
         sk.skeletonDataAsset = MakeAsset();
         go.SetActive(true);
@@ -132,7 +130,7 @@ public class TriggersAndSpineTests : GameTest
     [Fact]
     public void SpineEventReachesItsUnityEventOnEveryLoopWhileEnabled()
     {
-        var go = new GameObject("Sk"); go.SetActive(false);
+        var go = Inactive("Sk");
         var sk = go.AddComponent<SkeletonAnimation>();
         sk.skeletonDataAsset = MakeAsset();
         var h = go.AddComponent<SpineEventHandler>();
@@ -153,13 +151,6 @@ public class TriggersAndSpineTests : GameTest
         go.SetActive(true);
         Engine.Run(60);
         Check(got == 3, "re-enable resubscribes once, disabled object gets nothing " + got);
-    }
-
-    static void Store()
-    {
-        var store = new PrineBex.SaveDataForPlayerPres("h14test");
-        store.RegisterSubData(Visitor.GameSaveData);
-        store.LoadData((slot) => { }, (slot, r) => Assert.Fail(r));
     }
 
     static SkeletonDataAsset MakeAsset()

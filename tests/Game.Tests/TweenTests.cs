@@ -129,14 +129,7 @@ namespace Game.Tests
         [Fact]
         public void WindowOpenedWithPopupMotionRaisesCompleteWhenTheMotionEnds()
         {
-            // The window services as FrameWork.OnInitialized sets them up.
-            var windowLayer = new GameObject("Window", typeof(RectTransform)).transform;
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Loader = new LoaderEngine();
-            Visitor.Logic = new LogicManager();
-            var darkModal = new DarkModal();
-            Visitor.Logic.CreateAsset(darkModal, Resources.Load<GameObject>("UI/DarkModal"), windowLayer);
-            Visitor.Window = new WindowManager(windowLayer, darkModal);
+            Services();
             // As AlertWindow.Show opens it.
             var motion = new PopupMotion { duration = 0.5f, easeMethod = EaseMethod.easeOutBack };
             int complete = 0, showedAt = -1, frames = 0;
