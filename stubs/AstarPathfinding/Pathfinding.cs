@@ -18,6 +18,6 @@ namespace Pathfinding
 
     public static class PathUtilities
     {
-        public enum FormationMode { SinglePoint, Spread }
+        public enum FormationMode { }
     }
 }

@@ -1,12 +1,12 @@
-// Stand-in for Odin Inspector's attributes and value dropdowns: the attributes only keep their arguments, the dropdown lists are plain lists.
+// Stand-in for Odin Inspector's attributes and value dropdowns: the attributes do nothing, the dropdown lists are plain lists.
 using System;
 using System.Collections.Generic;
 
 namespace Sirenix.OdinInspector
 {
-    public enum TitleAlignments { Left, Centered, Right }
+    public enum TitleAlignments { Centered }
 
-    public enum ButtonSizes { Small, Medium, Large, Gigantic }
+    public enum ButtonSizes { Gigantic }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
     public sealed class ReadOnlyAttribute : Attribute { }
@@ -17,24 +17,20 @@ namespace Sirenix.OdinInspector
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true, Inherited = true)]
     public sealed class ShowIfAttribute : Attribute
     {
-        public string Condition;
-        public ShowIfAttribute(string condition) { Condition = condition; }
+        public ShowIfAttribute(string condition) { }
     }
 
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true, Inherited = true)]
     public sealed class TitleGroupAttribute : Attribute
     {
-        public string Title;
-        public TitleAlignments Alignment = TitleAlignments.Left;
-        public TitleGroupAttribute(string title) { Title = title; }
+        public TitleAlignments Alignment;
+        public TitleGroupAttribute(string title) { }
     }
 
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = false, Inherited = true)]
     public sealed class ButtonAttribute : Attribute
     {
-        public string Name;
-        public ButtonSizes Size;
-        public ButtonAttribute(string name, ButtonSizes size) { Name = name; Size = size; }
+        public ButtonAttribute(string name, ButtonSizes size) { }
     }
 
     public struct ValueDropdownItem<T>

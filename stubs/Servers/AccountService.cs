@@ -29,13 +29,6 @@ namespace Servers
             public byte[] bytes;
         }
 
-        static readonly string[] Methods =
-        {
-            "playerLogin", "getUserInfoByToken", "register", "userRegister", "sendSms", "modifyUserInfo", "ModifyUser",
-            "checkSensitiveWords", "replaceSensitiveWords", "uploadMapFileAndMsg", "selMapMsgBySingle", "downloadMapFile",
-            "forgotPassword", "chat",
-        };
-
         static readonly string[] SensitiveWords = { "去你大爷", "他妈的", "傻逼", "操你", "fuck", "shit" };
 
         static readonly object Gate = new object();
@@ -51,50 +44,32 @@ namespace Servers
         {
             string[] segments = context.Request.Url.AbsolutePath.Trim('/').Split('/');
             string method = segments[segments.Length - 1];
-            if (!Methods.Contains(method)) return false;
             string project = segments.Length > 1 ? segments[segments.Length - 2] : "";
-
-            if (method == "chat")
+            switch (method)
             {
-                _ = Chat(context);
-                return true;
+                case "chat": _ = Chat(context); return true;
+                case "forgotPassword": Server.Reply(context, 200, Envelope(200, "找回密码页面：请联系客服重置密码")); return true;
+                case "uploadMapFileAndMsg": Upload(context); return true;
+                case "downloadMapFile": Download(context); return true;
             }
-            if (method == "forgotPassword")
+            Func<JObject, object> handle = method switch
             {
-                Server.Reply(context, 200, Envelope(200, "找回密码页面：请联系客服重置密码"));
-                return true;
-            }
-            if (method == "uploadMapFileAndMsg")
-            {
-                Upload(context);
-                return true;
-            }
-            if (method == "downloadMapFile")
-            {
-                Download(context);
-                return true;
-            }
-
-            string body = Server.ReadBody(context);
-            if (!body.TrimStart().StartsWith("{")) body = WebUtility.UrlDecode(body);
-            JObject form = string.IsNullOrWhiteSpace(body) ? new JObject() : JObject.Parse(body);
+                "playerLogin" => Login,
+                "getUserInfoByToken" => UserInfo,
+                "register" => form => Register(form, project),
+                "userRegister" => form => PhoneRegister(form, project),
+                "sendSms" => SendSms,
+                "modifyUserInfo" => form => ModifyUserInfo(context, form),
+                "ModifyUser" => form => ModifyUser(context, form),
+                "checkSensitiveWords" => form => Sensitive(form, false),
+                "replaceSensitiveWords" => form => Sensitive(form, true),
+                "selMapMsgBySingle" => SearchMaps,
+                _ => null,
+            };
+            if (handle == null) return false;
+            JObject request = Server.ReadJson(context);
             object reply;
-            lock (Gate)
-            {
-                switch (method)
-                {
-                    case "playerLogin": reply = Login(form); break;
-                    case "getUserInfoByToken": reply = UserInfo(form); break;
-                    case "register": reply = Register(form, project); break;
-                    case "userRegister": reply = PhoneRegister(form, project); break;
-                    case "sendSms": reply = SendSms(form); break;
-                    case "modifyUserInfo": reply = ModifyUserInfo(context, form); break;
-                    case "ModifyUser": reply = ModifyUser(context, form); break;
-                    case "checkSensitiveWords": reply = Sensitive(form, false); break;
-                    case "replaceSensitiveWords": reply = Sensitive(form, true); break;
-                    default: reply = SearchMaps(form); break;
-                }
-            }
+            lock (Gate) reply = handle(request);
             Server.Reply(context, 200, reply);
             return true;
         }
@@ -305,11 +280,7 @@ namespace Servers
                 Server.Reply(context, 404, Envelope(404, "文件不存在"));
                 return;
             }
-            context.Response.StatusCode = 200;
-            context.Response.ContentType = "application/octet-stream";
-            context.Response.ContentLength64 = map.bytes.Length;
-            context.Response.OutputStream.Write(map.bytes, 0, map.bytes.Length);
-            context.Response.Close();
+            Server.Reply(context, 200, map.bytes, "application/octet-stream");
         }
 
         // WebSocket chat: the token header names the sender; on connect the kept messages are sent, then every text

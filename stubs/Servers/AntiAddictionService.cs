@@ -29,7 +29,7 @@ namespace Servers
         // POST {"projectName"} -> {code,message,data:{projectSettingData,generalSettingData}}; an unregistered project is refused.
         static void Settings(HttpListenerContext context)
         {
-            string projectName = (string)JObject.Parse(Server.ReadBody(context))["projectName"] ?? "";
+            string projectName = (string)Server.ReadJson(context)["projectName"] ?? "";
             var settings = JObject.Parse(File.ReadAllText(SettingsFile));
             var project = settings["projects"]?[projectName];
             if (project == null)
@@ -60,7 +60,7 @@ namespace Servers
         // POST {"name","idNo"} -> code "200" when the name is given and the ID number is well formed.
         static void RealId(HttpListenerContext context)
         {
-            var body = JObject.Parse(Server.ReadBody(context));
+            var body = Server.ReadJson(context);
             string error = string.IsNullOrWhiteSpace((string)body["name"]) ? "请填写真实姓名" : CheckIdNo((string)body["idNo"]);
             if (error == null) Server.Reply(context, 200, new { code = "200", message = "认证成功" });
             else Server.Reply(context, 200, new { code = "400", message = error });

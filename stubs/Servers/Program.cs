@@ -3,17 +3,21 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Servers
 {
     public sealed class Server : IDisposable
     {
+        static readonly Func<HttpListenerContext, bool>[] Services =
+        {
+            AccountService.TryHandle, AntiAddictionService.TryHandle, LicenceAuthority.TryHandle,
+        };
+
         readonly HttpListener _listener = new HttpListener();
-        readonly MethodInfo[] _services;
 
         public string Address { get; }
 
@@ -21,10 +25,6 @@ namespace Servers
         {
             Address = $"http://127.0.0.1:{port}/";
             _listener.Prefixes.Add(Address);
-            _services = typeof(Server).Assembly.GetTypes()
-                .Select(t => t.GetMethod("TryHandle", BindingFlags.Public | BindingFlags.Static, new[] { typeof(HttpListenerContext) }))
-                .Where(m => m != null && m.ReturnType == typeof(bool))
-                .ToArray();
         }
 
         public Server Start()
@@ -49,7 +49,7 @@ namespace Servers
         {
             try
             {
-                bool handled = _services.Any(m => (bool)m.Invoke(null, new object[] { context }));
+                bool handled = Services.Any(service => service(context));
                 if (!handled) Reply(context, 404, new { code = 404, message = "not found" });
             }
             catch (Exception e)
@@ -65,11 +65,21 @@ namespace Servers
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) return reader.ReadToEnd();
         }
 
-        public static void Reply(HttpListenerContext context, int status, object body)
+        // A JSON object body, url-decoded first when it arrives as a form (UnityWebRequest.Post encodes it); an empty body is an empty object.
+        public static JObject ReadJson(HttpListenerContext context)
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(body as string ?? JsonConvert.SerializeObject(body));
+            string body = ReadBody(context);
+            if (!body.TrimStart().StartsWith("{")) body = WebUtility.UrlDecode(body);
+            return string.IsNullOrWhiteSpace(body) ? new JObject() : JObject.Parse(body);
+        }
+
+        public static void Reply(HttpListenerContext context, int status, object body)
+            => Reply(context, status, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(body)), "application/json");
+
+        public static void Reply(HttpListenerContext context, int status, byte[] bytes, string contentType)
+        {
             context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json";
+            context.Response.ContentType = contentType;
             context.Response.ContentLength64 = bytes.Length;
             context.Response.OutputStream.Write(bytes, 0, bytes.Length);
             context.Response.Close();

@@ -68,12 +68,6 @@ namespace Spine.Unity
             SkeletonSetup.Build(skeletonDataAsset, initialSkinName, _animationName, loop, out m_Skeleton, out state);
         }
 
-        public void ClearState()
-        {
-            m_Skeleton?.SetToSetupPose();
-            state?.ClearTracks();
-        }
-
         // The mesh renderer (sorting layer and order) is added when missing, as RequireComponent would.
         void Awake()
         {
@@ -85,9 +79,7 @@ namespace Spine.Unity
 
         internal void Advance(float deltaTime)
         {
-            if (state == null) return;
-            state.Update(deltaTime * timeScale);
-            state.Apply(m_Skeleton);
+            state?.Update(deltaTime * timeScale);
         }
     }
 
@@ -136,9 +128,7 @@ namespace Spine.Unity
 
         internal void Advance(float deltaTime)
         {
-            if (m_State == null) return;
-            m_State.Update(deltaTime * timeScale);
-            m_State.Apply(m_Skeleton);
+            m_State?.Update(deltaTime * timeScale);
         }
     }
 

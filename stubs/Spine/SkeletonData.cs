@@ -17,7 +17,6 @@ namespace Spine
         public ExposedList<Animation> Animations { get; } = new ExposedList<Animation>();
 
         // Like the runtime, a null name is an error and an unknown one gives null.
-        public BoneData FindBone(string boneName) => Bones.FirstOrDefault(b => b.Name == Check(boneName));
         public Skin FindSkin(string skinName) => Skins.FirstOrDefault(s => s.Name == Check(skinName));
         public EventData FindEvent(string eventDataName) => Events.FirstOrDefault(e => e.Name == Check(eventDataName));
         public Animation FindAnimation(string animationName) => Animations.FirstOrDefault(a => a.Name == Check(animationName));
@@ -113,8 +112,6 @@ namespace Spine
         public SkeletonData Data { get; }
         public ExposedList<Bone> Bones { get; } = new ExposedList<Bone>();
         public Skin Skin { get; set; }
-        public float ScaleX { get; set; } = 1f;
-        public float ScaleY { get; set; } = 1f;
 
         public Skeleton(SkeletonData data)
         {
@@ -131,22 +128,12 @@ namespace Spine
 
         public void SetSkin(Skin newSkin) => Skin = newSkin;
 
-        public void SetToSetupPose() { }
-
         public void SetSlotsToSetupPose() { }
-
-        public Bone FindBone(string boneName)
-        {
-            if (boneName == null) throw new ArgumentNullException(nameof(boneName));
-            return Bones.FirstOrDefault(b => b.Data.Name == boneName);
-        }
     }
 
-    // Mix durations between animations; they are kept and handed to track entries, but no blending is done.
+    // Mix durations between animations: no blending is done, so a mix is only checked against the animations.
     public class AnimationStateData
     {
-        readonly Dictionary<(Animation, Animation), float> m_Mixes = new Dictionary<(Animation, Animation), float>();
-
         public SkeletonData SkeletonData { get; }
         public float DefaultMix { get; set; }
 
@@ -157,19 +144,8 @@ namespace Spine
 
         public void SetMix(string fromName, string toName, float duration)
         {
-            var from = SkeletonData.FindAnimation(fromName) ?? throw new ArgumentException("Animation not found: " + fromName, nameof(fromName));
-            var to = SkeletonData.FindAnimation(toName) ?? throw new ArgumentException("Animation not found: " + toName, nameof(toName));
-            SetMix(from, to, duration);
+            if (SkeletonData.FindAnimation(fromName) == null) throw new ArgumentException("Animation not found: " + fromName, nameof(fromName));
+            if (SkeletonData.FindAnimation(toName) == null) throw new ArgumentException("Animation not found: " + toName, nameof(toName));
         }
-
-        public void SetMix(Animation from, Animation to, float duration)
-        {
-            if (from == null) throw new ArgumentNullException(nameof(from));
-            if (to == null) throw new ArgumentNullException(nameof(to));
-            m_Mixes[(from, to)] = duration;
-        }
-
-        public float GetMix(Animation from, Animation to)
-            => from != null && to != null && m_Mixes.TryGetValue((from, to), out var duration) ? duration : DefaultMix;
     }
 }

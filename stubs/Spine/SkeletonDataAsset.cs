@@ -18,14 +18,9 @@ namespace Spine.Unity
     // Inspector pickers for names from the skeleton data of the field named by dataField; nothing at run time.
     public class SpineAnimation : PropertyAttribute
     {
-        public string startsWith;
         public string dataField;
 
-        public SpineAnimation(string startsWith = "", string dataField = "")
-        {
-            this.startsWith = startsWith;
-            this.dataField = dataField;
-        }
+        public SpineAnimation(string startsWith = "", string dataField = "") { this.dataField = dataField; }
     }
 
     public class SpineName : PropertyAttribute
@@ -36,14 +31,12 @@ namespace Spine.Unity
 
     public class SpineSkinName : PropertyAttribute
     {
-        public string dataField;
-        public SpineSkinName(string dataField = "") { this.dataField = dataField; }
+        public SpineSkinName(string dataField = "") { }
     }
 
     public class SpineEventName : PropertyAttribute
     {
-        public string dataField;
-        public SpineEventName(string dataField = "") { this.dataField = dataField; }
+        public SpineEventName(string dataField = "") { }
     }
 
     // The asset's JSON, e.g. {"$type": "SkeletonDataAsset", "defaultMix": 0.1, "skins": ["default", "red"], "bones": ["root"],

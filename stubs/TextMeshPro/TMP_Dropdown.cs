@@ -12,14 +12,9 @@ namespace TMPro
         [Serializable]
         public class OptionData
         {
-            [SerializeField] string m_Text;
             [SerializeField] Sprite m_Image;
 
-            public OptionData() { }
             public OptionData(Sprite image) { m_Image = image; }
-
-            public string text { get => m_Text; set => m_Text = value; }
-            public Sprite image { get => m_Image; set => m_Image = value; }
         }
 
         [Serializable]
