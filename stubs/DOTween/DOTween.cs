@@ -7,15 +7,14 @@ namespace DG.Tweening
     public static class DOTween
     {
         static readonly List<Tween> s_Tweens = new List<Tween>();
-        static int s_LastFrame;
+
+        // A new run of the engine forgets the old run's tweens.
+        static DOTween() => Engine.Resetting += s_Tweens.Clear;
 
         public static Sequence Sequence() => new Sequence();
 
         internal static void Add(Tween t)
         {
-            // Engine.Reset starts the frame count again and drops every subscriber: old tweens are forgotten, the driver subscribes again.
-            if (Time.frameCount < s_LastFrame) s_Tweens.Clear();
-            s_LastFrame = Time.frameCount;
             s_Tweens.Add(t);
             Engine.FrameUpdate -= Update;
             Engine.FrameUpdate += Update;

@@ -25,6 +25,9 @@ namespace UnityEngine
         /// <summary>Raised once a frame after the behaviours' Update, for the stand-ins' own systems (tweens, audio).</summary>
         public static event Action FrameUpdate;
 
+        /// <summary>Raised by Reset, for the stand-ins' own systems to forget the old run.</summary>
+        internal static event Action Resetting;
+
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
@@ -102,6 +105,7 @@ namespace UnityEngine
         /// <summary>Forgets every object (no OnDisable or OnDestroy runs) and clears the loop's state, as a new run of the player starts.</summary>
         public static void Reset()
         {
+            Resetting?.Invoke();
             foreach (var go in s_Objects)
             {
                 go.m_Destroyed = true;
