@@ -33,7 +33,7 @@ public static class EgoTool
         // Keeps the prefab's local position, rotation and scale under the parent, as Unity's
         // Instantiate(original, parent) does.
         GameObject go = Object.Instantiate(prefab, parent, false);
-        if (typeof(T) == typeof(GameObject) || typeof(T) == typeof(Object))
+        if (typeof(T) == typeof(GameObject))
         {
             return go as T;
         }
@@ -203,11 +203,7 @@ public static class EgoTool
             Debug.LogError("EgoTool.ScreenToWorldPos: 没有主相机");
             return screenPos;
         }
-        // The depth is the camera's distance to the z=0 plane, so a perspective camera lands on
-        // that plane too.
-        Vector3 worldPos = camera.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, -camera.transform.position.z));
-        worldPos.z = 0f;
-        return worldPos;
+        return ScreenToZeroPlane(camera, screenPos);
     }
 
     /// <summary>
@@ -242,7 +238,8 @@ public static class EgoTool
     /// </summary>
     public static Vector3 WorldToUGUIPosition(Vector3 worldPos)
     {
-        Vector3 screenPos = Camera.main != null ? Camera.main.WorldToScreenPoint(worldPos) : worldPos;
+        Camera camera = Camera.main;
+        Vector3 screenPos = camera != null ? camera.WorldToScreenPoint(worldPos) : worldPos;
         return ScreenToUGUIPosition(screenPos);
     }
 
@@ -264,9 +261,19 @@ public static class EgoTool
         {
             return new Vector3(screenPos.x, screenPos.y, 0f);
         }
-        Vector3 uiPos = uiCamera.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, -uiCamera.transform.position.z));
-        uiPos.z = 0f;
-        return uiPos;
+        return ScreenToZeroPlane(uiCamera, screenPos);
+    }
+
+    /// <summary>
+    /// 屏幕坐标转为camera下z=0平面上的世界坐标
+    /// </summary>
+    static Vector3 ScreenToZeroPlane(Camera camera, Vector3 screenPos)
+    {
+        // The depth is the camera's distance to the z=0 plane, so a perspective camera lands on
+        // that plane too.
+        Vector3 worldPos = camera.ScreenToWorldPoint(new Vector3(screenPos.x, screenPos.y, -camera.transform.position.z));
+        worldPos.z = 0f;
+        return worldPos;
     }
 
     /// <summary>

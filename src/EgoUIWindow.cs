@@ -12,15 +12,6 @@ public class EgoUIWindow : EgoUIScreen
     [Range(0, 1)]
     public float modalAlpha = 0.7f;
 
-    internal void Internal_ClickModal()
-    {
-        OnClickModal();
-    }
-
-    protected virtual void OnClickModal()
-    {
-    }
-
     /// <summary>
     /// 返回键默认关闭窗口
     /// </summary>

@@ -7,10 +7,7 @@ using UnityEngine;
 public abstract class EgoValueDropdownAttribute : PropertyAttribute
 {
     /// <summary>
-    /// 下拉选项，默认没有
+    /// 下拉选项
     /// </summary>
-    protected virtual IEnumerable OverrideSetValueDropdown()
-    {
-        return new object[0];
-    }
+    protected abstract IEnumerable OverrideSetValueDropdown();
 }

@@ -32,19 +32,10 @@ public class EgoWindow : EgoScreen
         }
     }
 
+    /// <summary>
+    /// 点击了窗口下的暗幕：没有窗口处理，不做任何事
+    /// </summary>
     internal void Internal_ClickModal()
-    {
-        if (_uiScreen is EgoUIWindow uiWindow)
-        {
-            uiWindow.Internal_ClickModal();
-        }
-        else
-        {
-            OnClickModal();
-        }
-    }
-
-    protected virtual void OnClickModal()
     {
     }
 

@@ -9,14 +9,11 @@ namespace PrineBex
 
         public bool IsComplete { get; private set; }
 
-        public float Progress { get; private set; }
-
         public void Start()
         {
             if (IsRunning) return;
             IsRunning = true;
             IsComplete = false;
-            Progress = 0;
             OnStartImplement();
         }
 
@@ -33,15 +30,16 @@ namespace PrineBex
         {
         }
 
+        /// <summary>
+        /// 进度回调：没有读取进度的地方，所以不保存
+        /// </summary>
         protected void ProgressCallBack(float progress)
         {
-            Progress = progress;
         }
 
         protected void FinishCallBack()
         {
             if (!IsRunning) return;
-            Progress = 1;
             IsComplete = true;
             Stop();
             DispatchEvent(EventIds.COMPLETE);

@@ -29,7 +29,6 @@ namespace PrineBex
                 FinishCallBack();
                 return;
             }
-            ProgressCallBack((float)_index / _actions.Count);
             NodeAction action = _actions[_index];
             action.AddListener(EventIds.COMPLETE, OnActionComplete);
             action.AddListener<string>("FAIL", OnActionFail);

@@ -11,23 +11,17 @@ namespace UnityEngine
 
         public static void SetX(this Transform transform, float x)
         {
-            Vector3 position = transform.position;
-            position.x = x;
-            transform.position = position;
+            transform.position = With(transform.position, 0, x);
         }
 
         public static void SetY(this Transform transform, float y)
         {
-            Vector3 position = transform.position;
-            position.y = y;
-            transform.position = position;
+            transform.position = With(transform.position, 1, y);
         }
 
         public static void SetZ(this Transform transform, float z)
         {
-            Vector3 position = transform.position;
-            position.z = z;
-            transform.position = position;
+            transform.position = With(transform.position, 2, z);
         }
 
         #endregion
@@ -36,23 +30,17 @@ namespace UnityEngine
 
         public static void SetLocalX(this Transform transform, float x)
         {
-            Vector3 position = transform.localPosition;
-            position.x = x;
-            transform.localPosition = position;
+            transform.localPosition = With(transform.localPosition, 0, x);
         }
 
         public static void SetLocalY(this Transform transform, float y)
         {
-            Vector3 position = transform.localPosition;
-            position.y = y;
-            transform.localPosition = position;
+            transform.localPosition = With(transform.localPosition, 1, y);
         }
 
         public static void SetLocalZ(this Transform transform, float z)
         {
-            Vector3 position = transform.localPosition;
-            position.z = z;
-            transform.localPosition = position;
+            transform.localPosition = With(transform.localPosition, 2, z);
         }
 
         #endregion
@@ -64,23 +52,17 @@ namespace UnityEngine
         /// </summary>
         public static void SetAngleX(this Transform transform, float angle)
         {
-            Vector3 euler = transform.eulerAngles;
-            euler.x = angle;
-            transform.eulerAngles = euler;
+            transform.eulerAngles = With(transform.eulerAngles, 0, angle);
         }
 
         public static void SetAngleY(this Transform transform, float angle)
         {
-            Vector3 euler = transform.eulerAngles;
-            euler.y = angle;
-            transform.eulerAngles = euler;
+            transform.eulerAngles = With(transform.eulerAngles, 1, angle);
         }
 
         public static void SetAngleZ(this Transform transform, float angle)
         {
-            Vector3 euler = transform.eulerAngles;
-            euler.z = angle;
-            transform.eulerAngles = euler;
+            transform.eulerAngles = With(transform.eulerAngles, 2, angle);
         }
 
         #endregion
@@ -92,23 +74,17 @@ namespace UnityEngine
         /// </summary>
         public static void SetLocalAngleX(this Transform transform, float angle)
         {
-            Vector3 euler = transform.localEulerAngles;
-            euler.x = angle;
-            transform.localEulerAngles = euler;
+            transform.localEulerAngles = With(transform.localEulerAngles, 0, angle);
         }
 
         public static void SetLocalAngleY(this Transform transform, float angle)
         {
-            Vector3 euler = transform.localEulerAngles;
-            euler.y = angle;
-            transform.localEulerAngles = euler;
+            transform.localEulerAngles = With(transform.localEulerAngles, 1, angle);
         }
 
         public static void SetLocalAngleZ(this Transform transform, float angle)
         {
-            Vector3 euler = transform.localEulerAngles;
-            euler.z = angle;
-            transform.localEulerAngles = euler;
+            transform.localEulerAngles = With(transform.localEulerAngles, 2, angle);
         }
 
         #endregion
@@ -117,25 +93,33 @@ namespace UnityEngine
 
         public static void SetLocalScaleX(this Transform transform, float x)
         {
-            Vector3 scale = transform.localScale;
-            scale.x = x;
-            transform.localScale = scale;
+            transform.localScale = With(transform.localScale, 0, x);
         }
 
         public static void SetLocalScaleY(this Transform transform, float y)
         {
-            Vector3 scale = transform.localScale;
-            scale.y = y;
-            transform.localScale = scale;
+            transform.localScale = With(transform.localScale, 1, y);
         }
 
         public static void SetLocalScaleZ(this Transform transform, float z)
         {
-            Vector3 scale = transform.localScale;
-            scale.z = z;
-            transform.localScale = scale;
+            transform.localScale = With(transform.localScale, 2, z);
         }
 
         #endregion
+
+        /// <summary>
+        /// 把第 axis 个分量（0 为 x，1 为 y，2 为 z）换成 value
+        /// </summary>
+        private static Vector3 With(Vector3 vector, int axis, float value)
+        {
+            switch (axis)
+            {
+                case 0: vector.x = value; break;
+                case 1: vector.y = value; break;
+                default: vector.z = value; break;
+            }
+            return vector;
+        }
     }
 }
