@@ -18,6 +18,8 @@ namespace Launcher
             var root = new GameObject("FrameWork");
             root.SetActive(false);
             var camera = Child(root, new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" });
+            camera.GetComponent<Camera>().orthographic = true;
+            camera.transform.localPosition = new Vector3(0, 0, -10);
             var canvas = Child(root, new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(CanvasScaler), typeof(GraphicRaycaster)));
             ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
             canvas.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);

@@ -11,13 +11,10 @@ namespace Game.Tests
 {
     public class LevelsTests : GameTest
     {
-        /// <summary>The services FrameWork.OnInitialized builds, with a level's orthographic camera.</summary>
+        /// <summary>The services FrameWork.OnInitialized builds, with the boot scene's camera.</summary>
         public LevelsTests()
         {
             Services();
-            var camera = Visitor.Adaption.RootCamera;
-            camera.orthographic = true;
-            camera.transform.position = new Vector3(0, 0, -10);
             Frames(2);
         }
 

@@ -12,9 +12,7 @@ namespace Game.Tests
 
         public MiniGamesPart1Tests()
         {
-            // Not the boot scene: its adapted camera would stand in for the clock scene's own (C24).
-            Visitor.GameCenter = GameCenter.Create();
-            Visitor.Audio = new AudioSystem();
+            Services();
             LoadSave();
             Visitor.GameEvent.AddListener<string>("Event_UnlockGame", id => unlockEvents.Add(id));
         }
@@ -283,10 +281,7 @@ namespace Game.Tests
         [Fact]
         public void C24ClockHandsFollowTheDragAroundAndUnlockWhenReleasedAtTheRightTime()
         {
-            var cameraGo = new GameObject("Camera") { tag = "MainCamera" };
-            var camera = cameraGo.AddComponent<Camera>();
-            camera.orthographic = true;
-            cameraGo.transform.position = new Vector3(0, 0, -10);
+            var camera = Camera.main;
             var root = Inactive("C24");
             var game = root.AddComponent<C24MiniGame>();
             game.gameId = "C24";
@@ -298,7 +293,8 @@ namespace Game.Tests
             root.SetActive(true);
             Frames(1);
 
-            // The finger goes round the clock's centre in 45 degree steps, clockwise, from the given angle.
+            // The finger goes round the clock's centre in 45 degree steps, clockwise, from the given angle,
+            // and stops half a minute further on, as minutes are whole.
             void Drag(float fromAngle, int steps)
             {
                 PointerEventData At(float angle)
@@ -309,7 +305,8 @@ namespace Game.Tests
                 ExecuteEvents.Execute(clock.gameObject, At(fromAngle), ExecuteEvents.beginDragHandler);
                 for (int i = 1; i <= steps; i++)
                     ExecuteEvents.Execute(clock.gameObject, At(fromAngle - 45 * i), ExecuteEvents.dragHandler);
-                ExecuteEvents.Execute(clock.gameObject, At(fromAngle - 45 * steps), ExecuteEvents.endDragHandler);
+                ExecuteEvents.Execute(clock.gameObject, At(fromAngle - 45 * steps - 3), ExecuteEvents.dragHandler);
+                ExecuteEvents.Execute(clock.gameObject, At(fromAngle - 45 * steps - 3), ExecuteEvents.endDragHandler);
             }
             // Three turns and a quarter: a quarter past three is not the answer.
             Drag(90, 26);

@@ -14,9 +14,6 @@ namespace Game.Tests
         public MiniGamesPart3Tests()
         {
             Services();
-            var camera = Visitor.Adaption.RootCamera;
-            camera.orthographic = true;
-            camera.transform.position = new Vector3(0, 0, -10);
             // Templates live under an inactive holder, as prefab assets stay out of the scene.
             prefabs = Inactive("Prefabs").transform;
             LoadSave();
