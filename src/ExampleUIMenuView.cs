@@ -43,7 +43,7 @@ public class ExampleUIMenuView : EgoUIView
     private void OnOptionBtn()
     {
 		// The option window opens with a 0.5 second fall motion.
-		Visitor.Window.Open(ExampleUIOptionWindow.Instance,new FallMotion { duration = 0.5f });
+		Visitor.Window.Open(ExampleUIOptionWindow.Instance,new FallUIMotion(0.5f));
 	}
 
     private void OnSaveBtn()

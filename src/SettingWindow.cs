@@ -104,6 +104,6 @@ public class SettingWindow : EgoUIWindow
 
     public static void Show(Param param)
     {
-        Visitor.Window.Open(Instance, new FallMotion { duration = 0.5f }, param);
+        Visitor.Window.Open(Instance, new FallUIMotion(0.5f), param);
     }
 }

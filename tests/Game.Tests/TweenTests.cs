@@ -127,9 +127,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WindowOpenedWithPopupMotionRaisesCompleteWhenTheMotionEnds()
+        public void WindowMotionsRaiseCompleteWhenTheyEndAndPlayAgainOnEveryOpen()
         {
             Services();
+            LogIn();
             // As AlertWindow.Show opens it.
             var motion = new PopupMotion { duration = 0.5f, easeMethod = EaseMethod.easeOutBack };
             int complete = 0, showedAt = -1, frames = 0;
@@ -152,6 +153,33 @@ namespace Game.Tests
             Frames(30);
             Assert.Equal(1, complete);
             Assert.Same(AlertWindow.Instance, Visitor.Window.TopWindow);
+
+            // The menu's Option button and SettingWindow.Show let their window fall from screen height to where it
+            // rests; the option window closes by rising back, and both fall again when opened again.
+            Visitor.View.ChangeView(ExampleUIMenuView.Instance);
+            Frames(3);
+            void Falls(EgoWindow window, System.Action open, string closeButton)
+            {
+                for (int time = 0; time < 2; time++)
+                {
+                    open();
+                    var ys = new System.Collections.Generic.List<float>();
+                    for (int f = 0; f < 40 && !window.IsShowed; f++)
+                    {
+                        Frames(1);
+                        if (window.Asset != null) ys.Add(window.transform.localPosition.y);
+                    }
+                    Assert.True(ys[0] > 1000f, $"starts at {ys[0]}");
+                    Assert.Contains(ys, y => Mathf.Abs(y - 540f) < 1f);
+                    Near(0f, ys[ys.Count - 1], 1e-3f);
+                    Frames(60);
+                    window.GetComponent<Button>(closeButton).onClick.Invoke();
+                    for (int f = 0; f < 120 && window.IsOpen; f++) Frames(1);
+                    Assert.False(window.IsOpen);
+                }
+            }
+            Falls(ExampleUIOptionWindow.Instance, () => Visitor.View.CurrentView.GetComponent<Button>("OptionBtn").onClick.Invoke(), "CloseBtn");
+            Falls(SettingWindow.Instance, () => SettingWindow.Show(new SettingWindow.Param { uiType = SettingWindow.UIType.Setting }), "Content/CloseBtn");
         }
     }
 }
