@@ -1,6 +1,7 @@
-// Stand-in for Unity's UnityEngine.Events: delegates and listener lists invoked in the order added.
+// Stand-in for Unity's UnityEngine.Events: delegates and listener lists invoked in the order added, after the calls a prefab saved.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -30,13 +31,32 @@ namespace UnityEngine.Events
         private protected Delegate[] Calls => snapshot ??= calls.ToArray();
     }
 
+    // A call saved with the event in a prefab: a public method with no parameters on a target object.
+    [Serializable]
+    public class PersistentCall
+    {
+        [SerializeField] internal Object m_Target;
+        [SerializeField] internal string m_MethodName;
+
+        internal void Invoke()
+        {
+            if (m_Target == null) return;
+            var method = m_Target.GetType().GetMethod(m_MethodName, BindingFlags.Instance | BindingFlags.Public, null, Type.EmptyTypes, null)
+                         ?? throw new InvalidOperationException($"{m_Target.GetType().Name} has no public method {m_MethodName}()");
+            method.Invoke(m_Target, BindingFlags.DoNotWrapExceptions, null, null, null);
+        }
+    }
+
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
+        [SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
         public void AddListener(UnityAction call) => AddCall(call);
         public void RemoveListener(UnityAction call) => RemoveCall(call);
         public void Invoke()
         {
+            foreach (PersistentCall c in m_PersistentCalls) c.Invoke();
             foreach (Delegate c in Calls) ((UnityAction)c)();
         }
     }

@@ -102,34 +102,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AWrongPasswordOrAMalformedAccountIsRefusedWithItsMessage()
-        {
-            string name = Register(NewName());
-            StartLoginSystem();
-            AccountLoginSystem.OpenLoginWindow();
-            var login = Window<UserLoginWindow>();
-            login.account.SetInpuValue = name;
-            login.passWord.SetInpuValue = "wrongpass1";
-            login.agreementBtn.isOn = true;
-            login.ClickConfirmBtn();
-            Until(() => InformationWindow.IsOpen());
-            Assert.Equal("账号或密码错误", Window<InformationWindow>()._messageInfo.text);
-            Assert.True(UserLoginWindow.IsOpen());
-            Assert.Equal("", ObvaLor.Visitor.user.Token);
-            Window<InformationWindow>().ClickConfirmBtn();
-
-            login.ClickRegister();
-            Engine.Step();
-            var register = Window<UserRegisterWindow>();
-            register.account.SetInpuValue = "ab";
-            register.account.CheckFormat();
-            Assert.Equal("帐号格式错误：仅限英文字母、数字、下划线。长度5~16位", register.account.errorMessage.text);
-            register.agreementBtn.isOn = true;
-            register.ClickConfirmBtn();
-            Assert.Equal(register.account.errorMessage.text, Window<InformationWindow>()._messageInfo.text);
-        }
-
-        [Fact]
         public void APhoneRegistersWithTheCodeSentToIt()
         {
             string phone = NewPhone();
@@ -221,45 +193,89 @@ namespace Game.Tests
             Assert.Equal(2, disconnects);
         }
 
-        [Fact]
-        public void TheLoginSystemOpensTheLoginAndRegisterWindows()
+        /// <summary>A click on the named button of a window.</summary>
+        static void Press(Component window, string button) => Click(window.transform.Find(button));
+
+        /// <summary>The login window as the login system opens it.</summary>
+        static UserLoginWindow OpenLoginWindow()
         {
             StartLoginSystem();
             AccountLoginSystem.OpenLoginWindow();
-            var login = Window<UserLoginWindow>();
+            return Window<UserLoginWindow>();
+        }
+
+        [Fact]
+        public void TheLoginWindowsButtonsLogInAndOpenTheForgottenPasswordPage()
+        {
+            string name = Register(NewName());
+            var login = OpenLoginWindow();
             var dark = Window<ALDarkModal>();
             Assert.Equal(login.transform.GetSiblingIndex() - 1, dark.transform.GetSiblingIndex());
 
-            login.ClickRegister();
+            Press(login, "ForgotPasswordBtn");
+            Assert.Contains("Application.OpenURL: " + _server.Address, _phone.ToString());
+            login.account.inputField.text = name;
+            login.passWord.inputField.text = "password1";
+            Press(login, "ConfirmBtn");
+            Until(() => !UserLoginWindow.IsOpen());
+            Assert.Equal(32, ObvaLor.Visitor.user.Token.Length);
+            Assert.False(dark.gameObject.activeSelf);
+            Engine.Step();
+            Assert.Equal("欢迎回来：Nick", Window<TipMessageBox>().tipText.text);
+
+            AccountLoginSystem.OpenLoginWindow();
+            Assert.Equal(name, Window<UserLoginWindow>().account.GetInputValue);
+        }
+
+        [Fact]
+        public void TheRegisterWindowsButtonsSendTheSmsCodeRegisterAndGoBackToLogin()
+        {
+            Press(OpenLoginWindow(), "RegisterBtn");
             Engine.Step();
             Assert.True(UserRegisterWindow.IsOpen());
             Assert.False(UserLoginWindow.IsOpen());
             var register = Window<UserRegisterWindow>();
+            Click(register.agreementBtn);
+            register.account.inputField.text = "ab";
+            Press(register, "ConfirmBtn");
+            Assert.Equal("帐号格式错误：仅限英文字母、数字、下划线。长度5~16位", Window<InformationWindow>()._messageInfo.text);
+
             string name = NewName().Substring(0, 10), phone = NewPhone();
-            register.account.SetInpuValue = name;
-            register.passWord.SetInpuValue = "password22";
-            register.phoneNumber.SetInpuValue = phone;
-            register.ClickSendSmsBtn();
-            register.verificationCode.SetInpuValue = SmsCode(phone);
+            register.account.inputField.text = name;
+            register.passWord.inputField.text = "password22";
+            register.phoneNumber.inputField.text = phone;
+            Press(register, "SendSmsBtn");
+            register.verificationCode.inputField.text = SmsCode(phone);
             Assert.False(register.sendSmsBtn.interactable);
-            register.agreementBtn.isOn = true;
-            register.ClickConfirmBtn();
+            Press(register, "ConfirmBtn");
             Until(() => UserLoginWindow.IsOpen());
             Assert.False(UserRegisterWindow.IsOpen());
+            Assert.NotNull(LogIn(name, "password22"));
 
             Engine.Step();
-            login = Window<UserLoginWindow>();
-            login.account.SetInpuValue = name;
-            login.passWord.SetInpuValue = "password22";
-            login.agreementBtn.isOn = true;
-            login.ClickConfirmBtn();
-            Until(() => !UserLoginWindow.IsOpen());
-            Assert.False(dark.gameObject.activeSelf);
+            Press(Window<UserLoginWindow>(), "RegisterBtn");
             Engine.Step();
-            Assert.Equal("欢迎回来：" + ObvaLor.Visitor.user.UserId, Window<TipMessageBox>().tipText.text);
+            Press(Window<UserRegisterWindow>(), "BackBtn");
+            Assert.True(UserLoginWindow.IsOpen());
+            Assert.False(UserRegisterWindow.IsOpen());
+        }
 
-            AccountLoginSystem.OpenLoginWindow();
-            Assert.Equal(name, Window<UserLoginWindow>().account.GetInputValue);
+        [Fact]
+        public void TheInformationWindowShowsARefusalAndClosesWithItsButton()
+        {
+            string name = Register(NewName());
+            var login = OpenLoginWindow();
+            login.account.inputField.text = name;
+            login.passWord.inputField.text = "wrongpass1";
+            Press(login, "ConfirmBtn");
+            Until(() => InformationWindow.IsOpen());
+            var information = Window<InformationWindow>();
+            Assert.Equal("账号或密码错误", information._messageInfo.text);
+            Assert.Equal("", ObvaLor.Visitor.user.Token);
+
+            Press(information, "ConfirmBtn");
+            Assert.False(InformationWindow.IsOpen());
+            Assert.True(UserLoginWindow.IsOpen());
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using PrineBex;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -121,6 +122,10 @@ namespace Game.Tests
         }
 
         protected static T Window<T>() where T : Component => UnityEngine.Object.FindObjectOfType<T>();
+
+        /// <summary>A left click on the object, as the EventSystem sends it.</summary>
+        protected static void Click(Component target) =>
+            ExecuteEvents.Execute(target.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
 
         /// <summary>Clears the static fields of the given types, as a new start of the player would find them.</summary>
         protected static void ResetStatics(params Type[] types)

@@ -17,9 +17,6 @@ namespace Game.Tests
             Visitor.GameEvent.AddListener<string>("Event_UnlockGame", id => unlockEvents.Add(id));
         }
 
-        static void Click(Component target) =>
-            ExecuteEvents.Execute(target.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
-
         static T Child<T>(GameObject parent, string name) where T : Component
         {
             var go = new GameObject(name);

@@ -18,11 +18,6 @@ namespace Game.Tests
             windowLayer = Visitor.Adaption.RootCanvas.transform.Find("Window");
         }
 
-        static void Click(Button button)
-        {
-            ExecuteEvents.Execute(button.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
         static void Key(KeyCode key)
         {
             Input.Press(key);
