@@ -193,9 +193,6 @@ namespace Game.Tests
             Assert.Equal(2, disconnects);
         }
 
-        /// <summary>A click on the named button of a window.</summary>
-        static void Press(Component window, string button) => Click(window.transform.Find(button));
-
         /// <summary>The login window as the login system opens it.</summary>
         static UserLoginWindow OpenLoginWindow()
         {

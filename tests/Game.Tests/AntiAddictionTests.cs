@@ -182,7 +182,7 @@ namespace Game.Tests
             login.account.SetInpuValue = account;
             login.passWord.SetInpuValue = "password1";
             login.agreementBtn.isOn = true;
-            Click(login.transform.Find("ConfirmBtn"));
+            Press(login, "ConfirmBtn");
             Register(Minor);
             Assert.Equal(ObvaLor.Visitor.user.UserId, _anti.UserId);
             Confirm(Window<AddictionWarningWindow>());

@@ -127,6 +127,9 @@ namespace Game.Tests
         protected static void Click(Component target) =>
             ExecuteEvents.Execute(target.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
 
+        /// <summary>A click on the named button of a window.</summary>
+        protected static void Press(Component window, string button) => Click(window.transform.Find(button));
+
         /// <summary>Clears the static fields of the given types, as a new start of the player would find them.</summary>
         protected static void ResetStatics(params Type[] types)
         {
