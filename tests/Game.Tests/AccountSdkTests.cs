@@ -233,12 +233,17 @@ namespace Game.Tests
             Assert.False(UserLoginWindow.IsOpen());
             var register = Window<UserRegisterWindow>();
             Click(register.agreementBtn);
-            register.account.inputField.text = "ab";
+            var field = register.account.inputField;
+            field.text = "a b";
+            field.onEndEdit.Invoke(field.text);
+            Assert.Equal("帐号格式错误：仅限英文字母、数字、下划线。长度5~16位", register.account.errorMessage.text);
             Press(register, "ConfirmBtn");
             Assert.Equal("帐号格式错误：仅限英文字母、数字、下划线。长度5~16位", Window<InformationWindow>()._messageInfo.text);
 
             string name = NewName().Substring(0, 10), phone = NewPhone();
-            register.account.inputField.text = name;
+            field.text = name;
+            field.onEndEdit.Invoke(field.text);
+            Assert.Equal("", register.account.errorMessage.text);
             register.passWord.inputField.text = "password22";
             register.phoneNumber.inputField.text = phone;
             Press(register, "SendSmsBtn");

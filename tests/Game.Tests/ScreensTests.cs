@@ -99,7 +99,7 @@ namespace Game.Tests
             Frames(3);
             GameObject fade = Visitor.CameraFade.Asset;
 
-            DemoFinishWindow.Instance.GetComponent<DemoFinishWindow>().GotoMenuView();
+            Press(DemoFinishWindow.Instance.GetComponent<DemoFinishWindow>(), "MenuBtn");
             Frames(15);
             Assert.True(fade.activeSelf);
             Assert.True(Visitor.Window.IsOpened(DemoFinishWindow.Instance));

@@ -28,6 +28,8 @@ namespace ObvaLor.UserLogin
             set { inputField.text = value; }
         }
 
+        void Awake() => inputField.onEndEdit.AddListener(_ => CheckFormat());
+
         public void SetContentType(InputField.ContentType contentType)
         {
             inputField.contentType = contentType;

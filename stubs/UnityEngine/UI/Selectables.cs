@@ -1,4 +1,4 @@
-// Stand-in for uGUI's selectables: Button and Toggle answer pointer clicks, Slider and Scrollbar clamp their values, InputField holds text.
+// Stand-in for uGUI's selectables: Button and Toggle answer pointer clicks, Slider and Scrollbar clamp their values, InputField holds text and an end-of-edit event.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -103,12 +103,19 @@ namespace UnityEngine.UI
     {
         public enum ContentType { Standard = 0, Password = 7 }
 
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string> { }
+
         [SerializeField] string m_Text = "";
         [SerializeField] ContentType m_ContentType = ContentType.Standard;
+        [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
 
         // null reads back as an empty string, as in Unity.
         public string text { get => m_Text; set => m_Text = value ?? ""; }
         public ContentType contentType { get => m_ContentType; set => m_ContentType = value; }
+
+        // Raised with the text when editing ends; with no keyboard focus here, the host raises it.
+        public SubmitEvent onEndEdit => m_OnEndEdit;
     }
 
     public class Dropdown : Selectable { }
