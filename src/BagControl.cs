@@ -185,6 +185,11 @@ public class BagControl : BaseGameObject
 
         if (!isAdd)
         {
+            // The page steps back when its last prop is gone, as long as earlier pages remain.
+            if (maxPagePropCount > 0 && _currentPage > 0 && _currentPage * maxPagePropCount >= Visitor.GameSaveData.CurrentData.collectProps.Count)
+            {
+                _currentPage--;
+            }
             UpdateProps(_currentPage);
             HoverOldItem();
         }
@@ -289,8 +294,9 @@ public class BagControl : BaseGameObject
 
     void DelayClose()
     {
-        // Auto-closes after 4 seconds. ClosePropName cancels pending invokes, but repeated calls
-        // here can stack several invokes.
+        // Auto-closes after 4 seconds. A pending close is cancelled first, so each shown name gets
+        // its full 4 seconds.
+        CancelInvoke(nameof(ClosePropName));
         Invoke(nameof(ClosePropName), 4f);
     }
 

@@ -139,6 +139,12 @@ namespace Game.Tests
             Assert.Equal(new[] { "Prop_Map" }, ShownProps(bag));
             bag.pageNextBtn.onClick.Invoke();
             Assert.Equal(new[] { "Prop_Key", "Prop_Lamp" }, ShownProps(bag));
+
+            // Using the last page's only prop turns back to the page before.
+            bag.pageNextBtn.onClick.Invoke();
+            Visitor.GameSaveData.DeleteProp("Prop_Map");
+            Assert.Equal(new[] { "Prop_Key", "Prop_Lamp" }, ShownProps(bag));
+            Assert.False(bag.pageBtnRect.gameObject.activeSelf);
         }
 
         [Fact]
