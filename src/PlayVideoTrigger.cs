@@ -89,6 +89,8 @@ public class PlayVideoTrigger : TriggerObject
         // Realtime wait, so the timeout still elapses while Time.timeScale is 0.
         yield return new WaitForSecondsRealtime(time);
         DebugLogger.Log("#ff4e00"," 视频准备已超时",videoPlayer.clip.name ?? "");
+        // The trigger is finished, so a preparation that completes later does not start the video.
+        _playOnPrepareCompleted = false;
         PlayEnd();
     }
 }

@@ -61,6 +61,24 @@ namespace Game.Tests
             // The preparation timeout was stopped when the player was ready.
             Frames(120);
             Assert.Equal(1, finished);
+
+            // A player whose screen is still hidden outlasts the 2 s timeout, which ends the trigger;
+            // the video does not start when the screen shows later.
+            var screen = Inactive("Screen");
+            var late = screen.AddComponent<VideoPlayer>();
+            late.clip = new VideoClip { name = "Outro", length = 0.5 };
+            var lateGo = Inactive("LateVideo");
+            var lateTrigger = lateGo.AddComponent<PlayVideoTrigger>();
+            lateTrigger.videoPlayer = late;
+            lateTrigger.onFinish = new UnityEvent();
+            lateTrigger.onFinish.AddListener(() => finished++);
+            lateGo.SetActive(true);
+            lateTrigger.TurnOn();
+            Frames(121);
+            Assert.Equal(2, finished);
+            screen.SetActive(true);
+            Frames(60);
+            Assert.Equal(2, finished);
         }
 
         [Fact]
