@@ -32,7 +32,8 @@ public class GrassControl : BaseObject
         }
         else if (image)
         {
-            _material = image.material;
+            // The image's material is shared with other UI, so the image gets a copy of its own.
+            _material = image.material = new Material(image.material);
         }
         
         SetToStart();

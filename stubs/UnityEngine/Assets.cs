@@ -146,5 +146,6 @@ namespace UnityEngine
         }
 
         public void SetFloat(string name, float value) => m_Floats[name] = value;
+        public float GetFloat(string name) => m_Floats.TryGetValue(name, out var value) ? value : 0f;
     }
 }

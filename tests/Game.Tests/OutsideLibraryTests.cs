@@ -40,6 +40,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GrassOnAUIImageDissolvesOnlyItsOwnMaterial()
+        {
+            var shared = new Material(Shader.Find("Dissolve"));
+            var go = Inactive("Grass");
+            var grass = go.AddComponent<GrassControl>();
+            grass.image = go.AddComponent<Image>();
+            grass.image.material = shared;
+            go.SetActive(true);
+            Frames(1);
+
+            grass.TweenToEnd();
+            Frames(61);
+            Assert.Equal(1f, grass.image.material.GetFloat("_DissolvePower"));
+            Assert.Equal(0f, shared.GetFloat("_DissolvePower"));
+        }
+
+        [Fact]
         public void PlayVideoTriggerPreparesThePlayerAndRaisesOnFinishAtItsLoopPoint()
         {
             var go = Inactive("Video");
