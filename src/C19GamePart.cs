@@ -143,7 +143,8 @@ public class C19GamePart : BaseObject
                 var node = line.Nodes.First;
                 var nodeNumber = 1;
                 // Every node except the last draws a segment pointing to the next one, numbered
-                // from 1 upward along the list.
+                // from 1 at the fixed head, as live play numbers them: upward along the list, or
+                // downward for a reverse line, whose fixed head is the last node.
                 while (node.Next != null)
                 {
                     var nodeObj = list.GetGameObject(node.Value);
@@ -151,7 +152,7 @@ public class C19GamePart : BaseObject
                     nodeObj.SetLineView(true);
                     nodeObj.SetViewAngle(angle);
                     nodeObj.SetColor(line.colorType);
-                    nodeObj.SetNumber(nodeNumber);
+                    nodeObj.SetNumber(line.isReverse ? line.Nodes.Count + 1 - nodeNumber : nodeNumber);
                     node = node.Next;
                     nodeNumber++;
                 }

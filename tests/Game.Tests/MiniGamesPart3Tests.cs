@@ -69,7 +69,7 @@ namespace Game.Tests
         #region C19
 
         // 3x2 board, (2,1) missing: A (red, 3) at (0,0) and (2,0), B (blue, 2) at (0,1) and (1,1).
-        C19MiniGame BuildC19()
+        C19MiniGame BuildC19(List<C19GamePart.Head> heads = null)
         {
             var root = Inactive("C19");
             var game = root.AddComponent<C19MiniGame>();
@@ -97,7 +97,7 @@ namespace Game.Tests
             part.effectTween = part.GetComponent<EgoPlayTween>();
             part.focusClick = Box(part, new Vector2(3, 2), new Vector2(1, -0.5f));
             part.group = part.gameObject.AddComponent<SortingGroup>();
-            part.heads = new List<C19GamePart.Head>
+            part.heads = heads ?? new List<C19GamePart.Head>
             {
                 new C19GamePart.Head { x = 0, y = 0, type = C19MiniGame.ColorType.Red1, number = 3 },
                 new C19GamePart.Head { x = 2, y = 0, type = C19MiniGame.ColorType.Red1, number = 3 },
@@ -161,6 +161,30 @@ namespace Game.Tests
             Drag(game.drag, new Vector2(1, -1), new Vector2(0, -1));
             Assert.False(Cell(game, 0, 1).IsCompleted);
             Assert.False(Cell(game, 1, 1).IsCompleted);
+        }
+
+        [Fact]
+        public void C19ALineBrokenAtItsFirstHeadAndRedrawnKeepsItsNumbersFromTheOtherHeadOnReopening()
+        {
+            // One red pair (5) at (1,1) and (2,0), joined around the board from (1,1), then broken there.
+            var heads = new List<C19GamePart.Head>
+            {
+                new C19GamePart.Head { x = 1, y = 1, type = C19MiniGame.ColorType.Red1, number = 5 },
+                new C19GamePart.Head { x = 2, y = 0, type = C19MiniGame.ColorType.Red1, number = 5 },
+            };
+            var game = BuildC19(heads);
+            game.SelectPart(0);
+            Drag(game.drag, new Vector2(1, -1), new Vector2(0, -1), new Vector2(0, 0), new Vector2(1, 0), new Vector2(2, 0));
+            Assert.True(Cell(game, 0, 1).IsCompleted);
+            Drag(game.drag, new Vector2(1, -1), new Vector2(0, -1), new Vector2(0, 0), new Vector2(0, -1));
+            Assert.False(Cell(game, 0, 1).IsCompleted);
+            for (int time = 0; time < 2; time++)
+            {
+                Assert.Equal(new[] { 2, 3, 4 }, new[] { Cell(game, 1, 0).Number, Cell(game, 0, 0).Number, Cell(game, 0, 1).Number });
+                game.gameObject.SetActive(false);
+                Object.Destroy(game.gameObject);
+                game = BuildC19(heads);
+            }
         }
 
         #endregion
