@@ -43,13 +43,12 @@ public class BaseTriggerArea : BaseColliderArea
         if (!IsTriggerIn) return;
         if (CheckValid(coll))
         {
+            // Runs once per recorded object, matching the single enter per game object.
             if (enterGameObjects.Contains(coll.gameObject) == true)
             {
                 enterGameObjects.Remove(coll.gameObject);
+                OnExitTrigger();
             }
-            
-            // Runs for every valid exit, even from an object never recorded as entered.
-            OnExitTrigger();
         }
     }
 

@@ -49,14 +49,14 @@ public class C7ItemAgent : BaseObject
         IsMoving = true;
         onMoveEnter.Invoke();
 
+        // Completing first runs the previous move's callback so the node indexes stay current
+        // before a new move, and puts the agent on the old target before the angle is taken.
+        _sequence?.Complete();
+        _sequence?.Kill();
+
         var position = GetNodePositionFunc(nodeIndex);
         var diff = position - transform.localPosition;
         var angle = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
-
-        // Completing first runs the previous move's callback so the node indexes stay current
-        // before a new move.
-        _sequence?.Complete();
-        _sequence?.Kill();
 
         _sequence = DOTween.Sequence();
         if (orientate)

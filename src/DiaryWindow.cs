@@ -122,9 +122,10 @@ public class DiaryWindow : EgoUIWindow
 
     void UpdatePillItem()
     {
-        // When the red pill is unlocked, one unused pill is shown as the red item, so one fewer
-        // regular item is shown. Example: 4 unused with red unlocked shows red plus 3.
-        bool redPillUnlock = Visitor.GameSaveData.HasAllPillUnlock();
+        // When the red pill is unlocked and a pill is unused, one unused pill is shown as the red
+        // item, so one fewer regular item is shown. Example: 4 unused with red unlocked shows red
+        // plus 3.
+        bool redPillUnlock = Visitor.GameSaveData.HasAllPillUnlock() && Visitor.GameSaveData.UnusedPillCount > 0;
         redPillItem.SetActive(redPillUnlock);
         int unUsedPillCount = Visitor.GameSaveData.UnusedPillCount - (redPillUnlock ? 1 : 0);
         for (int i = 0; i < pillItems.Count; i++)

@@ -32,9 +32,9 @@ public class EgoCanvasGroup : BaseObject
             sg_color.a = alpha;
             sg.color = sg_color;
         }
-        // Takes the first CanvasGroup found, checking this object first. If this object has none,
-        // it may pick one just added to a Spine child.
-        var ui_sg = this.gameObject.GetComponentInChildren<CanvasGroup>();
+        // Takes the first CanvasGroup found, checking this object first, and skips the Spine
+        // children's own groups, whose fade already comes from their color.
+        var ui_sg = System.Array.Find(this.gameObject.GetComponentsInChildren<CanvasGroup>(), g => g.GetComponent<SkeletonGraphic>() == null);
         if (ui_sg != null)
         {
             ui_sg.alpha = alpha;

@@ -23,14 +23,14 @@ public class ShakeItem : BaseObject
     }
 
     /// <summary>
-    /// Resets to the origin and kills running tweens first, so overlapping calls do not drift the
-    /// position.
+    /// Resets to the origin and completes running tweens first, so overlapping calls do not drift
+    /// the position and an earlier shake's finish callback still runs.
     /// </summary>
     public void Play(System.Action finish = null)
     {
-        isShaking = true;
         shakeItem.transform.localPosition = Vector3.zero;
-        shakeItem.DOKill();
+        shakeItem.DOKill(true);
+        isShaking = true;
         shakeItem.DOShakePosition(shakeDuration, shakeStrength, shakeVibrato, shakeRandomness)
             .SetAutoKill(true)
             .onComplete += () =>
