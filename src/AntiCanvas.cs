@@ -21,11 +21,11 @@ public class AntiCanvas : MonoBehaviour
 
             // Landscape matches height (1). Portrait uses integer division of devHeight by
             // devWidth, so 1080/1920 gives 0, which means match width.
-            cs.matchWidthOrHeight = Screen.width > Screen.height ? 1 : antiData.devHeight / antiData.devWidth;
+            cs.matchWidthOrHeight = Screen.width > Screen.height ? 1 : (int)(antiData.devHeight / antiData.devWidth);
         }
         else
         {
-            cs.matchWidthOrHeight = Screen.width > Screen.height ? 1 : antiData.devHeight / antiData.devWidth;
+            cs.matchWidthOrHeight = Screen.width > Screen.height ? 1 : (int)(antiData.devHeight / antiData.devWidth);
         }
     }
 }

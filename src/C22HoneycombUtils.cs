@@ -15,13 +15,13 @@ public static class C22HoneycombUtils
             case C22HoneycombDirection.LeftUp:
                 return new Vector2(0, -1);
             case C22HoneycombDirection.LeftDown:
-                return new Vector2(0, 1);
+                return new Vector2(-1, 1);
             case C22HoneycombDirection.Right:
                 return new Vector2(1, 0);
             case C22HoneycombDirection.RightUp:
                 return new Vector2(1, -1);
             case C22HoneycombDirection.RightDown:
-                return new Vector2(1, 1);
+                return new Vector2(0, 1);
             default:
                 return Vector2.zero;
         }

@@ -135,6 +135,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void OnAPortraitScreenTheCanvasMatchesTheDesignWidth()
+        {
+            Screen.SetResolution(1080, 1920, FullScreenMode.FullScreenWindow);
+            try
+            {
+                LoadSettings();
+                Assert.Equal(0, Window<AntiCanvas>().GetComponent<CanvasScaler>().matchWidthOrHeight);
+            }
+            finally { Screen.SetResolution(1920, 1080, FullScreenMode.FullScreenWindow); }
+        }
+
+        [Fact]
         public void RealNameRegistrationChecksTheIdNumberAndStoresItsBirthday()
         {
             LoadSettings();

@@ -250,6 +250,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void C22DownwardPiecesStepToTheNeighbourCellsOfTheShiftedRowBelow()
+        {
+            var root = Inactive("C22");
+            var game = root.AddComponent<C22MiniGame>();
+            game.gameId = "C22";
+            var pathPrefab = Child("Path", Inactive("Prefabs").transform);
+            pathPrefab.AddComponent<C22Path>();
+            game.list = Child("List", root.transform).AddComponent<C22PathList>();
+            (game.list.column, game.list.row, game.list.prefab) = (3, 2, pathPrefab);
+            game.list.states = new List<bool> { true, true, true, true, true, true };
+            game.list.directions = new List<C22HoneycombDirection>(System.Linq.Enumerable.Repeat(C22HoneycombDirection.None, 6));
+            var rightDown = Piece(root.transform, new Vector2(0, 0), C22HoneycombDirection.RightDown);
+            var leftDown = Piece(root.transform, new Vector2(2, 0), C22HoneycombDirection.LeftDown);
+            game.items = new List<C22Item> { rightDown, leftDown };
+            root.SetActive(true);
+            Frames(1);
+
+            // Row 1 lies half a cell right of row 0, so (0,1) is below right of (0,0) and (1,1) below left of (2,0).
+            rightDown.OnClick();
+            leftDown.OnClick();
+            Frames(60);
+            Assert.Equal(new EgoPoint2(0, 1), rightDown.CurrentIndex);
+            Assert.Equal(new Vector3(0.5f, -1, 0), rightDown.transform.localPosition);
+            Assert.Equal(new EgoPoint2(1, 1), leftDown.CurrentIndex);
+            Assert.Equal(new Vector3(1.5f, -1, 0), leftDown.transform.localPosition);
+        }
+
+        [Fact]
         public void C14PathGridFindsNeighboursByDirectionWithUpAsTheRowAbove()
         {
             var pathPrefab = Child("Path", Inactive("Prefabs").transform);
