@@ -110,11 +110,12 @@ public class ObjectControl : BaseGameObject
         switch (type)
         {
             case ButtonType.pause:
-                // When pausing is not allowed, Back runs first and the pause window still toggles
-                // afterwards.
+                // When pausing is not allowed, the button acts as Back and the pause window stays
+                // closed.
                 if (!Visitor.GameState.CanPause)
                 {
                     Visitor.Back.Back();
+                    break;
                 }
                 CheckOpenWindow(PauseWindow.Instance);
                 break;
@@ -181,7 +182,8 @@ public class ObjectControl : BaseGameObject
 
     public void Clean()
     {
-        // Throws if no hint was ever shown, since the pool is created lazily.
+        // The pool is created lazily, so there is nothing to clean if no hint was ever shown.
+        if (hintPool == null) return;
         hintPool.DespawnAllActiveObjects(true);
         hintPool.Release();
     }

@@ -150,6 +150,16 @@ namespace Game.Tests
             Frames(3);
             Assert.False(Visitor.Window.IsOpened(PauseWindow.Instance));
             Assert.Equal(2, Time.timeScale);
+
+            // No hint was ever shown: cleaning the hints has nothing to do.
+            ObjectControl.instance.Clean();
+
+            // A focused mini-game forbids pausing: the button acts as Back and no pause window opens.
+            new GameObject("MiniGame").AddComponent<BaseMiniGame>();
+            ObjectControl.instance.DoGameButton(ButtonType.pause);
+            Frames(3);
+            Assert.False(Visitor.Window.IsOpened(PauseWindow.Instance));
+            Assert.Equal(2, Time.timeScale);
         }
 
         static SimpleNavItem NavItem(string name)
