@@ -226,9 +226,9 @@ public class PhyCheckParam
         {
             if (target != null)
             {
-                // Sign is 1 for zero and any positive angle; localEulerAngles are read in 0 to
-                // 360, so the result is 1 unless the angle is negative.
-                return (int)Mathf.Sign(target.transform.localEulerAngles.x);
+                // A target is mirrored by a negative x scale (as Hero.ChangeFace turns left), which
+                // gives -1; zero and positive scales give 1.
+                return (int)Mathf.Sign(target.transform.localScale.x);
             }
             return 1;
         }

@@ -41,6 +41,7 @@ public class SpineEventHandler : BaseObject
     }
 
     private SpineEntity _spineEntity;
+    private bool _eventRemoved;
     public SpineEntity SpineController
     {
         get
@@ -80,8 +81,8 @@ public class SpineEventHandler : BaseObject
     {
         base.OnEnable();
 
-        // Skipped before start because OnAwake has already subscribed.
-        if (isStarted)
+        // Skipped until OnDisable has removed the listener that OnAwake subscribed.
+        if (_eventRemoved)
         {
             AddEvent();
         }
@@ -95,6 +96,7 @@ public class SpineEventHandler : BaseObject
         {
             SpineController.Controller.RemoveAnimationEventListener(HandleEvent);
         }
+        _eventRemoved = true;
     }
 
     public void HandleEvent(SpineEventData e)

@@ -83,6 +83,17 @@ public class TriggersAndSpineTests : GameTest
     }
 
     [Fact]
+    public void PhysicsCheckAheadOfItsTargetTurnsWithTheTargetsFacing()
+    {
+        var ahead = new GameObject("Ahead"); ahead.AddComponent<BoxCollider2D>(); ahead.transform.position = new Vector3(2, 0, 0);
+        var behind = new GameObject("Behind"); behind.AddComponent<BoxCollider2D>(); behind.transform.position = new Vector3(-2, 0, 0);
+        var check = new PhyCheckParam { target = new GameObject("Hero").transform, center = new Vector2(2, 0), checkLayer = -1 };
+        Check(check.CheckHit(PhyCheckParam.PhysicsType.Rectange) == ahead, "facing right checks the right");
+        check.target.localScale = new Vector3(-1, 1, 1);
+        Check(check.CheckHit(PhyCheckParam.PhysicsType.Rectange) == behind, "mirrored checks the left");
+    }
+
+    [Fact]
     public void GameIdGateForwardsToBeforeOrAfterByTheSavedUnlockState()
     {
         var gate = new GameObject("Gate").AddComponent<TriggerByGameId>();
@@ -151,6 +162,19 @@ public class TriggersAndSpineTests : GameTest
         go.SetActive(true);
         Engine.Run(60);
         Check(got == 3, "re-enable resubscribes once, disabled object gets nothing " + got);
+
+        // A handler deactivated right after it is made, before its first Start, routes events once active again.
+        go.SetActive(false);
+        var late = Inactive("Sk2");
+        var lateSk = late.AddComponent<SkeletonAnimation>();
+        lateSk.skeletonDataAsset = MakeAsset();
+        late.AddComponent<SpineEventHandler>().events.Add(pair);
+        late.SetActive(true);
+        late.SetActive(false);
+        late.SetActive(true);
+        SpineAnimControl.PlayAnimation(lateSk, "walk", true);
+        Engine.Run(31);
+        Check(got == 4, "enabled again before Start " + got);
     }
 
     static SkeletonDataAsset MakeAsset()
