@@ -47,9 +47,10 @@ public class ExampleEgoNav : MonoBehaviour
             EgoNavigationControl.Instance.MoveDown();
         }
 
-        // Space is read even with no hover item, so GetHoverItem must not be null here.
+        // Space re-seeds the hover like the arrow keys, so GetHoverItem is not null here.
         if (Input.GetKeyDown(KeyCode.Space))
         {
+            CheckNav();
             // 模拟按键事件
             EgoNavigationControl.Instance.GetHoverItem<BaseNavItem>().PressDown();
         }
