@@ -40,7 +40,9 @@ public class SimpleNavItem : BaseNavItem
         {
             if (IsHover)
             {
+                // A killed shrink or punch would leave the scale where it stopped.
                 hoverItem.transform.DOKill();
+                hoverItem.transform.localScale = Vector3.one;
             }
             
             hoverItem.SetActive(IsHover);

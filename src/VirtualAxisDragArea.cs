@@ -47,7 +47,6 @@ public class VirtualAxisDragArea : EgoDragArea
         _runningTime += Time.deltaTime;
         if (_runningTime <= inputValidTime)
         {
-            _runningTime += Time.deltaTime;
             return;
         }
         _dragInvalid = true;

@@ -18,9 +18,9 @@ namespace UnityEngine
         public static void SetSprite(this UnityEngine.UI.Image image, Sprite sprite, float width)
         {
             image.SetSprite(sprite);
-            // The size comes from the whole texture, not the sprite's rect. A null sprite throws
+            // The size comes from the sprite's rect, its part of the texture. A null sprite throws
             // here.
-            Vector2 finalRectSize = new Vector2(sprite.texture.width, sprite.texture.height);
+            Vector2 finalRectSize = new Vector2(sprite.rect.width, sprite.rect.height);
             GameUtils.ChangeBoxSizeByXSize(width, ref finalRectSize.x, ref finalRectSize.y);
             image.rectTransform.sizeDelta = finalRectSize;
         }

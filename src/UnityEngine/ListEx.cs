@@ -171,7 +171,7 @@ namespace UnityEngine
         public static S Find<T, S>(this List<T> list, Predicate<S> match) where S : T
         {
             S result = default;
-            result = (S)list.Find(item => match((S)item));
+            result = (S)list.Find(item => item is S && match((S)item));
             return result;
         }
 

@@ -22,8 +22,8 @@ namespace UnityEngine
         public static void SetSprite(this SpriteRenderer target, Sprite sprite, float width)
         {
             target.sprite = sprite;
-            Vector2 temp = new Vector2(sprite.texture.width, sprite.texture.height);
-            // The texture's pixel size is handed in by reference and rescaled by GameUtils, then
+            Vector2 temp = new Vector2(sprite.rect.width, sprite.rect.height);
+            // The sprite's pixel size is handed in by reference and rescaled by GameUtils, then
             // used directly as the local scale.
             global::GameUtils.ChangeBoxSizeByXSize(width, ref temp.x, ref temp.y);
             target.transform.localScale = temp;

@@ -104,5 +104,13 @@ namespace Game.Tests
 
             Assert.Equal(new[] { "disable", "enable", "disable" }, events);
         }
+
+        [Fact]
+        public void ListFindOfASubtypeSkipsElementsOfOtherTypes()
+        {
+            var parts = new List<Component> { new GameObject("a").transform, new GameObject("b").AddComponent<BoxCollider2D>(), new GameObject("c").AddComponent<BoxCollider2D>() };
+            Assert.Same(parts[2], parts.Find<Component, BoxCollider2D>(box => box.name == "c"));
+            Assert.Null(parts.Find<Component, BoxCollider2D>(box => box.name == "a"));
+        }
     }
 }

@@ -194,6 +194,41 @@ namespace Game.Tests
             Key(KeyCode.LeftArrow);
             Assert.Same(c, Visitor.Navigation.CurrentHoverItem);
             Assert.False(b.IsHover);
+
+            // Hidden and shown again while hovered, mid-punch: the highlight rests at full size.
+            c.gameObject.SetActive(false);
+            c.gameObject.SetActive(true);
+            Assert.True(c.hoverItem.activeSelf);
+            Assert.Equal(Vector3.one, c.hoverItem.transform.localScale);
+        }
+
+        [Fact]
+        public void SpriteSizedToAWidthKeepsTheAspectOfItsPartOfTheSheet()
+        {
+            var sprite = Sprite.Create(new Texture2D(512, 512), new Rect(0, 0, 64, 32), Vector2.zero);
+            var image = new GameObject("Image").AddComponent<Image>();
+            image.SetSprite(sprite, 100);
+            Assert.Equal(new Vector2(100, 50), image.rectTransform.sizeDelta);
+            var renderer = new GameObject("Sprite").AddComponent<SpriteRenderer>();
+            renderer.SetSprite(sprite, 2);
+            Assert.Equal(new Vector3(2, 1, 0), renderer.transform.localScale);
+        }
+
+        [Fact]
+        public void AxisDragFiresOnceItHasMovedPastTheDeadZoneForItsValidTime()
+        {
+            var area = new GameObject("Axis").AddComponent<VirtualAxisDragArea>();
+            (area.inputValidTime, area.deadDelta) = (0.5f, 10);
+            var fired = new List<EgoDirection>();
+            area.OnAxisDragAction = fired.Add;
+            void Drag<T>(ExecuteEvents.EventFunction<T> handler, float x) where T : IEventSystemHandler
+                => ExecuteEvents.Execute(area.gameObject, new PointerEventData(EventSystem.current) { position = new Vector2(x, 0) }, handler);
+
+            Drag(ExecuteEvents.beginDragHandler, 0);
+            for (int i = 0; i < 20; i++) { Frames(1); Drag(ExecuteEvents.dragHandler, 20 + i); }
+            Assert.Empty(fired);
+            for (int i = 0; i < 20; i++) { Frames(1); Drag(ExecuteEvents.dragHandler, 40 + i); }
+            Assert.Equal(new[] { EgoDirection.right }, fired);
         }
 
         static RedPointItem RedPoint(string path)
