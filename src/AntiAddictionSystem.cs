@@ -596,7 +596,7 @@ public class AntiAddictionSystem : MonoBehaviour
     {
         string saveDay = AntiSaveDB.PlayDay;
         //如果游玩时间超过一天
-        if (string.IsNullOrEmpty(saveDay) || (DateTime.Parse(saveDay).Day != DateTime.Now.Day))
+        if (string.IsNullOrEmpty(saveDay) || (DateTime.Parse(saveDay).Date != DateTime.Now.Date))
         {
             // Stored in ISO form so DateTime.Parse reads it back the same way in any culture.
             string newDay = DateTime.Now.ToString("yyyy-MM-dd");
@@ -766,9 +766,9 @@ public class AntiAddictionSystem : MonoBehaviour
     /// </summary>
     public AntiPayRange GetLimitPaySetting(int age)
     {
-        // Brackets are half-open, [minAge, maxAge): age 16 matches 16-18 but not 8-16. This throws
-        // if settingData has not been loaded.
-        foreach (var data in settingData.generalSettingData.paySetting
+        // Brackets are half-open, [minAge, maxAge): age 16 matches 16-18 but not 8-16. The local
+        // settings apply until the server's have been loaded.
+        foreach (var data in AntiSetting.Instance.GeneralSetting.paySetting
             .limitSettings)
         {
             if (age >= data.minAge && age < data.maxAge)
@@ -785,13 +785,15 @@ public class AntiAddictionSystem : MonoBehaviour
     /// </summary>
     void CheckPayDate()
     {
-        if (!IsAdult) return;
+        if (IsAdult) return;
 
         DateTime now = DateTime.Now;
         int nowYear = now.Year;
         int nowMonth = now.Month;
         int nowDay = now.Day;
-        int nowWeek = now.DayOfWeek.GetHashCode();
+        // Monday is 1 and Sunday 7, so a week runs Monday to Sunday and 0 stays for a weekday never
+        // saved.
+        int nowWeek = now.DayOfWeek == DayOfWeek.Sunday ? 7 : now.DayOfWeek.GetHashCode();
         bool isNewDay = false;
         
         // Each wider reset cascades: a new year also resets the month and the day.
@@ -822,6 +824,8 @@ public class AntiAddictionSystem : MonoBehaviour
         }
 
         bool isResetPayWeek = false;
+        // Taken before the resets below move the saved pay date to today.
+        int passedDays = AntiSaveDB.PayYear == 0 ? 0 : (now - new DateTime(AntiSaveDB.PayYear, AntiSaveDB.PayMonth, AntiSaveDB.PayDay)).Days;
         if (AntiSaveDB.PayYear != nowYear)
         {
             ResetPayYear();
@@ -847,7 +851,7 @@ public class AntiAddictionSystem : MonoBehaviour
             }
             else
             {
-                isResetPayWeek = (now - new DateTime(AntiSaveDB.PayYear, AntiSaveDB.PayMonth, AntiSaveDB.PayDay)).Days > 7;
+                isResetPayWeek = passedDays > 7;
             }
         }
         else
@@ -858,6 +862,7 @@ public class AntiAddictionSystem : MonoBehaviour
         }
 
         if (isResetPayWeek) ResetPayWeek();
+        AntiSaveDB.PayWeek = nowWeek;
 
         AntiSaveDB.SaveNow();
     }

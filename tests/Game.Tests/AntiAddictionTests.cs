@@ -265,6 +265,53 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMinorsPayTotalsAndPlayTimeStartAgainOnANewDayAndWeek()
+        {
+            StartAsMinor();
+            _anti.RecordPayAmount(100);
+            Frames(16 * 60);
+            Assert.Equal(100, _anti.PayAmount(PayLimitType.Day));
+            Assert.Equal(100, _anti.PayAmount(PayLimitType.Week));
+
+            // Paid eight days ago (Monday is 1, Sunday 7); played on today's day of the month a year ago.
+            DateTime paid = DateTime.Today.AddDays(-8);
+            AntiSaveDB.PayYear = paid.Year;
+            AntiSaveDB.PayMonth = paid.Month;
+            AntiSaveDB.PayDay = paid.Day;
+            AntiSaveDB.PayWeek = paid.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)paid.DayOfWeek;
+            AntiSaveDB.PlayDay = DateTime.Today.AddYears(-1).ToString("yyyy-MM-dd");
+            AntiSaveDB.PlaySeconds = 100;
+            Frames(16 * 60);
+            Assert.Equal(0, _anti.PayAmount(PayLimitType.Day));
+            Assert.Equal(0, _anti.PayAmount(PayLimitType.Week));
+            Assert.Equal(15, AntiSaveDB.PlaySeconds);
+        }
+
+        [Fact]
+        public void OfflineTheLocalSettingsCapAMinorsPurchase()
+        {
+            var setting = AntiSetting.Instance;
+            var local = setting.generalSettingData;
+            try
+            {
+                var settings = JObject.Parse(File.ReadAllText(Servers.AntiAddictionService.SettingsFile));
+                setting.generalSettingData = JsonUtility.FromJson<AntiGeneralSettingData>(settings["generalSettingData"].ToString());
+                setting.offlineMode = true;
+                _anti.settingData = null;
+                _anti.InitSystem("");
+                AntiSaveDB.BirthDay = Minor.ToString("yyyy-MM-dd");
+
+                Assert.False(_anti.CheckPayAvailable(5001));
+                Assert.Equal(WarningType.limitPayOnce, Window<AddictionWarningWindow>().Type);
+            }
+            finally
+            {
+                setting.generalSettingData = local;
+                setting.offlineMode = false;
+            }
+        }
+
+        [Fact]
         public void AgeTipPrivacyAndContactButtonsOpenTheirWindows()
         {
             var platform = Application.platform;
