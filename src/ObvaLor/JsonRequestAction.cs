@@ -141,6 +141,8 @@ namespace ObvaLor
             _isRequestSuccess = false;
             //创建网络访问对象
             UnityWebRequest www = UnityWebRequest.PostWwwForm(_url, _jsonData);
+            // PostWwwForm url-encodes its string as a form body; the JSON is sent as it is.
+            www.uploadHandler = new UploadHandlerRaw(System.Text.Encoding.UTF8.GetBytes(_jsonData));
             //指定 Header 内容类型为 Application-Json 类型
             www.SetRequestHeader("Content-Type", "application/json");
             if (_headers != null)

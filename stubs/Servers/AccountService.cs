@@ -13,8 +13,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Servers
 {
-    // Paths are <project>/<method>. Replies are HTTP 200 with {code, message, data}; code 200 is success.
-    // JSON bodies may arrive url-encoded (the SDK posts its JSON through UnityWebRequest.Post), so they are decoded first.
+    // Paths are <project>/<method>, with a JSON body. Replies are HTTP 200 with {code, message, data}; code 200 is success.
     public static class AccountService
     {
         sealed class Account

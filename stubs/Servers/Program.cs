@@ -65,11 +65,10 @@ namespace Servers
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8)) return reader.ReadToEnd();
         }
 
-        // A JSON object body, url-decoded first when it arrives as a form (UnityWebRequest.Post encodes it); an empty body is an empty object.
+        // A JSON object body; an empty body is an empty object.
         public static JObject ReadJson(HttpListenerContext context)
         {
             string body = ReadBody(context);
-            if (!body.TrimStart().StartsWith("{")) body = WebUtility.UrlDecode(body);
             return string.IsNullOrWhiteSpace(body) ? new JObject() : JObject.Parse(body);
         }
 
