@@ -44,7 +44,7 @@ namespace ObvaLor
             T response = default(T);
             try
             {
-                response = JsonUtil.FromJson<T>(text);
+                response = JsonUtil.FromJson<T>(text) ?? Activator.CreateInstance<T>();
             }
             catch (Exception ex)
             {

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -131,6 +133,24 @@ namespace Game.Tests
             Assert.Null(LogIn(name, "password1"));
             LogIn(phone, "password2");
             Assert.Equal("NewNick", ObvaLor.Visitor.user.NickName);
+        }
+
+        [Fact]
+        public void AnEmptyAnswerFailsTheRequest()
+        {
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            string address = "http://127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port + "/";
+            port.Stop();
+            using (var empty = new HttpListener { Prefixes = { address } })
+            {
+                empty.Start();
+                empty.BeginGetContext(r => empty.EndGetContext(r).Response.Close(), null);
+                ServiceConfig.Instance.Url = address;
+                var (ok, fail) = Call<LoginSuccessResponse>((s, f) => ObvaLor.Visitor.user.Login("name", "password1", s, f));
+                Assert.Null(ok);
+                Assert.Equal("", fail.responseText);
+            }
         }
 
         [Fact]
