@@ -39,6 +39,16 @@ namespace Dr
             IAPManager.On_ProductResumeComplete += OnProductResumeComplete;
         }
 
+        private void OnDestroy()
+        {
+            IAPManager.On_ProductBuyReady -= OnBuyReadyHandle;
+            IAPManager.On_ProductBuyFinish -= OnBuyFinishHandle;
+            IAPManager.On_ProductBuyComplete -= OnBuyCompleteHandle;
+            IAPManager.On_ProductBuyCancel -= OnBuyCancelHandle;
+            IAPManager.On_ProductBuyFail -= OnBuyFailHandle;
+            IAPManager.On_ProductResumeComplete -= OnProductResumeComplete;
+        }
+
         private void TestRecieve()
         {
             //1.
@@ -86,7 +96,7 @@ namespace Dr
 
         private void OnBuyFailHandle(string cfgId, string error)
         {
-            ShowMessage(string.Format("{0}购买失败,原因是:" + error, cfgId));
+            ShowMessage(string.Format("{0}购买失败,原因是:{1}", cfgId, error));
         }
 
         #endregion

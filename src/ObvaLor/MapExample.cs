@@ -167,8 +167,8 @@ namespace ObvaLor
         public void DownLoadMapFile(string fileName, DownLoadRequest.DownLoadType downLoadType, System.Action<SuccessResponse> success, System.Action<FailResponse> fail)
         {
             var request = new DownLoadRequest(downLoadType);
-            // The file name goes into the query string as it is, without URL encoding.
-            PostData<SuccessResponse>("downloadMapFile?fileName=" + fileName, request, success, fail);
+            // The file name is URL-encoded into the query string.
+            PostData<SuccessResponse>("downloadMapFile?fileName=" + System.Uri.EscapeDataString(fileName), request, success, fail);
         }
     }
 

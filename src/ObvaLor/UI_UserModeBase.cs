@@ -52,6 +52,8 @@ namespace ObvaLor {
             failHandle?.Invoke(form);
         }
 
+        private int _tipsCount;
+
         public async void ShowTips(string text)
         {
             if (tipsText == null)
@@ -59,8 +61,11 @@ namespace ObvaLor {
                 return;
             }
             tipsText.text = text;
+            int count = ++_tipsCount;
             await Task.Delay(3000);
-            tipsText.text = "";
+            // Only the latest tip is cleared, and not once its text is destroyed.
+            if (count == _tipsCount && tipsText != null)
+                tipsText.text = "";
         }
     }
 }

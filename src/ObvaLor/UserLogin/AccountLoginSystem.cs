@@ -51,7 +51,7 @@ namespace ObvaLor.UserLogin {
 
         public void StartSystem(string projectName, bool isLandscape, bool testMode = false)
         {
-            if (string.IsNullOrEmpty(AccountLoginSettings.Instance.projectName))
+            if (AccountLoginSettings.Instance == null || string.IsNullOrEmpty(AccountLoginSettings.Instance.projectName))
             {
                 Debug.LogError("请填写项目名称AntiSetting.projectName(需要后端注册)");
                 return;
