@@ -297,7 +297,6 @@ namespace Game.Tests
                 var settings = JObject.Parse(File.ReadAllText(Servers.AntiAddictionService.SettingsFile));
                 setting.generalSettingData = JsonUtility.FromJson<AntiGeneralSettingData>(settings["generalSettingData"].ToString());
                 setting.offlineMode = true;
-                _anti.settingData = null;
                 _anti.InitSystem("");
                 AntiSaveDB.BirthDay = Minor.ToString("yyyy-MM-dd");
 
