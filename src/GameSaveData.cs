@@ -453,9 +453,9 @@ public class GameSaveData : SubSaveData<GameSaveData>
     public void UseOnePill()
     {
         // Nothing checks for an unused pill before incrementing. The new count is the config key,
-        // so the first use looks up entry 1, then 2, and so on. The count is not marked dirty here
-        // and is saved only when a page unlock or another change marks the data.
+        // so the first use looks up entry 1, then 2, and so on.
         CurrentData.usedPillCount++;
+        SetDirty();
         var cfg = CSVConfig<PillVO, PillCfg>.Instance;
         var pillVo = cfg.GetData(UsedPillCount);
         if (pillVo != null)

@@ -204,8 +204,11 @@ public class SaveSlotManager
         Visitor.SaveData.Default.DeleteSlot(slotName, (slot) =>
         {
             // The slot's description entry is removed only after the store reports the slot
-            // deleted.
-            _slotDescriptionData.DeleteSlotParam(slot);
+            // deleted; without Init there is no description data to remove it from.
+            if (_slotDescriptionData != null)
+            {
+                _slotDescriptionData.DeleteSlotParam(slot);
+            }
             SlotChanged(slot);
             if (OnSlotDeleteSuccessHandle != null)
             {

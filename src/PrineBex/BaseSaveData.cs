@@ -199,10 +199,15 @@ namespace PrineBex
         public void SaveSlot(string slotName, SlotSaveParam saveParam, SuccessHandle successHandle, ErrorHandle failHandle)
         {
             // Slot callbacks are only set after the slot-support check. If it fails, nothing is
-            // called back, and an error is logged.
+            // called back, and an error is logged. A call made while a load or save is running is
+            // dropped without touching the running save's callbacks.
             if (!IsSupportSlot())
             {
                 Debug.LogError("该存档模块不支持槽!");
+                return;
+            }
+            if (IsBusy)
+            {
                 return;
             }
             _slotSaveSuccessHandle = successHandle;
@@ -300,18 +305,20 @@ namespace PrineBex
         }
 
         /// <summary>
-        /// Unlike the success path, the caller's fail handler runs before the fields are cleared.
-        /// _hasDataPrepared is left as it was.
+        /// As on the success path, the fail handler is captured and both fields are cleared before
+        /// it runs, so a handler that retries keeps its retry's handlers. _hasDataPrepared is left
+        /// as it was.
         /// </summary>
         protected void LoadDataFail(string reason, string slotName = null)
         {
             _isLoading = false;
-            if (_failHandle != null)
-            {
-                _failHandle(slotName, reason);
-            }
+            ErrorHandle f = _failHandle;
             _successHandle = null;
             _failHandle = null;
+            if (f != null)
+            {
+                f(slotName, reason);
+            }
 
             if (OnLoadErrorHandle != null)
                 OnLoadErrorHandle(slotName, reason);

@@ -19,16 +19,18 @@ namespace PrineBex
             _fileName = fileName;
         }
 
-         public void SaveToFile(string filePath)
+         public bool SaveToFile(string filePath)
         {
             try
             {
-                // Failures are only logged; callers get no result.
+                // Failures are logged and reported to the caller as false.
                 File.WriteAllText(filePath, JsonData);
+                return true;
             }
             catch(Exception e)
             {
                 Debug.LogError("存档保存失败："+e.Message);
+                return false;
             }
         }
 
@@ -54,7 +56,8 @@ namespace PrineBex
                 }
 
                 // If text reading fails, bytes are tried instead; an empty text file also counts
-                // as unread and goes to bytes or failure.
+                // as unread and goes to bytes or failure. A byte read that fails too ends in
+                // failure.
                 string str = null;
                 byte[] byteData = null;
                 string strError = null;
@@ -65,7 +68,13 @@ namespace PrineBex
                 catch(Exception ex)
                 {
                     strError = ex.Message;
-                    byteData = ReadFile(filePath);
+                    try
+                    {
+                        byteData = ReadFile(filePath);
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
                 if (!string.IsNullOrEmpty(str))
                 {
@@ -358,9 +367,9 @@ namespace PrineBex
 			get
 			{
 				DateTime now = DateTime.Now;
-				// Fields are joined with no padding, so 2024-1-12 3:05 and 2024-11-2 3:05 can form
-				// the same string and replace each other's backups.
-				string time = now.Year.ToString() + now.Month.ToString() + now.Day.ToString() + now.Hour.ToString() + now.Minute.ToString();
+				// Fields are zero-padded (yyyyMMddHHmm), so two different dates never form the same
+				// string and replace each other's backups.
+				string time = now.Year.ToString("D4") + now.Month.ToString("D2") + now.Day.ToString("D2") + now.Hour.ToString("D2") + now.Minute.ToString("D2");
 				return BackupFolderPath + "/" + FileName + "_" + time + ".sav";
 			}
 		}

@@ -126,6 +126,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SlotSaveAskedForWhileAnotherRunsIsDroppedAndTheRunningOneReportsToItsOwnCaller()
+        {
+            var save = new SaveDataForFile("", DataPath, "savedata");
+            save.LoadData(null, null);
+            var calls = new System.Collections.Generic.List<string>();
+            save.OnSavingHandle += slot => save.SaveSlot("Slot2", null, s => calls.Add("second " + s), null);
+            save.SaveSlot("Slot1", null, s => calls.Add("first " + s), null);
+            Assert.Equal(new[] { "first Slot1" }, calls);
+        }
+
+        [Fact]
         public void VolumeAndLanguageSetInTheSettingWindowAreStoredInTheGlobalSaveAndApplied()
         {
             StartAndLogin();
