@@ -72,10 +72,11 @@ namespace PrineBex
             {
                 Debug.LogError("资源为空");
             }
-            // A logic destroyed while its asset was loading stays dead and never binds the late
-            // asset.
+            // A logic destroyed while its asset was loading stays dead; the late asset is destroyed
+            // instead of bound, so no orphan stays in the scene.
             if (_isDistroyed)
             {
+                GameObject.Destroy(asset);
                 return;
             }
             // Setup order: asset bound, creation, initialization, then cached settings are

@@ -118,6 +118,10 @@ namespace PrineBex
         /// <param name="volume"></param>
         public void PlayOneShot(AudioClip clip, float volume = 1)
         {
+            if (IsDestroy)
+            {
+                return;
+            }
             // The source's own volume is reset to 1 so the one-shot level is only volume times
             // VolumeFactor.
             _audioSource.pitch = 1;
