@@ -12,7 +12,8 @@ namespace PrineBex
 
         /// <summary>
         /// The track pool and the volume factor pushed to its tracks. Its Play and AutoGC are not
-        /// used: they free every track that is not playing, and music keeps paused tracks.
+        /// used: they free the tracks Play spawned once not playing, paused ones too, and music
+        /// keeps paused tracks.
         /// </summary>
         private SoundManager _tracks;
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace PrineBex
@@ -9,6 +10,11 @@ namespace PrineBex
         private int _poolCount;
 
         private float _volumeFactor = 1;
+
+        /// <summary>
+        /// Tracks handed out by CreateTrack and GetTrack; CheckRelease leaves them to their caller.
+        /// </summary>
+        private HashSet<SoundTrack> _heldTracks = new HashSet<SoundTrack>();
 
         /// <summary>
         /// The pool is created empty here; poolCount only limits how many idle tracks AutoGC keeps.
@@ -30,7 +36,7 @@ namespace PrineBex
 
         private void OnObjectDespawn(SoundTrack target, TemplatePool<SoundTrack> sender)
         {
-
+            _heldTracks.Remove(target);
         }
 
         /// <summary>
@@ -97,12 +103,14 @@ namespace PrineBex
         }
 
         /// <summary>
-        /// The caller owns the returned track and must hand it back through ReleaseTrack, since
-        /// CheckRelease frees it once it is not playing.
+        /// The caller owns the returned track until it hands it back through ReleaseTrack;
+        /// CheckRelease does not free it, playing or not.
         /// </summary>
         public SoundTrack CreateTrack()
         {
-            return _audioPool.Spawn();
+            SoundTrack track = _audioPool.Spawn();
+            _heldTracks.Add(track);
+            return track;
         }
 
         /// <summary>
@@ -121,7 +129,9 @@ namespace PrineBex
         /// </summary>
         public SoundTrack GetTrack(string trackName)
         {
-            return _audioPool.Spawn(trackName);
+            SoundTrack track = _audioPool.Spawn(trackName);
+            _heldTracks.Add(track);
+            return track;
         }
 
         /// <summary>
@@ -208,7 +218,8 @@ namespace PrineBex
             foreach (var track in array_)
             {
                 // A paused track reports IsPlaying as false, so this also releases paused tracks.
-                if (track.IsPlaying == false)
+                // Tracks held from CreateTrack or GetTrack stay with their caller.
+                if (track.IsPlaying == false && !_heldTracks.Contains(track))
                 {
                     ReleaseTrack(track);
                 }

@@ -141,11 +141,10 @@ namespace PrineBex
             _isPause = false;
             RemoveCompleteCor();
             _audioSource.Stop();
-            // Listeners are removed before STOP is raised, so only listeners added after
-            // RemoveAllEvent can hear it.
-            RemoveAllEvent();
-
+            // STOP is raised before the listeners are removed, so current listeners hear it.
             DispatchEvent<SoundTrack>("STOP", this);
+
+            RemoveAllEvent();
         }
 
         public void Pause()
@@ -168,11 +167,11 @@ namespace PrineBex
                 return;
             }
             _isPause = false;
-            // The watcher is restarted before UnPause; the coroutine's first check runs on a later
-            // frame, after the source is playing again.
-            CheckCompleteEvent();
-
+            // The source plays again before the watcher restarts, since the coroutine's first
+            // check runs at once and would see a paused source as finished.
             _audioSource.UnPause();
+
+            CheckCompleteEvent();
         }
 
         public void Mute(bool mute)

@@ -41,6 +41,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ATrackHeldFromCreateTrackIsNotHandedToALaterPlay()
+        {
+            var held = Visitor.Audio.Sound.CreateTrack();
+            var played = Visitor.Audio.Sound.Play("GameView_OpenBag");
+            Assert.NotSame(held, played);
+            Assert.True(held.AudioSource.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ATrackWatchingForItsEndKeepsWatchingAfterPauseAndItsListenersHearStop()
+        {
+            var track = Visitor.Audio.Sound.CreateTrack();
+            var events = new List<string>();
+            track.AddListener<SoundTrack>("COMPLETE", t => events.Add("COMPLETE"));
+            track.AddListener<SoundTrack>("STOP", t => events.Add("STOP"));
+            track.Play(Visitor.Audio.RawGetter.GetClipByAudioId("GameView_OpenBag"), 1, false, 1, true);
+            track.Pause();
+            track.UnPause();
+            Frames(2);
+            Assert.True(track.IsPlaying);
+            Assert.Empty(events);
+
+            track.Stop();
+            Assert.Equal(new[] { "STOP" }, events);
+        }
+
+        [Fact]
         public void MusicPlaysFadesToAnotherIdAndStops()
         {
             var music = Visitor.Audio.Music;
