@@ -54,12 +54,6 @@ namespace PrineBex
             {
                 OnShowComplete();
             }
-
-            if (_isAbort)
-            {
-                _isAbort = false;
-                Close(_useEffectWhenClose);
-            }
         }
 
         private void OnShowing()
@@ -114,6 +108,13 @@ namespace PrineBex
             }
 
             OnShowed();
+
+            // A close asked for before the show is carried out once the show has finished.
+            if (_isAbort)
+            {
+                _isAbort = false;
+                Close(_useEffectWhenClose);
+            }
         }
 
         /// <summary>

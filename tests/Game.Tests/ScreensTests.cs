@@ -78,6 +78,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWindowClosedWhileItsPrefabLoadsClosesOnceItHasFallenIntoView()
+        {
+            var option = ExampleUIOptionWindow.Instance;
+            Visitor.Window.Open(option, new FallUIMotion(0.5f));
+            Visitor.Window.Close(option);
+            Frames(120);
+            Assert.False(Visitor.Window.IsOpened(option));
+            Assert.False(option.Asset.activeSelf);
+        }
+
+        [Fact]
         public void LowMemoryDropsOnlyClosedCachedViews()
         {
             Visitor.View.ChangeView(ExampleUIMenuView.Instance);
