@@ -37,7 +37,9 @@ namespace PrineBex
         protected override void OnBackToMenu()
         {
             // Unlike a level load, this fades back to light at once without waiting for the
-            // "Empty" scene to finish loading.
+            // "Empty" scene to finish loading. A level loader still running is stopped and
+            // unhooked, so its late COMPLETE cannot switch to the game view over the menu.
+            DisposeLoader();
             Visitor.CameraFade.DarkToLight(0.5f);
             Visitor.Loader.LoadScene("Empty", LoadSceneMode.Single);
             Visitor.View.ChangeView(ExampleUIMenuView.Instance);

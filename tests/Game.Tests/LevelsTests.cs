@@ -74,6 +74,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BackToMenuWhileALevelLoadsKeepsTheMenu()
+        {
+            Visitor.Level = new ExampleLevelManager();
+            Visitor.Level.LoadScene("Level1");
+            for (int i = 0; i < 60 && !Visitor.View.IsCurrentView<ExampleLoadingView>(); i++) Engine.Step();
+            Visitor.Level.BackToMenu();
+            Frames(60);
+            Assert.True(Visitor.View.IsCurrentView<ExampleUIMenuView>());
+        }
+
+        [Fact]
         public void ASavedLevelIsReloadedAtTheStartAndNoneMeansNoReload()
         {
             Assert.False(LevelObject.ReloadLevel());
