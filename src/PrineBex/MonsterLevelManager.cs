@@ -142,6 +142,10 @@ namespace PrineBex
 
         protected override void OnBackToMenu()
         {
+            // A level load still running is cancelled, so its completion cannot switch to the
+            // game view over the menu.
+            if (_loadingCor != null)
+                Visitor.Driver.StopOneCoroutine(_loadingCor);
             LevelExit();
             Visitor.CameraFade.FadeIn(0.5f);
             // 保证关闭当前场景

@@ -76,12 +76,16 @@ namespace Game.Tests
         [Fact]
         public void BackToMenuWhileALevelLoadsKeepsTheMenu()
         {
-            Visitor.Level = new ExampleLevelManager();
-            Visitor.Level.LoadScene("Level1");
-            for (int i = 0; i < 60 && !Visitor.View.IsCurrentView<ExampleLoadingView>(); i++) Engine.Step();
-            Visitor.Level.BackToMenu();
-            Frames(60);
-            Assert.True(Visitor.View.IsCurrentView<ExampleUIMenuView>());
+            foreach (var level in new BaseLevelManager[] { Visitor.Level, new ExampleLevelManager() })
+            {
+                Visitor.Level = level;
+                level.LoadScene("Level1");
+                for (int i = 0; i < 60 && !Visitor.View.IsCurrentView<ExampleLoadingView>(); i++) Engine.Step();
+                level.BackToMenu();
+                Frames(60);
+                Assert.True(Visitor.View.IsCurrentView<ExampleUIMenuView>());
+                Assert.Equal("Empty", SceneManager.GetActiveScene().name);
+            }
         }
 
         [Fact]
