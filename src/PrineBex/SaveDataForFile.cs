@@ -52,7 +52,15 @@ namespace PrineBex
                 if(CurrentSetting !=null && CurrentSetting.autoBackup)
                 {
                     //备份文件
-                    BackUpSaveFile(filePath);
+                    // A failed backup does not stop the read; a file that cannot be read is
+                    // reported below as a load failure.
+                    try
+                    {
+                        BackUpSaveFile(filePath);
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
 
                 // If text reading fails, bytes are tried instead; an empty text file also counts
