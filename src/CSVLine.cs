@@ -60,8 +60,8 @@ public class CSVLine
     public int Get(string key, int defaultValue)
     {
         string str = Get(key, "");
-        int value = defaultValue;
-        int.TryParse(str, out value);
+        int value;
+        if (!int.TryParse(str, out value)) value = defaultValue;
         return value;
     }
 

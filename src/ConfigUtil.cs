@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Sirenix.OdinInspector;
 using UnityEngine;
@@ -177,13 +178,13 @@ public class ConfigUtil
         var result = Vector3.zero;
         var valueList = ParserValueList(text);
         // One field leaves the vector at zero. Two fields set x and y, three set z too. Unparsable
-        // numbers become 0. This uses the current culture, unlike ToFloat.
+        // numbers become 0. Like ToFloat, this reads the text with the invariant culture.
         if (valueList.Length > 1)
         {
             float value1 = 0;
             float value2 = 0;
-            float.TryParse(valueList[0], out value1);
-            float.TryParse(valueList[1], out value2);
+            float.TryParse(valueList[0], NumberStyles.Any, CultureInfo.InvariantCulture, out value1);
+            float.TryParse(valueList[1], NumberStyles.Any, CultureInfo.InvariantCulture, out value2);
             result.x = value1;
             result.y = value2;
         }
@@ -191,7 +192,7 @@ public class ConfigUtil
         if (valueList.Length > 2)
         {
             float value3 = 0;
-            float.TryParse(valueList[2], out value3);
+            float.TryParse(valueList[2], NumberStyles.Any, CultureInfo.InvariantCulture, out value3);
             result.z = value3;
         }
 
@@ -316,11 +317,11 @@ public class ConfigUtil
                 {
                     // indexCount grows once per tagged brace, so indexCount / 2 gives the same
                     // index to the opening and closing brace of a pair.
-                    result = string.Format("-Brace-{0}{1}", indexCount / 2, match.Value);
+                    result = string.Format("-Brace-{0}-{1}", indexCount / 2, match.Value);
                 }
                 else
                 {
-                    result = string.Format("{0}-Brace-{1}", match.Value, indexCount / 2);
+                    result = string.Format("{0}-Brace-{1}-", match.Value, indexCount / 2);
                 }
 
                 indexCount++;
@@ -338,29 +339,33 @@ public class ConfigUtil
         for (int i = 0; i < indexCount / 2; i++)
         {
             string key = string.Format("Key{0}", i);
-            // The lookahead is greedy, so if text has two pairs, the match for index 0 ends at the
-            // last "-Brace-0" marker. This only works while each index appears exactly twice.
-            string mainRegexExpress = string.Format(@"(?<=-Brace-{0}).*(?=-Brace-{1})", i, i);
+            // The match is greedy, so it ends at the last "-Brace-0-" marker. The closing dash keeps
+            // "-Brace-1-" from matching the start of "-Brace-10-", so each index appears exactly twice.
+            string mainRegexExpress = string.Format(@"(?<=-Brace-{0}-).*(?=-Brace-{1}-)", i, i);
             Match reMatch = Regex.Match(replaceText, mainRegexExpress);
             replaceText = Regex.Replace(replaceText, mainRegexExpress, key);
-            reSub.Add(string.Format("-Brace-{0}{1}-Brace-{2}", i, key, i),
-                reMatch.Value.Replace(string.Format("-Brace-{0}", i), ""));
+            reSub.Add(string.Format("-Brace-{0}-{1}-Brace-{2}-", i, key, i),
+                reMatch.Value.Replace(string.Format("-Brace-{0}-", i), ""));
         }
 
         string notDoubleQuotationRegex = @"-NotDoubleQuotationRegex-";
-        // The greedy quote pattern takes everything from the first to the last double quote as one
-        // block. With no quotes, the empty match value is added under the placeholder key.
-        string mainRegex = @""".*""";
-        Match reDoubleMatch = Regex.Match(replaceText, mainRegex);
-        replaceText = Regex.Replace(replaceText, mainRegex, notDoubleQuotationRegex);
-        reSub.Add(notDoubleQuotationRegex, reDoubleMatch.Value);
+        // Each quoted block, from one double quote to the next, gets a numbered placeholder key.
+        string mainRegex = @""".*?""";
+        int quoteCount = 0;
+        replaceText = Regex.Replace(replaceText, mainRegex, (match) =>
+        {
+            string quoteKey = string.Format("{0}{1}-", notDoubleQuotationRegex, quoteCount++);
+            reSub.Add(quoteKey, match.Value);
+            return quoteKey;
+        });
 
         // Split only after every protected span is replaced. Otherwise ';' or '#' inside braces or
         // quotes would cut the field apart.
         string[] retArray = replaceText.Split(new[] {separator}, splitOptions);
         for (int i = 0; i < retArray.Length; i++)
         {
-            foreach (KeyValuePair<string, string> reKeyValue in reSub)
+            // Quotes are put back before braces, as a quoted block may hold a brace key.
+            foreach (KeyValuePair<string, string> reKeyValue in reSub.Reverse())
             {
                 // Keys are used as regex patterns. They hold only letters, digits and dashes, so
                 // no escaping is needed. A MatchEvaluator is used so '$' in the stored value is

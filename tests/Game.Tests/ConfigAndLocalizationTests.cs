@@ -159,6 +159,23 @@ namespace Game.Tests
             var sub = ConfigUtil.ParserToKeyData<Reward>(csv.GetValueByLineAndRow(2, "rewards"), ConfigUtil.ParserType.subValue);
             Assert.Equal("potion", sub.name);
             Assert.Equal(3, sub.count);
+
+            var line = new CSVLine();
+            line.SetData(csv.GetLineText(2));
+            Assert.Equal(7, line.Get("text", 7));
+            Assert.Equal(7, line.Get("missing", 7));
+
+            // Two quoted fields, a quote holding braces, and eleven braced child lists.
+            Assert.Equal(new[] { "\"a#b\"", "x", "\"c\"" }, ConfigUtil.ParserValueList("\"a#b\"#x#\"c\""));
+            Assert.Equal(new[] { "\"say {hi;yo}\"", "x" }, ConfigUtil.ParserValueList("\"say {hi;yo}\"#x"));
+            var eleven = ConfigUtil.ParserToKeyDatas<Reward>(string.Join(";", Enumerable.Range(0, 11).Select(i => $"r{i}#{i}#{{t{i};u}}")));
+            Assert.Equal(Enumerable.Range(0, 11).Select(i => "t" + i), eleven.Select(r => r.tags[0]));
+            Assert.Equal(Enumerable.Range(0, 11), eleven.Select(r => r.count));
+
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try { Assert.Equal(new Vector3(1.5f, 2.5f, 3f), ConfigUtil.Parser2Vector3("1.5#2.5#3")); }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
     }
 }
