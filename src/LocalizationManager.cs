@@ -240,7 +240,7 @@ public class LocalizationManager : EventDispatcher
             // Simplified Chinese maps to Chinese, and Traditional Chinese to None so it falls
             // through to the default rules. Other languages are cast directly, which assumes
             // LanguageId shares SystemLanguage's numbers.
-            if (Application.systemLanguage == SystemLanguage.Chinese)
+            if (Application.systemLanguage == SystemLanguage.Chinese || Application.systemLanguage == SystemLanguage.ChineseSimplified)
             {
                 languageId = LanguageId.Chinese;
             }

@@ -62,6 +62,8 @@ public class Localize_AllEditorCfg : CSVConfig<Localize_AllEditorVO, Localize_Al
             tableData.SetValue(localize_AllEditorItem.fileName + "_Override", localize_AllEditorItem.localize_Target_Override);
             // The bool is written with ToString, so it comes out as "True" or "False".
             tableData.SetValue(localize_AllEditorItem.fileName + "_isNewChange", localize_AllEditorItem.isNewChange.ToString());
+            // English's flag is read back from the plain column, so it is written there too.
+            if (localize_AllEditorItem.languageId == LanguageId.English) tableData.SetValue("isNewChange", localize_AllEditorItem.isNewChange.ToString());
         }
     }
 

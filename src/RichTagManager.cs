@@ -45,10 +45,10 @@ public class RichTagManager
                     if (data != null)
                     {
                         string covertResult = data.GetResult(tagKey, tagValue);
-                        if (!string.IsNullOrEmpty(covertResult))
+                        if (covertResult != null)
                         {
-                            // A tag with no matching data or an empty result is kept as its
-                            // original text.
+                            // A tag with no matching data is kept as its original text; an empty
+                            // result removes the tag.
                             showText = covertResult;
                         }
                     }

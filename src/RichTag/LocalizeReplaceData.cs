@@ -24,7 +24,7 @@ namespace RichTag
 
         public override string OnEndRichText()
         {
-            return LocalizationManager.Instance.GetLocalization(localizeId);
+            return "";
         }
     }
 }

@@ -44,6 +44,18 @@ namespace Game.Tests
             Assert.NotNull(unknown);
             Assert.Null(unknown.id);
             Assert.Null(PillCfg.Instance.GetData(99).Id);
+
+            // The editor table's English change flag is saved and read back.
+            var table = System.IO.Path.Combine(Resources.Root, "Config/localize/localize_AllEditor.csv");
+            System.IO.File.WriteAllText(table, "id,localize_CN\r\n");
+            var editorCfg = Localize_AllEditorCfg.Instance;
+            System.IO.File.Delete(table);
+            var row = new CSVLine();
+            row.SetData(new Dictionary<string, string> { { "id", "Windowed" } });
+            var editorVo = editorCfg.DecodeCSVLine(row, out _);
+            editorVo.SetIsNewChange(LanguageId.English, true);
+            row.SetData(editorCfg.GetTableData(editorVo));
+            Assert.True(editorCfg.DecodeCSVLine(row, out _).localize_AllEditorItems.Single(i => i.languageId == LanguageId.English).isNewChange);
         }
 
         [Fact]
@@ -77,6 +89,11 @@ namespace Game.Tests
             Visitor.Localization.Init(LanguageId.None, LanguageId.None, LanguageId.English);
             Assert.Equal(LanguageId.English, Visitor.Localization.CurrentLanguage);
             Assert.Equal("Do you want to quit the game?", Label<Text>("ConfrimExitGame").text);
+
+            ResetStatics(typeof(LocalizationManager));
+            CultureInfo.CurrentUICulture = new CultureInfo("zh-CN"); // reported as Simplified Chinese
+            Visitor.Localization.Init(LanguageId.None, LanguageId.None, LanguageId.English);
+            Assert.Equal(LanguageId.Chinese, Visitor.Localization.CurrentLanguage);
         }
 
         [Fact]
@@ -113,6 +130,7 @@ namespace Game.Tests
             Assert.Equal("<color=red>Hi</color> <size=48><b>T</b></size> Scientists! <i>x</i>",
                 Visitor.RichTag.CovertText("<red>Hi</red> <title>T</title> <scientist>! <i>x</i>"));
             Assert.Equal("<color=#00FF00>Hi</color>", Visitor.RichTag.CovertText("<red=#00FF00>Hi</red>"));
+            Assert.Equal("Scientists!", Visitor.RichTag.CovertText("<scientist></scientist>!"));
 
             var text = new GameObject("Rich").AddComponent<Text>();
             var label = text.gameObject.AddComponent<LocalizationLabel>();
