@@ -67,11 +67,11 @@ public class DisplayModule : BaseObject
             }
         }
         // Vector2 equality is exact, so only a native size listed in PreResolution matches. Any
-        // other size falls back to the 1920x1080 entry.
+        // other size falls back to the 1920x1080 entry, or to the widest option on a narrower display.
         int resolutionIndex = PreResolution.IndexOf(new Vector2(_display.systemWidth, _display.systemHeight));
         if (resolutionIndex == -1)
         {
-            resolutionIndex = PreResolution.IndexOf(new Vector2(1920, 1080));
+            resolutionIndex = Mathf.Min(PreResolution.IndexOf(new Vector2(1920, 1080)), resolutionOptionList.Count - 1);
         }
 
         resolutionSwitch.SetOptions(resolutionOptionList);

@@ -64,8 +64,10 @@ public class SettingModule : BaseObject
         musicSlider.value = Visitor.UserData.MusicVolume;
         audioSlider.value = Visitor.UserData.SoundVolume;
         isOpenMiniGameTips.isOn = Visitor.UserData.IsOpenMiniGameTips;
-        // A LanguageId that is not in the config list gives -1 here.
-        languageDropdown.value = _languageIds.IndexOf(Visitor.UserData.LanguageId);
+        // A LanguageId that is not in the config list gives -1 here, and the dropdown is left as it is
+        // rather than writing another language over the stored one.
+        var languageIndex = _languageIds.IndexOf(Visitor.UserData.LanguageId);
+        if (languageIndex >= 0) languageDropdown.value = languageIndex;
     }
 
     private void MusicValueChange(float value)

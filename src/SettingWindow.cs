@@ -30,7 +30,7 @@ public class SettingWindow : EgoUIWindow
 
     /// <summary>
     /// Set while the open or close animation plays. This blocks closing mid-open and a second
-    /// close. It stays true after closing until Init runs on the next show.
+    /// close. It is cleared once the window has closed.
     /// </summary>
     private bool _isBusy;
     
@@ -97,6 +97,7 @@ public class SettingWindow : EgoUIWindow
             {
                 animData.Controller.PlayAnimation(animData.GetAnim(4), true);
                 Close(false);
+                _isBusy = false;
             });
     }
     

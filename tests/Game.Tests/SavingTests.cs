@@ -160,6 +160,17 @@ namespace Game.Tests
             Assert.Contains("\"SoundVolume\":\"0.35\"", settings);
             Assert.Contains("\"Current_Language\":\"10\"", settings);
             Assert.Contains("\"Current_UseTips\"", settings);
+
+            // Closed, then shown again without a param, the window still closes.
+            var window = SettingWindow.Instance;
+            for (int i = 0; i < 2; i++)
+            {
+                Frames(120);
+                window.GetComponent<Button>("Content/CloseBtn").onClick.Invoke();
+                Frames(120);
+                Assert.False(window.IsOpen);
+                if (i == 0) Visitor.Window.Open(window);
+            }
         }
 
         [Fact]
@@ -177,11 +188,21 @@ namespace Game.Tests
             Assert.Equal(FullScreenMode.Windowed, Screen.fullScreenMode);
             module.vsyncToggle.isOn = !module.vsyncToggle.isOn;
             Assert.Equal(module.vsyncToggle.isOn ? 1 : 0, QualitySettings.vSyncCount);
+
+            // A 1440 x 900 display lists 800, 1280 and 1366 wide and starts on the widest.
+            (Display.main.systemWidth, Display.main.systemHeight) = (1440, 900);
+            Screen.SetResolution(1440, 900, FullScreenMode.FullScreenWindow);
+            var narrow = Object.Instantiate(Resources.Load<GameObject>("UI/DisplayModule"), Visitor.Adaption.RootCanvas.transform).GetComponent<DisplayModule>();
+            narrow.gameObject.SetActive(true);
+            Frames(2);
+            narrow.screenModeSwitch.turnRight.onClick.Invoke();
+            Assert.Equal((1366, 768, FullScreenMode.Windowed), (Screen.width, Screen.height, Screen.fullScreenMode));
         }
 
         public override void Dispose()
         {
             Screen.SetResolution(1920, 1080, FullScreenMode.FullScreenWindow);
+            (Display.main.systemWidth, Display.main.systemHeight) = (1920, 1080);
             QualitySettings.vSyncCount = 1;
             base.Dispose();
         }
