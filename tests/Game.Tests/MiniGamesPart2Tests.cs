@@ -211,8 +211,8 @@ namespace Game.Tests
             return item;
         }
 
-        [Fact]
-        public void C22SameColourPiecesMergeUpToLevelThreeAndAMergedPieceIsFrozen()
+        /// <summary>An inactive C22 game on a board of open paths with no direction.</summary>
+        static C22MiniGame Board(int column, int row)
         {
             var root = Inactive("C22");
             var game = root.AddComponent<C22MiniGame>();
@@ -220,9 +220,17 @@ namespace Game.Tests
             var pathPrefab = Child("Path", Inactive("Prefabs").transform);
             pathPrefab.AddComponent<C22Path>();
             game.list = Child("List", root.transform).AddComponent<C22PathList>();
-            (game.list.column, game.list.row, game.list.prefab) = (4, 1, pathPrefab);
-            game.list.states = new List<bool> { true, true, true, true };
-            game.list.directions = new List<C22HoneycombDirection> { C22HoneycombDirection.None, C22HoneycombDirection.None, C22HoneycombDirection.None, C22HoneycombDirection.None };
+            (game.list.column, game.list.row, game.list.prefab) = (column, row, pathPrefab);
+            game.list.states = new List<bool>(System.Linq.Enumerable.Repeat(true, column * row));
+            game.list.directions = new List<C22HoneycombDirection>(System.Linq.Enumerable.Repeat(C22HoneycombDirection.None, column * row));
+            return game;
+        }
+
+        [Fact]
+        public void C22SameColourPiecesMergeUpToLevelThreeAndAMergedPieceIsFrozen()
+        {
+            var game = Board(4, 1);
+            var root = game.gameObject;
             var left = Piece(root.transform, new Vector2(0, 0), C22HoneycombDirection.Right);
             var middle = Piece(root.transform, new Vector2(1, 0), C22HoneycombDirection.Right);
             var right = Piece(root.transform, new Vector2(2, 0), C22HoneycombDirection.Left);
@@ -252,15 +260,8 @@ namespace Game.Tests
         [Fact]
         public void C22DownwardPiecesStepToTheNeighbourCellsOfTheShiftedRowBelow()
         {
-            var root = Inactive("C22");
-            var game = root.AddComponent<C22MiniGame>();
-            game.gameId = "C22";
-            var pathPrefab = Child("Path", Inactive("Prefabs").transform);
-            pathPrefab.AddComponent<C22Path>();
-            game.list = Child("List", root.transform).AddComponent<C22PathList>();
-            (game.list.column, game.list.row, game.list.prefab) = (3, 2, pathPrefab);
-            game.list.states = new List<bool> { true, true, true, true, true, true };
-            game.list.directions = new List<C22HoneycombDirection>(System.Linq.Enumerable.Repeat(C22HoneycombDirection.None, 6));
+            var game = Board(3, 2);
+            var root = game.gameObject;
             var rightDown = Piece(root.transform, new Vector2(0, 0), C22HoneycombDirection.RightDown);
             var leftDown = Piece(root.transform, new Vector2(2, 0), C22HoneycombDirection.LeftDown);
             game.items = new List<C22Item> { rightDown, leftDown };
