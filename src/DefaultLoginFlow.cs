@@ -14,18 +14,18 @@ public class DefaultLoginFlow : BaseLoginFlow
     protected void StartLoadSaveData(string userId = "")
     {
         SequenceAction sequenceAction = new SequenceAction();
-        BaseSaveData baseSaveData = CreateSaveData(ExchangeFileName(SaveFileName, userId), mainSlot: true);
-        Visitor.SaveData.Default = baseSaveData;
-        sequenceAction.AddAction(new LoadSaveDataAction(baseSaveData));
+        BaseSaveData mainSaveData = CreateSaveData(ExchangeFileName(SaveFileName, userId), mainSlot: true);
+        Visitor.SaveData.Default = mainSaveData;
+        sequenceAction.AddAction(new LoadSaveDataAction(mainSaveData));
         // Without slots, only the main save is loaded and Global is not assigned here.
         if (IsEnableSlot)
         {
-            BaseSaveData baseSaveData2 = CreateSaveData(ExchangeFileName("settings", userId), mainSlot: false);
-            Visitor.SaveData.Global = baseSaveData2;
-            sequenceAction.AddAction(new LoadSaveDataAction(baseSaveData2));
-            BaseSaveData baseSaveData3 = CreateSaveData(ExchangeFileName("slotDescription", userId), mainSlot: false);
-            Visitor.SaveSlot.Init(baseSaveData3);
-            sequenceAction.AddAction(new LoadSaveDataAction(baseSaveData3));
+            BaseSaveData settingsSaveData = CreateSaveData(ExchangeFileName("settings", userId), mainSlot: false);
+            Visitor.SaveData.Global = settingsSaveData;
+            sequenceAction.AddAction(new LoadSaveDataAction(settingsSaveData));
+            BaseSaveData slotDescriptionSaveData = CreateSaveData(ExchangeFileName("slotDescription", userId), mainSlot: false);
+            Visitor.SaveSlot.Init(slotDescriptionSaveData);
+            sequenceAction.AddAction(new LoadSaveDataAction(slotDescriptionSaveData));
         }
         // Both listeners clear all events after the first outcome, so only one of success or fail
         // is reported.
