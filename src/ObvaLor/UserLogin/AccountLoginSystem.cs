@@ -77,12 +77,12 @@ namespace ObvaLor.UserLogin {
         {
             float height = Screen.height;
             float width = Screen.width;
-            bool x = width > height;
-            float p = Mathf.Max(height, width);
-            float s = x ? height : width;
+            bool isLandscape = width > height;
+            float longSide = Mathf.Max(height, width);
+            float shortSide = isLandscape ? height : width;
             // True only when the long side is more than 1.86 times the short side: 2340x1080 gives
             // 2.17 (true), 1920x1080 gives 1.78 (false).
-            return !(p * 1.0f / s <= 1.86f);
+            return !(longSide * 1.0f / shortSide <= 1.86f);
         }
 
         void OnWindowChanged()
