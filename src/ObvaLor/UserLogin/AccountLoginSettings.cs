@@ -48,7 +48,7 @@ namespace ObvaLor.UserLogin
         }
 
         [ContextMenu("启动登录系统")]
-        void StartAntiSystem()
+        void StartLoginSystem()
         {
             // Editor context-menu helpers for trying the login system without running the game
             // flow.
