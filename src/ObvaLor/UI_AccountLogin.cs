@@ -18,9 +18,9 @@ namespace ObvaLor
 
         public override void CheckInputToAction()
         {
-            bool r_1 = accountInput.CheckToTips();
-            bool r_2 = passwordInput.CheckToTips();
-            checkAction = r_1 && r_2;
+            bool accountValid = accountInput.CheckToTips();
+            bool passwordValid = passwordInput.CheckToTips();
+            checkAction = accountValid && passwordValid;
         }
 
         public override bool UserUrl(System.Action<SuccessResponse> successHandle, System.Action<FailResponse> failHandle)

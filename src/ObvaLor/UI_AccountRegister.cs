@@ -19,10 +19,10 @@ namespace ObvaLor
 
         public override void CheckInputToAction()
         {
-            bool r_1 = accountInput.CheckToTips();
-            bool r_2 = passwordInput.CheckToTips();
-            bool r_3 = confirmPasswordInput.CheckToTips();
-            checkAction = r_1 && r_2 && r_3;
+            bool accountValid = accountInput.CheckToTips();
+            bool passwordValid = passwordInput.CheckToTips();
+            bool confirmPasswordValid = confirmPasswordInput.CheckToTips();
+            checkAction = accountValid && passwordValid && confirmPasswordValid;
         }
 
 

@@ -22,9 +22,9 @@ namespace ObvaLor
 
         public override void CheckInputToAction()
         {
-            bool r_1 = phoneInput.CheckToTips();
-            bool r_2 = captchaInput.CheckToTips();
-            checkAction = r_1 && r_2;
+            bool phoneValid = phoneInput.CheckToTips();
+            bool captchaValid = captchaInput.CheckToTips();
+            checkAction = phoneValid && captchaValid;
 
             captchaButton.CheckRelationInput();
         }
