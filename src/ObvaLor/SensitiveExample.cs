@@ -17,10 +17,10 @@ namespace ObvaLor
         
         void Replace()
         {
-            Visitor.sensitive.ReplaceSensitiveWords(new SensitiveWordPostForm("文明人说话要文明，不能说去你大爷的！"), ResponseSuccess2, ResponseFail);
+            Visitor.sensitive.ReplaceSensitiveWords(new SensitiveWordPostForm("文明人说话要文明，不能说去你大爷的！"), ReplaceSuccess, ResponseFail);
         }
 
-        void ResponseSuccess2(ReplaceSensitiveResponse response)
+        void ReplaceSuccess(ReplaceSensitiveResponse response)
         {
             Debug.Log($"当前是否有敏感词：{response.data.isDirty} 替换后的语句是：{response.data.content}");
         }
@@ -32,10 +32,10 @@ namespace ObvaLor
         
         void Check()
         {
-            Visitor.sensitive.CheckSensitiveWords(new SensitiveWordPostForm("文明人说话要文明，不能说去你大爷的！"), ResponseSuccess, ResponseFail);
+            Visitor.sensitive.CheckSensitiveWords(new SensitiveWordPostForm("文明人说话要文明，不能说去你大爷的！"), CheckSuccess, ResponseFail);
         }
 
-        void ResponseSuccess(CheckSensitiveResponse response)
+        void CheckSuccess(CheckSensitiveResponse response)
         {
             Debug.Log("当前是否有敏感词：" + response.data.isDirty);
         }
