@@ -23,9 +23,9 @@ public static class LoginFlow
         {
             return (T)_loginFlow;
         }
-        T arg = Activator.CreateInstance<T>();
-        InitLoginFlow(arg, enableSlot);
-        return arg;
+        T loginFlow = Activator.CreateInstance<T>();
+        InitLoginFlow(loginFlow, enableSlot);
+        return loginFlow;
     }
 
     /// <summary>
