@@ -7,10 +7,10 @@ public class OnlyShowInOrderPublish : BaseObject
 {
     protected override void OnStart()
     {
-        bool flag = true;
+        bool show = true;
 #if PLATFORM_OVERSEAS == false
-    flag = false;
+    show = false;
 #endif
-        this.gameObject.SetActive(flag);
+        this.gameObject.SetActive(show);
     }
 }
