@@ -218,8 +218,7 @@ namespace PrineBex
                         _modalWindow = window;
                     }
 
-                    int dd = 0;
-                    window.Depth = dd;
+                    window.Depth = 0;
                 }
             }
 
