@@ -44,7 +44,7 @@ namespace PrineBex
                 T c = (dictGo as GameObject).GetComponent<T>();
                 if (c == null)
                     return default(T);
-                return c as T;
+                return c;
             }
             return default(T);
         }
