@@ -214,8 +214,8 @@ namespace PrineBex
         /// </summary>
         private void CheckRelease()
         {
-            SoundTrack[] array_ = _audioPool.ActiveObjects.ToArray();
-            foreach (var track in array_)
+            SoundTrack[] activeTracks = _audioPool.ActiveObjects.ToArray();
+            foreach (var track in activeTracks)
             {
                 // A paused track reports IsPlaying as false, so this also releases paused tracks.
                 // Tracks held from CreateTrack or GetTrack stay with their caller.
