@@ -386,12 +386,12 @@ namespace PrineBex
 		private string FileName
 		{
             get{
-                string fileName = UserId;
+                string userId = UserId;
                 string baseFileName = _fileName;
                 // With no user id, the bare configured name is used.
-                if (!string.IsNullOrEmpty(fileName))
+                if (!string.IsNullOrEmpty(userId))
                 {
-                    baseFileName += "_" + fileName;
+                    baseFileName += "_" + userId;
                 }
                 return baseFileName;
             }
