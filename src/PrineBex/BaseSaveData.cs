@@ -289,7 +289,7 @@ namespace PrineBex
             _isLoading = false;
             _hasDataPrepared = true;
             OnDataLoadedHandle(saveData, slotName);
-            SuccessHandle n = _successHandle;
+            SuccessHandle successHandle = _successHandle;
             _successHandle = null;
             _failHandle = null;
 
@@ -298,9 +298,9 @@ namespace PrineBex
             OnLoadDataSuccessHandle();
             if (OnLoadSuccessHandle != null)
                 OnLoadSuccessHandle(slotName);
-            if (n != null)
+            if (successHandle != null)
             {
-                n(slotName);
+                successHandle(slotName);
             }
         }
 
@@ -312,12 +312,12 @@ namespace PrineBex
         protected void LoadDataFail(string reason, string slotName = null)
         {
             _isLoading = false;
-            ErrorHandle f = _failHandle;
+            ErrorHandle failHandle = _failHandle;
             _successHandle = null;
             _failHandle = null;
-            if (f != null)
+            if (failHandle != null)
             {
-                f(slotName, reason);
+                failHandle(slotName, reason);
             }
 
             if (OnLoadErrorHandle != null)
