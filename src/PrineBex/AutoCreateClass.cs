@@ -37,12 +37,10 @@ namespace PrineBex
         /// </summary>
         public IEnumerable<Type> GetFilteredTypeList()
         {
-            var q = typeof(BaseAutoClassProcess).Assembly.GetTypes()
+            return typeof(BaseAutoClassProcess).Assembly.GetTypes()
                 .Where(x => !x.IsAbstract)  // Excludes BaseClass
                 .Where(x => !x.IsGenericTypeDefinition) // Excludes C1<>
                 .Where(x => typeof(BaseAutoClassProcess).IsAssignableFrom(x)); // Excludes classes not inheriting from BaseClass
-
-            return q;
         }
 
         protected override void OnCreateStart()
