@@ -46,8 +46,7 @@ namespace PrineBex
         {
             if (levelParam is LevelProperty)
             {
-                var levelProperty = (LevelProperty)levelParam;
-                this.levelProperty = levelProperty;
+                levelProperty = (LevelProperty)levelParam;
             }
             else
             {
