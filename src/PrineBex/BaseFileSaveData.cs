@@ -127,8 +127,7 @@ namespace PrineBex
 
             try
             {
-                string encrypted = DesHelper.Encrypt(value, Encrypt_Key, Encrypt_IV, CipherMode.CBC, PaddingMode.PKCS7);
-                value = encrypted;
+                value = DesHelper.Encrypt(value, Encrypt_Key, Encrypt_IV, CipherMode.CBC, PaddingMode.PKCS7);
             }
             catch (Exception e)
             {
@@ -149,8 +148,7 @@ namespace PrineBex
 
             try
             {
-                string decrypted = DesHelper.Decrypt(value, Encrypt_Key, Encrypt_IV, CipherMode.CBC, PaddingMode.PKCS7);
-                value = decrypted;
+                value = DesHelper.Decrypt(value, Encrypt_Key, Encrypt_IV, CipherMode.CBC, PaddingMode.PKCS7);
             }
             catch (Exception e)
             {
