@@ -34,10 +34,10 @@ public class C18ItemList : EgoInstanceList<C18Item>
     public override void SetGameObject(GameObject obj, int x, int y)
     {
         base.SetGameObject(obj, x, y);
-        var state = ExchangeIndex(x, y);
-        var gameObject = instances[x, y];
-        gameObject.itemType = states[state];
-        gameObject.Index = new EgoPoint2(x, y);
+        var index = ExchangeIndex(x, y);
+        var item = instances[x, y];
+        item.itemType = states[index];
+        item.Index = new EgoPoint2(x, y);
         obj.name = string.Format("{0} ({1}_{2})", ExchangeIndex(x, y), x, y);
     }
 
