@@ -108,15 +108,15 @@ public class C7MiniGame : BaseMiniGame
 
     private void CheckMoveResult(int previousNodeIndex, int currentNodeIndex)
     {
-        var node1 = agents[0];
-        var node2 = agents[1];
+        var agent1 = agents[0];
+        var agent2 = agents[1];
 
         // 等待移动动画播放完毕
-        if (node1.IsMoving) return;
-        if (node2.IsMoving) return;
+        if (agent1.IsMoving) return;
+        if (agent2.IsMoving) return;
 
 
-        if (node1.currentNodeIndex == node2.currentNodeIndex)
+        if (agent1.currentNodeIndex == agent2.currentNodeIndex)
         {
 
             foreach (var node in nodes)
@@ -126,8 +126,8 @@ public class C7MiniGame : BaseMiniGame
                 if (node.index == currentNodeIndex) continue;
                 if (node.state == C7ItemState.Trigger) continue;
 
-                node1.OnMoveVerificationFailed(moveDuration);
-                node2.OnMoveVerificationFailed(moveDuration);
+                agent1.OnMoveVerificationFailed(moveDuration);
+                agent2.OnMoveVerificationFailed(moveDuration);
 
                 return;
             }
