@@ -8,11 +8,11 @@ public class KlotskiPathList : EgoInstanceList<KlotskiPath>
     public override void SetGameObject(GameObject obj, int x, int y)
     {
         base.SetGameObject(obj, x, y);
-        int count = ExchangeIndex(x, y);
+        int index = ExchangeIndex(x, y);
         var path = instances[x, y];
         // Cells past the end of states get no obstacle.
-        path.obstacle.SetActive((count < states.Count && !states[count]));
-        path.anchorRoot.name = $"{count} ({x}_{y})";
+        path.obstacle.SetActive((index < states.Count && !states[index]));
+        path.anchorRoot.name = $"{index} ({x}_{y})";
         path.Index = new EgoPoint2(x, y);
     }
 }
