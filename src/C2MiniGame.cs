@@ -36,10 +36,10 @@ public class C2MiniGame : BaseMiniGame
         for (int i = 0; i < items.Count; i++)
         {
             var item = items[i];
-            var angle = answersCode[i];
+            var answer = answersCode[i];
 
             // Any one mismatch ends the check; the last item to finish triggers the unlock.
-            if (item.CurrentIndex != angle)
+            if (item.CurrentIndex != answer)
             {
                 return;
             }
