@@ -165,8 +165,8 @@ public class ObjectControl : BaseGameObject
         // Only closes an existing hint, so closing never creates one.
         if (hintPool != null && hintPool.ContainsKey(key))
         {
-            var hit = GetOrCreateAnim(by);
-            hit.CloseMe();
+            var hint = GetOrCreateAnim(by);
+            hint.CloseMe();
         }
     }
 
