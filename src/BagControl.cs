@@ -387,20 +387,20 @@ public class BagControl : BaseGameObject
         // refresh may point at recycled objects.
         bagPropItemPool.DespawnAllActiveObjects();
 
-        List<string> sellProps = Visitor.GameSaveData.CurrentData.collectProps;
+        List<string> collectProps = Visitor.GameSaveData.CurrentData.collectProps;
         
         int startIndex, count;
         if (maxPagePropCount <= 0)
         {
             startIndex = 0;
-            count = sellProps.Count;
+            count = collectProps.Count;
         }
         else
         {
             startIndex = pageIndex * maxPagePropCount;
             // The last page can be partial. Example: 10 props at 4 per page gives 2 on page 2. A
             // pageIndex past the end gives a negative count and the loop does nothing.
-            count = Mathf.Min(maxPagePropCount, sellProps.Count - startIndex);
+            count = Mathf.Min(maxPagePropCount, collectProps.Count - startIndex);
         }
         for (int i = 0; i < count; i++)
         {
@@ -409,7 +409,7 @@ public class BagControl : BaseGameObject
             var item = GetOrCreatePropItem(i);
             if (item != null)
             {
-                item.ChangeProp(sellProps[originalIndex], dragParent);
+                item.ChangeProp(collectProps[originalIndex], dragParent);
                 item.selectHandle = SelectedPropHandle;
                 item.clickHandle = ClickPropHandle;
                 item.dragStartHandle = PropDragStartHandle;
@@ -419,7 +419,7 @@ public class BagControl : BaseGameObject
 
         UpdateKeyNav(count);
 
-        bool hasPageBtn = maxPagePropCount > 0 && sellProps.Count > maxPagePropCount;
+        bool hasPageBtn = maxPagePropCount > 0 && collectProps.Count > maxPagePropCount;
         // Background width example: 3 items at 40 plus 40 extra is 160, plus the page button width
         // when there are several pages.
         float backWidth = count * propItemWidth + widthExtra + (hasPageBtn ? pageBtnRect.rect.width : 0f);
@@ -436,7 +436,7 @@ public class BagControl : BaseGameObject
 
     private void PageNext()
     {
-        List<string> sellProps = Visitor.GameSaveData.CurrentData.collectProps;
+        List<string> collectProps = Visitor.GameSaveData.CurrentData.collectProps;
         if (maxPagePropCount <= 0)
         {
             return;
@@ -445,20 +445,20 @@ public class BagControl : BaseGameObject
         // Past the last prop, Next wraps to page 0. Example: 8 props at 4 per page, page 1 wraps
         // to 0.
         int nextIndex = (_currentPage + 1) * maxPagePropCount;
-        _currentPage = nextIndex >= sellProps.Count ? 0 : _currentPage + 1;
+        _currentPage = nextIndex >= collectProps.Count ? 0 : _currentPage + 1;
         UpdateProps(_currentPage);
     }
 
     private void PagePrevious()
     {
-        List<string> sellProps = Visitor.GameSaveData.CurrentData.collectProps;
+        List<string> collectProps = Visitor.GameSaveData.CurrentData.collectProps;
         if (maxPagePropCount <= 0)
         {
             return;
         }
         // Ceiling division gives the page count, at least 1; RepeatIndex wraps -1 to the last
         // page.
-        _currentPage = EgoMath.RepeatIndex(_currentPage - 1, Mathf.Max(1, (sellProps.Count + maxPagePropCount - 1) / maxPagePropCount));
+        _currentPage = EgoMath.RepeatIndex(_currentPage - 1, Mathf.Max(1, (collectProps.Count + maxPagePropCount - 1) / maxPagePropCount));
         UpdateProps(_currentPage);
     }
     
