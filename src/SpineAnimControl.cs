@@ -403,9 +403,9 @@ public class SpineAnimControl
         // Same pattern as animations: one slot per skin, in data order.
         string[] result = new string[skeletonData.Skins.Count];
         int index = 0;
-        foreach (var anim in skeletonData.Skins)
+        foreach (var skin in skeletonData.Skins)
         {
-            result[index] = anim.Name;
+            result[index] = skin.Name;
             ++index;
         }
 
