@@ -32,7 +32,7 @@ public class PlayTimelineTrigger : TriggerObject
         onHandles?.Invoke();
         director.Play();
     }
-    private void OnTimelineStop(PlayableDirector a)
+    private void OnTimelineStop(PlayableDirector stoppedDirector)
     {
         onFinishHandles?.Invoke();
     }
