@@ -16,23 +16,23 @@ public class LanguageCfg :CSVConfig<LanguageVO,LanguageCfg>,IConfigView
 
     protected override LanguageVO OnDecodeCSVHandle(CSVLine data, out string key)
     {
-        LanguageVO rewardData = new LanguageVO();
-        rewardData.inited = true;
-        rewardData.id = data.GetString("id");
-        rewardData.file = data.GetString("file");
-        rewardData.displayName = data.GetString("displayName");
+        LanguageVO vo = new LanguageVO();
+        vo.inited = true;
+        vo.id = data.GetString("id");
+        vo.file = data.GetString("file");
+        vo.displayName = data.GetString("displayName");
         try
         {
             // Enum.Parse throws on an unknown name, which is caught below. A numeric id parses
             // even if it is not defined, so IsDefined catches that case.
-            object enumV = System.Enum.Parse(typeof(LanguageId), rewardData.id);
+            object enumV = System.Enum.Parse(typeof(LanguageId), vo.id);
             if (!System.Enum.IsDefined(typeof(LanguageId),enumV))
             {
-                Debug.LogError("语言id配置错误：" + rewardData.id);
+                Debug.LogError("语言id配置错误：" + vo.id);
             }
             // If parsing failed, languageId keeps its default value while the row is still stored
             // under its id.
-            rewardData.languageId =(LanguageId) enumV;
+            vo.languageId =(LanguageId) enumV;
         }
         catch (System.Exception e)
         {
@@ -41,8 +41,8 @@ public class LanguageCfg :CSVConfig<LanguageVO,LanguageCfg>,IConfigView
         }
         // The key is the id text, so a lookup must use LanguageId.ToString(), as GetLanguageData
         // does.
-        key = rewardData.id;
-        return rewardData;
+        key = vo.id;
+        return vo;
     }
 
     protected override void OnProviderEditorItemHandle(ConfigEditorItem editorItem, LanguageVO vo)

@@ -17,12 +17,12 @@ public class LocalizationCfg :CSVConfig<LocalizeVO>
 
     protected override LocalizeVO OnDecodeCSVHandle(CSVLine data, out string key)
     {
-        LocalizeVO rewardData = new LocalizeVO();
-        rewardData.inited = true;
-        rewardData.id = data.GetString("id");
-        rewardData.text = data.GetString("text");
-        key = rewardData.id;
-        return rewardData;
+        LocalizeVO vo = new LocalizeVO();
+        vo.inited = true;
+        vo.id = data.GetString("id");
+        vo.text = data.GetString("text");
+        key = vo.id;
+        return vo;
     }
 
     /// <summary>
