@@ -44,7 +44,7 @@ public class SettingModule : BaseObject
     {
         musicSlider.onValueChanged.AddListener(MusicValueChange);
         audioSlider.onValueChanged.AddListener(AudioValueChange);
-        isOpenMiniGameTips.onValueChanged.AddListener(EasyModeValueChange);
+        isOpenMiniGameTips.onValueChanged.AddListener(MiniGameTipsValueChange);
         languageDropdown.onValueChanged.AddListener(LanguageIdChange);
         SetLanguageOptions();
     }
@@ -119,7 +119,7 @@ public class SettingModule : BaseObject
         Visitor.UserData.LanguageId = _languageIds[value];
     }
 
-    private void EasyModeValueChange(bool isOn)
+    private void MiniGameTipsValueChange(bool isOn)
     {
         Visitor.UserData.IsOpenMiniGameTips = isOn;
     }
