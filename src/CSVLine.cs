@@ -33,20 +33,20 @@ public class CSVLine
     {
         return Get(key, "");
     }
-    public T GetIntEnum<T>(string value) where T : struct
+    public T GetIntEnum<T>(string key) where T : struct
     {
-        return GetStringEnum<T>(value);
+        return GetStringEnum<T>(key);
     }
     /// <summary>
     /// The cell is tried first as an enum name. If that fails, its integer value is cast to T. For
     /// example "2" or "Foo" both work, and an unparsable cell becomes value 0.
     /// </summary>
-    public T GetStringEnum<T>(string value) where T : struct
+    public T GetStringEnum<T>(string key) where T : struct
     {
         T result;
-        if (!System.Enum.TryParse(GetString(value), out result))
+        if (!System.Enum.TryParse(GetString(key), out result))
         {
-            return (T)System.Enum.ToObject(typeof(T), GetInt(value));
+            return (T)System.Enum.ToObject(typeof(T), GetInt(key));
         }
         return result;
     }
