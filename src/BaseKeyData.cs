@@ -7,7 +7,7 @@ using ObvaLor;
 
 public abstract class BaseKeyData
 {
-    private string _isError;
+    private string _error;
     private string _text;
     private string[] _values;
     private ConfigUtil.ParserType _parserType;
@@ -206,11 +206,11 @@ public abstract class BaseKeyData
     public string Text => _text;
 
     [JsonIgnore]
-    public string Error => _isError;
+    public string Error => _error;
 
-    public void SetError(string setError)
+    public void SetError(string error)
     {
-        _isError = setError;
+        _error = error;
     }
 
     public string[] OwnerValues => _values;
