@@ -290,8 +290,7 @@ public abstract class CSVConfig<T, T2> : BaseConfig, IConfig
                     //是一个值列表
                     if (list != null && list.Count > 0)
                     {
-                        var valueText = "";
-                        valueText = ConfigUtil.KeyDatasToText(list);
+                        var valueText = ConfigUtil.KeyDatasToText(list);
                         tableData.Add(memberName, valueText);
                     }
                     else

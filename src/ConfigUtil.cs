@@ -397,8 +397,7 @@ public class ConfigUtil
             valueList[i] = value;
         }
 
-        var result = string.Join("#", valueList);
-        return result;
+        return string.Join("#", valueList);
     }
 
     public static string[] ParserSubValueList(string text)
@@ -453,8 +452,7 @@ public class ConfigUtil
             {
                 // Child records always use the normal format with nesting, whatever parserType is
                 // passed.
-                var value = keyData.GetTableStringData(ParserType.normal, true);
-                keyDataItems[i] = value;
+                keyDataItems[i] = keyData.GetTableStringData(ParserType.normal, true);
             }
             else
             {

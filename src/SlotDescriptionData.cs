@@ -49,8 +49,7 @@ public class SlotDescriptionData : SubSaveData<SlotDescriptionData>
         {
             // Writes the map back into the owner just before the owner saves, so edits made
             // through SaveSlotParam end up in the file.
-            var temp = ToJson(_slotDatas);
-            Owner.SetString(SLOT_DESCRIPTION_KEY, temp);
+            Owner.SetString(SLOT_DESCRIPTION_KEY, ToJson(_slotDatas));
         }
     }
 

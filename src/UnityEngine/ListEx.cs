@@ -170,9 +170,7 @@ namespace UnityEngine
         /// </summary>
         public static S Find<T, S>(this List<T> list, Predicate<S> match) where S : T
         {
-            S result = default;
-            result = (S)list.Find(item => item is S && match((S)item));
-            return result;
+            return (S)list.Find(item => item is S && match((S)item));
         }
 
 
