@@ -52,7 +52,7 @@ public class CSV
 
     void Init(string asset)
     {
-        byte[] buffer = (Encoding.UTF8.GetBytes(asset));
+        byte[] buffer = Encoding.UTF8.GetBytes(asset);
 
         byte[] bom = {0xEF,0xBB,0xBF};//BOM
 
