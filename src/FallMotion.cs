@@ -25,17 +25,17 @@ public class FallMotion : SimpleMotion
         var heightScreen = Screen.height;
         // With MoveOut, the panel slides from its current y up to screen height while fading from
         // 1 to 0. With MoveIn, it drops from screen height to its current y while fading in.
-        bool isMoveIn = motionType == MotionType.MoveOut;
+        bool isMoveOut = motionType == MotionType.MoveOut;
         var tweenOut = this.AddEffect<TweenPosition>();
         {
-            from.y = isMoveIn ? mCurPos.y : heightScreen;
-            to.y = isMoveIn ? heightScreen : mCurPos.y;
+            from.y = isMoveOut ? mCurPos.y : heightScreen;
+            to.y = isMoveOut ? heightScreen : mCurPos.y;
             tweenOut.from = from;
             tweenOut.to = to;
 
             var tweenAlpha = this.AddEffect<TweenAlpha>();
-            tweenAlpha.from = isMoveIn ? 1 : 0;
-            tweenAlpha.to = isMoveIn ? 0 : 1;
+            tweenAlpha.from = isMoveOut ? 1 : 0;
+            tweenAlpha.to = isMoveOut ? 0 : 1;
             // The alpha uses its own shorter duration and curve, so the fade can end before the
             // movement does.
             tweenAlpha.duration = alphaDuration;
