@@ -56,7 +56,7 @@ public class BaseTweenMotion : BaseUIMotion
 
         // Both the static counter and this motion's group move to the new value.
         mGroup = tweenGroup = tweenGroup + 1;
-        mPlayTween = TweenTarget.GetOrAddComponent<EgoPlayTween>() as EgoPlayTween;
+        mPlayTween = TweenTarget.GetOrAddComponent<EgoPlayTween>();
 
         // The player restarts only if it is not already running, and it enables a disabled target
         // before playing.
