@@ -56,8 +56,8 @@ public class EgoPlayTween : BaseObject
 	{
 		if (disableWhenFinished != DisableCondition.DoNotDisable && mTweens != null)
 		{
-			bool flag = true;
-			bool flag2 = true;
+			bool isFinished = true;
+			bool properDirection = true;
 			for (int i = 0, imax = mTweens.Length; i < imax; ++i)
 			{
 				EgoTweener egoTweener = mTweens[i];
@@ -67,7 +67,7 @@ public class EgoPlayTween : BaseObject
 				// playing, so this frame decides nothing.
 				if (egoTweener.enabled)
 				{
-					flag = false;
+					isFinished = false;
 					break;
 				}
 
@@ -76,12 +76,12 @@ public class EgoPlayTween : BaseObject
 				// in the group ended in that direction.
 				if ((int)egoTweener.direction != (int)disableWhenFinished)
 				{
-					flag2 = false;
+					properDirection = false;
 				}
 			}
-			if (flag)
+			if (isFinished)
 			{
-				if (flag2)
+				if (properDirection)
 				{
 					EgoTool.SetActive(tweenTarget, false);
 				}
@@ -127,7 +127,7 @@ public class EgoPlayTween : BaseObject
 		}
 		else
 		{
-			bool flag = false;
+			bool activated = false;
 			if (playDirection == EgoTweener.Direction.Reverse)
 			{
 				// In Reverse mode the requested direction is flipped, so PlayForward runs the
@@ -140,9 +140,9 @@ public class EgoPlayTween : BaseObject
 				if (tw.tweenGroup != tweenGroup) continue;
 				// The target is checked again inside the loop, and switched on at most once, only
 				// when a tween from this group is found.
-				if (!flag && !EgoTool.IsActive(go))
+				if (!activated && !EgoTool.IsActive(go))
 				{
-					flag = true;
+					activated = true;
 					EgoTool.SetActive(go, true);
 				}
 				mActive++;
@@ -213,10 +213,10 @@ public class EgoPlayTween : BaseObject
 
 	public void Toggle()
 	{
-		EgoTweener[] array = GetTweeners();
-		for (int i = 0, imax = array.Length; i < imax; ++i)
+		EgoTweener[] tws = GetTweeners();
+		for (int i = 0, imax = tws.Length; i < imax; ++i)
 		{
-			EgoTweener egoTweener = array[i];
+			EgoTweener egoTweener = tws[i];
 			if (egoTweener.tweenGroup != tweenGroup) continue;
 			egoTweener.Toggle();
 		}
@@ -224,20 +224,20 @@ public class EgoPlayTween : BaseObject
 
 	public void SetUpFactor(float factor)
 	{
-		EgoTweener[] array = GetTweeners();
-		for (int i = 0, imax = array.Length; i < imax; ++i)
+		EgoTweener[] tws = GetTweeners();
+		for (int i = 0, imax = tws.Length; i < imax; ++i)
 		{
-			EgoTweener egoTweener = array[i];
+			EgoTweener egoTweener = tws[i];
 			if (egoTweener.tweenGroup != tweenGroup) continue;
 			egoTweener.SetUpFactor(factor);
 		}
 	}
 	public void SetupToBeginning()
 	{
-		EgoTweener[] array = GetTweeners();
-		for (int i = 0, imax = array.Length; i < imax; ++i)
+		EgoTweener[] tws = GetTweeners();
+		for (int i = 0, imax = tws.Length; i < imax; ++i)
 		{
-			EgoTweener egoTweener = array[i];
+			EgoTweener egoTweener = tws[i];
 			if (egoTweener.tweenGroup != tweenGroup) continue;
 			egoTweener.SetupToBeginning();
 		}
@@ -245,10 +245,10 @@ public class EgoPlayTween : BaseObject
 
 	public void SetupToEnd()
 	{
-		EgoTweener[] array = GetTweeners();
-		for (int i = 0, imax = array.Length; i < imax; ++i)
+		EgoTweener[] tws = GetTweeners();
+		for (int i = 0, imax = tws.Length; i < imax; ++i)
 		{
-			EgoTweener egoTweener = array[i];
+			EgoTweener egoTweener = tws[i];
 			if (egoTweener.tweenGroup != tweenGroup) continue;
 			egoTweener.SetupToEnd();
 		}
