@@ -49,7 +49,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenFade(this Graphic target, float duration, float startValue, float endValue)
 	{
-		var setter = EgoTweenPro.To(target.gameObject,
+		var tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			new Color(0, 0, 0, startValue),
 			endValue,
@@ -64,8 +64,8 @@ public static class EgoTweenModuleUI
 		// With alphaOnly set, only the alpha channel of the tweened colour is meant to matter. The
 		// setter reads back only value.a, so the colour channels of the start value (all zero) are
 		// never written to the Graphic.
-		setter.plugOptions.alphaOnly = true;
-		return setter;
+		tweener.plugOptions.alphaOnly = true;
+		return tweener;
 	}
 
 	#endregion
@@ -199,7 +199,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenFlexibleSize(this LayoutElement target, float duration, Vector2 startValue, Vector2 endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -212,8 +212,8 @@ public static class EgoTweenModuleUI
 			}), TweenClassType.flexible);
 		// When snapping is true, the interpolated values are rounded as the tweener's snapping
 		// option defines before they reach the layout.
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	/// <summary>
@@ -221,7 +221,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenMinSize(this LayoutElement target, float duration, Vector2 startValue, Vector2 endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -231,8 +231,8 @@ public static class EgoTweenModuleUI
 				target.minWidth = value.x;
 				target.minHeight = value.y;
 			}), TweenClassType.minSize);
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	/// <summary>
@@ -240,7 +240,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenPreferredSize(this LayoutElement target, float duration, Vector2 startValue, Vector2 endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -250,8 +250,8 @@ public static class EgoTweenModuleUI
 				target.preferredWidth = value.x;
 				target.preferredHeight = value.y;
 			}), TweenClassType.preferredSize);
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	#endregion
@@ -279,7 +279,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenFade(this Outline target, float duration, float startValue, float endValue)
 	{
-		var setter = EgoTweenPro.To(target.gameObject,
+		var tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			new Color(0, 0, 0, startValue),
 			endValue,
@@ -293,8 +293,8 @@ public static class EgoTweenModuleUI
 			}), TweenClassType.alpha);
 		// Same alpha-only arrangement as the Graphic fade, applied to the outline's effectColor
 		// instead of the Graphic colour.
-		setter.plugOptions.alphaOnly = true;
-		return setter;
+		tweener.plugOptions.alphaOnly = true;
+		return tweener;
 	}
 
 	/// <summary>
@@ -321,7 +321,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenAnchorPos(this RectTransform target, float duration, Vector2 startValue, Vector2 endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -329,8 +329,8 @@ public static class EgoTweenModuleUI
 			{
 				target.anchoredPosition = value;
 			}), TweenClassType.anchoredPosition);
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	/// <summary>
@@ -340,7 +340,7 @@ public static class EgoTweenModuleUI
 	{
 		// Packs the single X value into a Vector2 with Y fixed at 0 so the Vector2 tweener can
 		// drive it. The X axis constraint is set below.
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			new Vector2(startValue, 0.0f),
 			new Vector2(endValue, 0.0f),
@@ -352,9 +352,9 @@ public static class EgoTweenModuleUI
 				anchor.x = value.x;
 				target.anchoredPosition = anchor;
 			}), TweenClassType.anchorPosX);
-		setter.plugOptions.snapping = snapping;
-		setter.plugOptions.axisConstraint = AxisConstraint.X;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		tweener.plugOptions.axisConstraint = AxisConstraint.X;
+		return tweener;
 	}
 
 	/// <summary>
@@ -362,7 +362,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenAnchorPosY(this RectTransform target, float duration, float startValue, float endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			new Vector2(0.0f, startValue),
 			new Vector2(0.0f, endValue),
@@ -373,9 +373,9 @@ public static class EgoTweenModuleUI
 				anchor.y = value.y;
 				target.anchoredPosition = anchor;
 			}), TweenClassType.anchorPosY);
-		setter.plugOptions.snapping = snapping;
-		setter.plugOptions.axisConstraint = AxisConstraint.Y;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		tweener.plugOptions.axisConstraint = AxisConstraint.Y;
+		return tweener;
 	}
 
 	/// <summary>
@@ -383,7 +383,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenAnchorPos3D(this RectTransform target, float duration, Vector3 startValue, Vector3 endValue, bool snapping = false)
 	{
-		Vector3Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector3Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -391,8 +391,8 @@ public static class EgoTweenModuleUI
 			{
 				target.anchoredPosition3D = value;
 			}), TweenClassType.anchorPos3D);
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	/// <summary>
@@ -402,7 +402,7 @@ public static class EgoTweenModuleUI
 	{
 		// The scalar is placed on X of a Vector3, with the other axes at 0, and the axis
 		// constraint is set to X to match.
-		Vector3Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector3Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			new Vector3(startValue, 0.0f, 0.0f),
 			new Vector3(endValue, 0.0f, 0.0f),
@@ -414,9 +414,9 @@ public static class EgoTweenModuleUI
 				anchor.x = value.x;
 				target.anchoredPosition3D = anchor;
 			}), TweenClassType.anchorPos3DX);
-		setter.plugOptions.snapping = snapping;
-		setter.plugOptions.axisConstraint = AxisConstraint.X;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		tweener.plugOptions.axisConstraint = AxisConstraint.X;
+		return tweener;
 	}
 
 	/// <summary>
@@ -424,7 +424,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenAnchorPos3DY(this RectTransform target, float duration, float startValue, float endValue, bool snapping = false)
 	{
-		Vector3Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector3Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			new Vector3(0.0f, startValue, 0.0f),
 			new Vector3(0.0f, endValue, 0.0f),
@@ -435,9 +435,9 @@ public static class EgoTweenModuleUI
 				anchor.y = value.y;
 				target.anchoredPosition3D = anchor;
 			}), TweenClassType.anchorPos3DY);
-		setter.plugOptions.snapping = snapping;
-		setter.plugOptions.axisConstraint = AxisConstraint.Y;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		tweener.plugOptions.axisConstraint = AxisConstraint.Y;
+		return tweener;
 	}
 
 	/// <summary>
@@ -445,7 +445,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenAnchorPos3DZ(this RectTransform target, float duration, float startValue, float endValue, bool snapping = false)
 	{
-		Vector3Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector3Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			new Vector3(0.0f, 0.0f, startValue),
 			new Vector3(0.0f, 0.0f, endValue),
@@ -456,9 +456,9 @@ public static class EgoTweenModuleUI
 				anchor.z = value.z;
 				target.anchoredPosition3D = anchor;
 			}), TweenClassType.anchorPos3DZ);
-		setter.plugOptions.snapping = snapping;
-		setter.plugOptions.axisConstraint = AxisConstraint.Z;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		tweener.plugOptions.axisConstraint = AxisConstraint.Z;
+		return tweener;
 	}
 
 	/// <summary>
@@ -466,7 +466,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenAnchorMax(this RectTransform target, float duration, Vector2 startValue, Vector2 endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -474,8 +474,8 @@ public static class EgoTweenModuleUI
 			{
 				target.anchorMax = value;
 			}), TweenClassType.anchorMax);
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	/// <summary>
@@ -483,7 +483,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenAnchorMin(this RectTransform target, float duration, Vector2 startValue, Vector2 endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -491,8 +491,8 @@ public static class EgoTweenModuleUI
 			{
 				target.anchorMin = value;
 			}), TweenClassType.anchorMin);
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	/// <summary>
@@ -520,7 +520,7 @@ public static class EgoTweenModuleUI
 		// Starts from the full current pivot, with both axes. The end vector carries 0 on Y, and
 		// the X axis constraint is set below. The setter assigns the whole vector to pivot, so Y
 		// handling depends on that constraint.
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			target.pivot,
 			new Vector2(endValue, 0.0f),
@@ -528,8 +528,8 @@ public static class EgoTweenModuleUI
 			{
 				target.pivot = value;
 			}), TweenClassType.pivotX);
-		setter.plugOptions.axisConstraint = AxisConstraint.X;
-		return setter;
+		tweener.plugOptions.axisConstraint = AxisConstraint.X;
+		return tweener;
 	}
 
 	/// <summary>
@@ -539,7 +539,7 @@ public static class EgoTweenModuleUI
 	{
 		// Mirror of TweenPivotX: starts from the full current pivot, the end vector has 0 on X,
 		// and the Y axis constraint is set below.
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			target.pivot,
 			new Vector2(0.0f, endValue),
@@ -547,8 +547,8 @@ public static class EgoTweenModuleUI
 			{
 				target.pivot = value;
 			}), TweenClassType.pivotY);
-		setter.plugOptions.axisConstraint = AxisConstraint.Y;
-		return setter;
+		tweener.plugOptions.axisConstraint = AxisConstraint.Y;
+		return tweener;
 	}
 
 	/// <summary>
@@ -556,7 +556,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenSizeDelta(this RectTransform target, float duration, Vector2 startValue, Vector2 endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -564,8 +564,8 @@ public static class EgoTweenModuleUI
 			{
 				target.sizeDelta = value;
 			}), TweenClassType.sizeDelta);
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	#endregion
@@ -577,7 +577,7 @@ public static class EgoTweenModuleUI
 	/// </summary>
 	public static EgoTweener TweenNormalizedPos(this ScrollRect target, float duration, Vector2 startValue, Vector2 endValue, bool snapping = false)
 	{
-		Vector2Tweener setter = EgoTweenPro.To(target.gameObject,
+		Vector2Tweener tweener = EgoTweenPro.To(target.gameObject,
 			duration,
 			startValue,
 			endValue,
@@ -587,8 +587,8 @@ public static class EgoTweenModuleUI
 				target.horizontalNormalizedPosition = value.x;
 				target.verticalNormalizedPosition = value.y;
 			}), TweenClassType.normalizedPos);
-		setter.plugOptions.snapping = snapping;
-		return setter;
+		tweener.plugOptions.snapping = snapping;
+		return tweener;
 	}
 
 	/// <summary>
