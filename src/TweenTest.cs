@@ -93,32 +93,32 @@ public class TweenTest : MonoBehaviour
     {
         // Shake and punch take the current local value as their base, so every click starts from
         // wherever the object is at that moment.
-        var tween = spaceship3.TweenShakePosition(shakePosPara.duration, spaceship3.localPosition, shakePosPara.strength, shakePosPara.vibrato, shakePosPara.randomness, false, true);
+        spaceship3.TweenShakePosition(shakePosPara.duration, spaceship3.localPosition, shakePosPara.strength, shakePosPara.vibrato, shakePosPara.randomness, false, true);
     }
 
     private void OnShakeRotClick()
     {
-        var tween = spaceship3.TweenShakeRotation(shakeRotPara.duration, spaceship3.localEulerAngles, shakeRotPara.strength, shakeRotPara.vibrato, shakeRotPara.randomness, true);
+        spaceship3.TweenShakeRotation(shakeRotPara.duration, spaceship3.localEulerAngles, shakeRotPara.strength, shakeRotPara.vibrato, shakeRotPara.randomness, true);
     }
 
     private void OnShakeScaleClick()
     {
-        var tween = spaceship3.TweenShakeScale(shakeScalePara.duration, spaceship3.localScale, shakeScalePara.strength, shakeScalePara.vibrato, shakeScalePara.randomness, false, true);
+        spaceship3.TweenShakeScale(shakeScalePara.duration, spaceship3.localScale, shakeScalePara.strength, shakeScalePara.vibrato, shakeScalePara.randomness, false, true);
     }
 
     private void OnPunchPosClick()
     {
-        var tween = spaceship3.TweenPunchPosition(punchPosParam.duration, spaceship3.localPosition, punchPosParam.direction, punchPosParam.vibrato, punchPosParam.elasticity, false);
+        spaceship3.TweenPunchPosition(punchPosParam.duration, spaceship3.localPosition, punchPosParam.direction, punchPosParam.vibrato, punchPosParam.elasticity, false);
     }
 
     private void OnPunchRotClick()
     {
-        var tween = spaceship3.TweenPunchRotation(punchRotParam.duration, spaceship3.localEulerAngles, punchRotParam.direction, punchRotParam.vibrato, punchRotParam.elasticity);
+        spaceship3.TweenPunchRotation(punchRotParam.duration, spaceship3.localEulerAngles, punchRotParam.direction, punchRotParam.vibrato, punchRotParam.elasticity);
     }
 
     private void OnPunchScaleClick()
     {
-        var tween = spaceship3.TweenPunchScale(punchScaleParam.duration, spaceship3.localScale, punchScaleParam.direction, punchScaleParam.vibrato, punchScaleParam.elasticity);
+        spaceship3.TweenPunchScale(punchScaleParam.duration, spaceship3.localScale, punchScaleParam.direction, punchScaleParam.vibrato, punchScaleParam.elasticity);
     }
 
     private void OnBezierPosClick()
