@@ -49,9 +49,9 @@ public class ComponentPool
         return com;
     }
 
-    public T GetComponent<T>(GameObject component) where T : class
+    public T GetComponent<T>(GameObject gameObject) where T : class
     {
-        var id = component.GetInstanceID();
+        var id = gameObject.GetInstanceID();
         if (Components.ContainsKey(id))
         {
             if (Components[id] != null)
@@ -64,7 +64,7 @@ public class ComponentPool
             }
             Components.Remove(id);
         }
-        var com = component.GetComponent<T>();
+        var com = gameObject.GetComponent<T>();
         Components.SetValue(id, com);
         return com;
     }
