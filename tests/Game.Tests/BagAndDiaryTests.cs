@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 18: the bag and its props, picking pills, and the diary window.</summary>
+    /// <summary>The bag and its props, picking pills, and the diary window.</summary>
     public class BagAndDiaryTests : GameTest
     {
         readonly Transform canvas;

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 3: the game's files that rest on the outside libraries' stand-ins (DOTween, Video, Playables, EventSystems).</summary>
+    /// <summary>The game's files that rest on the outside libraries' stand-ins (DOTween, Video, Playables, EventSystems).</summary>
     public class OutsideLibraryTests : GameTest
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 5: the game's own tween engine, driven by the frame loop (60 frames a second).</summary>
+    /// <summary>The game's own tween engine, driven by the frame loop (60 frames a second).</summary>
     public class TweenTests : GameTest
     {
         static void Near(float expected, float actual, float eps = 0.02f) =>
